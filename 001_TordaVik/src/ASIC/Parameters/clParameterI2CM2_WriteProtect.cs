@@ -1,0 +1,32 @@
+using System.Collections.Generic;
+using System.Windows.Forms;
+
+namespace TordaVik.ASIC.Parameters
+{
+    /// <summary>
+    /// One parameter set by a bit list with Disable at 0 and Enable at 1.
+    /// </summary>
+    public class clParameterI2CM2_WriteProtect : clASICTestParam
+    {
+        public clParameterI2CM2_WriteProtect()
+        {
+            _names.Add("WriteProtect");
+            _values.Add(0);
+        }
+
+        public override bool BuildParameters()
+        {
+            List<tsValues> comboNames = new List<tsValues>();
+            comboNames.Add(new tsValues("Disable", 0));
+            comboNames.Add(new tsValues("Enable"  , 1));
+
+            // Used as a bit list, so checking "Enable" sets bit 1, giving 2 rather than 1.
+            dlgDisplayBitParameters dlg = new dlgDisplayBitParameters(_names, comboNames, null, null, null);
+            if (dlg.ShowDialog() == DialogResult.OK)
+            {
+                _values = dlg.ParamsValue;
+            }
+            return (_values.Count > 0);
+        }
+    }
+}

@@ -1,0 +1,5 @@
+using TordaVik.Utils;
+
+namespace TordaVik.Utils
+{
+}
