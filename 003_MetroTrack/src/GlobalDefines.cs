@@ -192,4 +192,18 @@ namespace MetroTrack
         /// </summary>
         internal FilterOperator OperatorValue;
     }
+
+    /// <summary>
+    /// Debug flags of MetroTrack, added to the debugger's mode. None of them equals a flag of
+    /// TordaVik.Debugger.DEBUG, so they never turn on the developer or simulation modes.
+    /// </summary>
+    [Flags]
+    public enum DebuggingCode : uint
+    {
+        DEBUG_MODE_LOG_YUKON_EXTENDED = 0x1000,
+        DEBUG_MODE_LOG_TO_FILE = 0x2000,
+        DEBUG_MODE_LOG_ACTIONS = 0x4000,
+        DEBUG_MODE_LOG_COMMANDS = 0x8000,
+        DEBUG_MODE_LOG_MEMORY = 0x10000
+    }
 }

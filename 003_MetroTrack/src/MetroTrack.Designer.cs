@@ -1,6 +1,6 @@
 namespace MetroTrack
 {
-   partial class MetroTrack
+   partial class frmMetroTrack
    {
       private System.ComponentModel.IContainer components = null;
 
@@ -18,7 +18,7 @@ namespace MetroTrack
       private void InitializeComponent()
       {
          this.components = new System.ComponentModel.Container();
-         System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MetroTrack));
+         System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frmMetroTrack));
          this.mainMenu = new System.Windows.Forms.MenuStrip();
          this.splitContainer1 = new System.Windows.Forms.SplitContainer();
          this.btnGaugeList = new System.Windows.Forms.Button();

@@ -30,9 +30,9 @@ using MetroTrack.Reports;
 namespace MetroTrack
 {
    [Obfuscation(Feature = "renaming", Exclude = true, ApplyToMembers = false)]
-   public partial class MetroTrack : Form, IModelObserver, IDebuggerObserver, ITCPServerObserver, IMainView, IConfigObserver
+   public partial class frmMetroTrack : Form, IModelObserver, IDebuggerObserver, ITCPServerObserver, IMainView, IConfigObserver
    {
-      public MetroTrack()
+      public frmMetroTrack()
       {
          try
          {
@@ -41,7 +41,7 @@ namespace MetroTrack
             // Language, is read from it.
             clIniFile.GetInstance().Initialize(clIniFile.GetInstance().GetMetroWinIniPath());
 
-            clLanguageManager.GetInstance().Initialize((new ResourceManager("MetroTrack.MetroTrack", typeof(MetroTrack).Assembly)));
+            clLanguageManager.GetInstance().Initialize((new ResourceManager("MetroTrack.MetroTrack", typeof(frmMetroTrack).Assembly)));
 
             // Language precedence: a non-empty Language in the current Metrowin section of the ini
             // wins and is written into the config below. When it is empty, the language stored in

@@ -27,7 +27,7 @@ namespace MetroTrack
                 {
                     Application.EnableVisualStyles();
                     Application.SetCompatibleTextRenderingDefault(false);
-                    Application.Run(new MetroTrack());
+                    Application.Run(new frmMetroTrack());
                 }
 
                 

@@ -8,10 +8,8 @@ using MetroTrack.Interfaces;
 using MetroTrack.Data.Advanced_Search;
 
 using MetroTrack.Config;
-using MetroTrack.Data.Gauge;
 
 using TordaVik.Managers;
-using MetroTrack.Data.SearchItems;
 
 namespace MetroTrack
 {

@@ -3,7 +3,6 @@ using System.Data;
 using System.Windows.Forms;
 
 using MetroTrack.Interfaces;
-using MetroTrack.Data.Gauge;
 
 using TordaVik.Managers;
 

@@ -228,10 +228,10 @@ namespace MetroTrack
             // Margins are passed as Math.Round of the helper's result times 10, so the dialog
             // always receives a multiple of 10. For example, a stored top margin of 100 is passed
             // to the helper as 10.0.
-            pageSetupDialog1.PageSettings.Margins.Top = (int) (10.0 * Math.Round(clMisc.ConvertInchesToMillimeters(_temporaryPageSettings.Margins.Top / 10.0)));
-            pageSetupDialog1.PageSettings.Margins.Left = (int) (10.0 * Math.Round(clMisc.ConvertInchesToMillimeters(_temporaryPageSettings.Margins.Left / 10.0)));
-            pageSetupDialog1.PageSettings.Margins.Right = (int) (10.0 * Math.Round(clMisc.ConvertInchesToMillimeters(_temporaryPageSettings.Margins.Right / 10.0)));
-            pageSetupDialog1.PageSettings.Margins.Bottom = (int) (10.0 * Math.Round(clMisc.ConvertInchesToMillimeters(_temporaryPageSettings.Margins.Bottom / 10.0)));
+            pageSetupDialog1.PageSettings.Margins.Top = (int) (10.0 * Math.Round((double)clMisc.ConvertInchesToMillimeters(_temporaryPageSettings.Margins.Top / 10.0)));
+            pageSetupDialog1.PageSettings.Margins.Left = (int) (10.0 * Math.Round((double)clMisc.ConvertInchesToMillimeters(_temporaryPageSettings.Margins.Left / 10.0)));
+            pageSetupDialog1.PageSettings.Margins.Right = (int) (10.0 * Math.Round((double)clMisc.ConvertInchesToMillimeters(_temporaryPageSettings.Margins.Right / 10.0)));
+            pageSetupDialog1.PageSettings.Margins.Bottom = (int) (10.0 * Math.Round((double)clMisc.ConvertInchesToMillimeters(_temporaryPageSettings.Margins.Bottom / 10.0)));
 
             //
             // Show the dialog

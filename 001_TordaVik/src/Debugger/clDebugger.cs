@@ -29,7 +29,7 @@ namespace TordaVik.Debugger
         {
             get
             {
-                return (_debugMode & (uint)CST_DEBUG_MODE.eCST_DBG_FLAG_DEVELOPPER) != 0; 
+                return (_debugMode & (uint)DEBUG.DEVELOPPER) != 0; 
             }
         }
 
@@ -37,7 +37,7 @@ namespace TordaVik.Debugger
         {
             get
             {
-                return (_debugMode & (uint)CST_DEBUG_MODE.eCST_DBG_FLAG_SIMULATION) != 0; ;
+                return (_debugMode & (uint)DEBUG.SIMULATION_ON) != 0; ;
             }
         }
         //===== constructor

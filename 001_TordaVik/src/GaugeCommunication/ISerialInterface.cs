@@ -234,6 +234,8 @@ namespace TordaVik.GaugeCommunication
         SWITCH_RS232_SLOT_MSP_OMAP          = 0x40,
         // OMAP5 <-> PC
         SWITCH_RS232_SLOT_OMAP_PC           = 0x80,
+        // Toolbox names: the default slot (DGR <-> PC, plus the gauge number) and the recovery slot (OMAP5 <-> PC)
+        SWITCH_RS232_SLOT_MODE_DEFAULT = SWITCH_RS232_SLOT_PC_GAUGE, SWITCH_RS232_SLOT_MODE_RECUP = SWITCH_RS232_SLOT_OMAP_PC,
     };
     #endregion
 

@@ -41,6 +41,7 @@ namespace TordaVik.GaugeStructure
         PG_28,
         PG_29,
         PG_30,
+        PG_STANDBY,
         /// <summary>
         /// Sentinel one past the last mode, for bounds checks and array sizing; new modes go before
         /// it.
@@ -75,13 +76,20 @@ namespace TordaVik.GaugeStructure
         /// <summary>
         /// Sentinel count of sensor kinds; keep it last.
         /// </summary>
-        SS_LAST
+        SS_LAST,
+        /// <summary>
+        /// Marks a sensor whose type is not valid; outside the counted kinds.
+        /// </summary>
+        S_WRONG = 0xFF
     }
 
     public enum eStartupMode
     {
         SM_AFTER_PROGRAMMING,
-        SN_BATTERY_CONNECTION
+        SN_BATTERY_CONNECTION,
+        SM_ON_BUTTON,
+        ST_RECORD,
+        SU_PERMANENT
     }
 
     /// <summary>

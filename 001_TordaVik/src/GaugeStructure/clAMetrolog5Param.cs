@@ -90,11 +90,11 @@ namespace TordaVik.GaugeStructure
             return lResult;
         }
 
-        internal override bool Update(TordaVik.Utils.clEnv pEnv)
+        internal override bool Update(clEnv pEnv)
         {
             return this.Update_p(pEnv);
         }
-        internal override bool Update(TordaVik.Utils.clProg pProg)
+        internal override bool Update(clProg pProg)
         {
             return this.Update_p(pProg);
         }

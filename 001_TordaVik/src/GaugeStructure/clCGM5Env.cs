@@ -242,8 +242,8 @@ namespace TordaVik.GaugeStructure
                 // copies from a previous parse are discarded.
                 this.lSerialNumberCopy1 = this.lSerialNumber;
                 this.lSerialNumberCopy2 = this.lSerialNumber;
-                this.lSerialNumberCopy1 ^= clConst.xPrm4SerialNumberMask1;
-                this.lSerialNumberCopy2 ^= clConst.xPrm4SerialNumberMask2;
+                this.lSerialNumberCopy1 ^= (int)clConst.xPrm4SerialNumberMask1;
+                this.lSerialNumberCopy2 ^= (int)clConst.xPrm4SerialNumberMask2;
 
                 pWriter.Write(this.uVersion);
                 pWriter.Write(this.lSerialNumber);
@@ -669,8 +669,8 @@ namespace TordaVik.GaugeStructure
         /// </summary>
         private int ExtractSerialNumber(int pSerialNumber, int pSerialNumberCopy1, int pSerialNumberCopy2)
         {
-            pSerialNumberCopy1 ^= clConst.xPrm4SerialNumberMask1;
-            pSerialNumberCopy2 ^= clConst.xPrm4SerialNumberMask2;
+            pSerialNumberCopy1 ^= (int)clConst.xPrm4SerialNumberMask1;
+            pSerialNumberCopy2 ^= (int)clConst.xPrm4SerialNumberMask2;
             if (pSerialNumber == pSerialNumberCopy1)
                 return pSerialNumber;
             else if (pSerialNumber == pSerialNumberCopy2)

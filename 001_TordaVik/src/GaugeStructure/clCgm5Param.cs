@@ -166,7 +166,7 @@ namespace TordaVik.GaugeStructure
 				for (int lNbrIndex = 0; lNbrIndex < clConst.xPrm4Sensor; lNbrIndex++)
 				{
 					// A slot is cleared when past the sensor list, disabled, or of wrong type.
-					if ( lNbrIndex < pEnv.clSensorEnv.Count && pEnv.clSensorEnv[lNbrIndex].bOffOn && pEnv.clSensorEnv[lNbrIndex].eSensorType != teSensorType.S_WRONG )
+					if ( lNbrIndex < pEnv.clSensorEnv.Count && pEnv.clSensorEnv[lNbrIndex].bOffOn && pEnv.clSensorEnv[lNbrIndex].eSensorType != eSensor.S_WRONG )
 					{
 						// Low 7 bits hold the sensor type and bit 7 marks the channel enabled.
 						this.auChannel[lNbrIndex]  = (byte)( (byte)pEnv.clSensorEnv[lNbrIndex].eSensorType & 0x7F);

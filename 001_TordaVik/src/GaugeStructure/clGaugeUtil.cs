@@ -292,8 +292,8 @@ namespace TordaVik.GaugeStructure
                 case teToolType.TL_PRM5U:      
                 case teToolType.TL_CGM5:		
                 case teToolType.TL_HYBRID:
-                case teToolType.TL_MULTILOG5_HPHT:
-                case teToolType.TL_AMETROLOG075:
+                case teToolType.TL_MULTILOG5_HP_HT:
+                case teToolType.TL_AMETROLOG5_075:
                     return 2;
             }
 

@@ -178,7 +178,7 @@ namespace TordaVik.GaugeStructure
         {
             return false;
         }
-        internal override bool Update(TordaVik.Utils.clProg pProg)
+        internal override bool Update(clProg pProg)
         {
             return false;
         }

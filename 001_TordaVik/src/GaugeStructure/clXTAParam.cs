@@ -223,7 +223,7 @@ namespace TordaVik.GaugeStructure
 				{
 					// A channel byte is nonzero only for an existing, enabled sensor with a valid
 					// type; slots beyond the sensor list are cleared.
-					if ( lNbrIndex < pEnv.clSensorEnv.Count && pEnv.clSensorEnv[lNbrIndex].bOffOn && pEnv.clSensorEnv[lNbrIndex].eSensorType != teSensorType.S_WRONG )
+					if ( lNbrIndex < pEnv.clSensorEnv.Count && pEnv.clSensorEnv[lNbrIndex].bOffOn && pEnv.clSensorEnv[lNbrIndex].eSensorType != eSensor.S_WRONG )
 					{
 						// Low 7 bits carry the sensor type and bit 7 marks the channel as on; a
 						// type value of 0x80 or above would lose its top bit.

@@ -954,6 +954,15 @@ namespace TordaVik.GaugeStructure
         }
 
         /// <summary>
+        /// A DAD measures temperature only: there is no pressure calibration.
+        /// </summary>
+        public bool CountToPressureMeasure(uint pCount, uint pCorrectionCount, out float pValue)
+        {
+            pValue = 0;
+            return false;
+        }
+
+        /// <summary>
         /// Converts a raw temperature count to a temperature with this gauge's calibration
         /// coefficients. pValue is 0 when false is returned. The work is done in double and
         /// narrowed to float only at the end.

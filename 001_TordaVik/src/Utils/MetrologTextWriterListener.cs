@@ -6,18 +6,6 @@ using System.Diagnostics;
 
 namespace TordaVik.Utils
 {
-    /// <summary>
-    /// Interface to receive messages
-    /// </summary>
-    public interface IExtendedListener
-    {
-        /// <summary>
-        /// Method to write trace
-        /// </summary>
-        /// <param name="pMessage">message to write</param>
-        /// <param name="pLevel">trace level</param>
-        void WriteLine(string pMessage, EXTENDED_TRACE_LEVEL pLevel);
-    }
     
 
     /// <summary>

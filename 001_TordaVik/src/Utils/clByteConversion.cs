@@ -3,7 +3,6 @@ namespace TordaVik.Utils
     using System;
     using System.Linq;
     using System.Globalization;
-    using TordaVik.UmpReference;
 
     /// <summary>
     /// classe statique de conversion de nombres.

@@ -3,8 +3,6 @@ namespace TordaVik.Utils
     using System;
     using System.IO;
     using System.Diagnostics;
-    using TordaVik.COM_IO;
-    using TordaVik.UmpReference;
     using System.Security.Permissions;
 
     /// <summary>

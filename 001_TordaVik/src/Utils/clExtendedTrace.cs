@@ -176,6 +176,17 @@ namespace TordaVik.Utils
             TraceMessage(lChaine, pLevel, 3);
         }
         /// <summary>
+        /// permet de sauvegarder le message passé en paramètre dans le logs, sans indentation.
+        /// </summary>
+        /// <param name="pMessage">message à sauvegarder.</param>
+        /// <param name="pLevel">le level du message passé en paramètre.</param>
+        /// <returns>status du tracing.</returns>
+        public TRACE_ERROR TraceMessage(string pMessage, EXTENDED_TRACE_LEVEL pLevel)
+        {
+            return TraceMessage(pMessage, pLevel, 0);
+        }
+
+        /// <summary>
         /// permet de sauvegarder le message passé en paramètre dans le logs.
         /// </summary>
         /// <param name="pMessage">message à sauvegarder.</param>
@@ -336,69 +347,5 @@ namespace TordaVik.Utils
         #endregion Fields 
     }
 
-    #region Enumeration (2) 
-
-    /// <summary>
-    /// enumération des états possibles lors du tracing.
-    /// </summary>
-    public enum TRACE_ERROR
-    {
-        /// <summary>
-        /// pas d'erreur.
-        /// </summary>
-        TRACE_ERROR_NONE = 0,
-        /// <summary>
-        /// erreur lors du checking de la longueur du fichier de logs.
-        /// </summary>
-        TRACE_ERROR_CHECK,
-        /// <summary>
-        /// erreur lors de l'archivage du fichier de logs.
-        /// </summary>
-        TRACE_ERROR_ARCHIVE,
-        /// <summary>
-        /// erreur lors de l'écriture dans le fichier de logs.
-        /// </summary>
-        TRACE_ERROR_WRITE
-
-    }
-
-    /// <summary>
-    /// niveau de tracing.
-    /// </summary>
-    public enum EXTENDED_TRACE_LEVEL
-    {
-        /// <summary>
-        /// niveau idéal pour le tracing.
-        /// </summary>
-        EXTENDED_TRACE_LEVEL_VERBOSE = 0,
-        /// <summary>
-        /// niveau de tracing élevé.
-        /// </summary>
-	    EXTENDED_TRACE_LEVEL_DEBUG,    
-        /// <summary>
-        /// niveau inférieure à debug.
-        /// </summary>
-	    EXTENDED_TRACE_LEVEL_INFO,      
-        /// <summary>
-        /// signale un avertissement.
-        /// </summary>
-	    EXTENDED_TRACE_LEVEL_WARNING,
-        /// <summary>
-        /// signale une erreur (pas dramatique).
-        /// </summary>
-	    EXTENDED_TRACE_LEVEL_ERROR,
-        /// <summary>
-        /// signale une faute dramatique.
-        /// </summary>
-	    EXTENDED_TRACE_LEVEL_FATAL,
-        /// <summary>
-        /// tracing immédiat.
-        /// </summary>
-        EXTENDED_TRACE_LEVEL_MAX,	   
-        /// <summary>
-        /// aucun tracing.
-        /// </summary>
-	    EXTENDED_TRACE_LEVEL_NONE	    
-    }
-    #endregion Enumeration 
+ 
 }

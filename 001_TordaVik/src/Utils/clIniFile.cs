@@ -366,7 +366,7 @@ namespace TordaVik.Utils
                 int numBytes = GetPrivateProfileSectionNames(ptr, 2048, this.mPath);
                 // The final byte is skipped because the list ends with a double null. This leaves
                 // a single trailing null, so the split below still yields one empty last element.
-                for (int i = 0; i < numBytes - 1; ++i) sections.Append((char)Marshal.ReadByte(new IntPtr(ptr.ToInt32() + i)));
+                for (int i = 0; i < numBytes - 1; ++i) sections.Append((char)Marshal.ReadByte(ptr, i));
             }
             finally
             {

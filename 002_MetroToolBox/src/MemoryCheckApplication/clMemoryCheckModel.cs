@@ -102,7 +102,7 @@ namespace MetroToolBox.MemoryCheckApplication
         public TordaVik.GaugeStructure.ERROR_TYPE LoadDumpFile(string pDumpFileFullPath)
         {
             if (!File.Exists(pDumpFileFullPath))
-                return TordaVik.GaugeStructure.ERROR_TYPE.FILE_NOT_FOUND;
+                return TordaVik.GaugeStructure.ERROR_TYPE.ERROR_TYPE_FILE_MISSING;
 
             // The path is set before ReadInformation so the model points at the new file; it is
             // cleared again if the read fails.
@@ -110,7 +110,7 @@ namespace MetroToolBox.MemoryCheckApplication
             mCurrentDump = new clDump();
 
             TordaVik.GaugeStructure.ERROR_TYPE errType = mCurrentDump.ReadInformation(pDumpFileFullPath);
-            if (errType != TordaVik.GaugeStructure.ERROR_TYPE.NO_ERROR)
+            if (errType != TordaVik.GaugeStructure.ERROR_TYPE.ERROR_TYPE_NO_ERROR)
             {
                 mFileFullPath = string.Empty ;
                 return errType;
@@ -130,7 +130,7 @@ namespace MetroToolBox.MemoryCheckApplication
                 // On this return and the one below, the sizes and path are already set but the
                 // selection is not rebuilt and observers are not notified.
                 if (!mCurrentDump.HasDataRedundancy)
-                    return TordaVik.GaugeStructure.ERROR_TYPE.NO_REDUNDANCY_DATA;
+                    return TordaVik.GaugeStructure.ERROR_TYPE.ERROR_TYPE_REDUNDANCY_DISABLED;
             }
             else
             {
@@ -143,7 +143,7 @@ namespace MetroToolBox.MemoryCheckApplication
                 clMetroToolBoxDebugger.GetInstance().DbgDataPointer = 0;
 
                 if (!mCurrentDump.HasParameterRedundancy || mNumberOfMemory == 1)
-                    return TordaVik.GaugeStructure.ERROR_TYPE.NO_REDUNDANCY_DATA;
+                    return TordaVik.GaugeStructure.ERROR_TYPE.ERROR_TYPE_REDUNDANCY_DISABLED;
             }
 
             int lNumberOfMemoryToSelect = GetNumberOfMemoryFromToolType(mCurrentDump.ToolType);
@@ -496,7 +496,7 @@ namespace MetroToolBox.MemoryCheckApplication
                     lRepairedDumpFileWriter = null;
 
                     // build the data file name
-                    mDataFileFullPath = Path.GetDirectoryName(lFileNameToSave) + @"\" + Path.GetFileNameWithoutExtension(lNewFileFullPath) + GetFileExtensionFromToolType(mCurrentDump.ToolType);
+                    mDataFileFullPath = Path.Combine(Path.GetDirectoryName(lFileNameToSave), Path.GetFileNameWithoutExtension(lNewFileFullPath) + GetFileExtensionFromToolType(mCurrentDump.ToolType));
                     
                     // The data file is created only when the external OLE server is available.
                     // Otherwise only the repaired dump is written.
@@ -780,7 +780,7 @@ namespace MetroToolBox.MemoryCheckApplication
         /// <param name="pFileFullPath">file output full path</param>
         private string GetNewFileFullPath(int[] pSelectedSubMemories, string pFileFullPath)
         {
-            string lNewFileName = Path.GetDirectoryName(pFileFullPath) + @"\" + Path.GetFileNameWithoutExtension(pFileFullPath)  ;
+            string lNewFileName = Path.Combine(Path.GetDirectoryName(pFileFullPath), Path.GetFileNameWithoutExtension(pFileFullPath));
 
             // The loop runs over the model's selection length but indexes the passed array. This
             // works because every array built in Repair has that same length.

@@ -1,4 +1,3 @@
-using MetroToolBox.MainApplication.Domain;
 using TordaVik.ToolSettingsFileReader;
 using TordaVik.ToolsFileReader;
 using System;

@@ -87,7 +87,7 @@ namespace MetroToolBox.ResetMarker
                 // below are disabled in that case, so the rejected dump is never reset.
                 ERROR_TYPE lReturnError = mCurrentDump.ReadInformation(lFileDialog.FileNames[0]);
 
-                if (lReturnError != ERROR_TYPE.ERROR_NONE)
+                if (lReturnError != ERROR_TYPE.ERROR_TYPE_NO_ERROR)
                 {
                     // display error message
                     MessageBox.Show(GetErrorMessage(lReturnError), clLanguageManager.GetInstance().GetString("ERROR_TEXT"), MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -114,17 +114,17 @@ namespace MetroToolBox.ResetMarker
         {
             switch (pError)
             {
-                case ERROR_TYPE.ERROR_NONE:
+                case ERROR_TYPE.ERROR_TYPE_NO_ERROR:
                     return string.Empty;
-                case ERROR_TYPE.ERROR_REDUNDANCY_DISABLED:
+                case ERROR_TYPE.ERROR_TYPE_REDUNDANCY_DISABLED:
                     return clLanguageManager.GetInstance().GetString("MEMORY_CHECK_ERROR_TYPE_REDUNDANCY_DISABLED");
-                case ERROR_TYPE.ERROR_UNKNOWN:
+                case ERROR_TYPE.ERROR_TYPE_UNKNOWN:
                     return clLanguageManager.GetInstance().GetString("MEMORY_CHECK_ERROR_TYPE_UNKNOWN");
-                case ERROR_TYPE.ERROR_FILE_MISSING:
+                case ERROR_TYPE.ERROR_TYPE_FILE_MISSING:
                     return clLanguageManager.GetInstance().GetString("MEMORY_CHECK_ERROR_TYPE_FILE_MISSING");
-                case ERROR_TYPE.ERROR_INVALID_FILE:
+                case ERROR_TYPE.ERROR_TYPE_INVALID_FILE:
                     return clLanguageManager.GetInstance().GetString("MEMORY_CHECK_ERROR_TYPE_INVALID_FILE");
-                case ERROR_TYPE.ERROR_TOOL_IS_UNKNOWN:
+                case ERROR_TYPE.ERROR_TYPE_UNKNOWN_TOOL:
                     return clLanguageManager.GetInstance().GetString("MEMORY_CHECK_ERROR_UNKNOWN_TOOL");
                 default:
                     return string.Empty;

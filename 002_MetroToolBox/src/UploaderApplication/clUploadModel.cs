@@ -5,6 +5,7 @@ using System.Collections;
 using System.IO;
 using System.Windows.Forms;
 using MetroToolBox.Utils;
+using MetroToolBox.BatteryRescue;
 using TordaVik.Hex;
 using TordaVik.GaugeCommunication;
 using TordaVik.Managers;

@@ -276,10 +276,10 @@ namespace MetroTrack.Config
             _etirhReferenceTemperature = 110;
             _etirhWarningValue = 300;
             _etirhErrorValue = 600;
-            _pressureUnits = new clUnitRecord(teMainUnit.MU_PRESSURE_BAR, 1.0, 0.0, "bar");
-            _temperatureUnits = new clUnitRecord(teMainUnit.MU_TEMPERATURE_DEGC, 1.0, 0.0, "degC");
-            _lengthUnits = new clUnitRecord(teMainUnit.MU_LENGTH_MILLIMETER, 1.0, 0.0, "mm");
-            _weightUnits = new clUnitRecord(teMainUnit.MU_WEIGHT_KG, 1.0, 0.0, "kg");
+            _pressureUnits = new clUnitRecord(teMainUnit.U_PRESSURE, 1.0, 0.0, "bar");
+            _temperatureUnits = new clUnitRecord(teMainUnit.U_TEMPERATURE, 1.0, 0.0, "degC");
+            _lengthUnits = new clUnitRecord(teMainUnit.U_DEPTH, 1.0, 0.0, "mm");
+            _weightUnits = new clUnitRecord(teMainUnit.U_WEIGHT, 1.0, 0.0, "kg");
             // Date and time formats default to the culture that the language manager had already
             // chosen.
             _dateFormat = clLanguageManager.GetInstance().GetPreviouslyDefinedCulture().DateTimeFormat.ShortDatePattern;

@@ -262,19 +262,19 @@ namespace MetroTrack.Controler
                             }
 
                             /// If a pressure unit was selected get this value, transform it and update the config
-                            clUnitRecord mUnit = mConfigRecord.GetUnitFromMainUnit(teMainUnit.TEU_PRESSURE);
+                            clUnitRecord mUnit = mConfigRecord.GetUnitFromMainUnit(teMainUnit.U_PRESSURE);
                             // Each unit family is updated only when the block carries a unit for
                             // it. Absent families keep their current setting.
                             if (mUnit != null)
                                 clConfig.GetInstance().SetPressureUnits(mUnit);
 
                             /// If a temperature unit was selected get this value, transform it and update the config
-                            mUnit = mConfigRecord.GetUnitFromMainUnit(teMainUnit.TEU_TEMPERATURE);
+                            mUnit = mConfigRecord.GetUnitFromMainUnit(teMainUnit.U_TEMPERATURE);
                             if (mUnit != null)
                                 clConfig.GetInstance().SetTemperatureUnits(mUnit);
 
                             /// If a length unit was selected get this value, transform it and update the config
-                            mUnit = mConfigRecord.GetUnitFromMainUnit(teMainUnit.TEU_DISTANCE);
+                            mUnit = mConfigRecord.GetUnitFromMainUnit(teMainUnit.U_DEPTH);
                             if (mUnit != null)
                                 clConfig.GetInstance().SetLengthUnits(mUnit);
 

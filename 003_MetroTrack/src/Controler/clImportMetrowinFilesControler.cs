@@ -298,7 +298,7 @@ namespace MetroTrack.Controler
                 this.Notify(clLanguageManager.GetInstance().GetString("LBL_IMPORT_FILE_INIT_TEXT"));
 
                 // Create the proxy and tell it to load the application the way MetroTrack wants it to work.
-                clMetrowinProxy.GetInstance().LoadApplication(OLE_SERVER.OLE_SERVER_METROWIN_5000_OR_LATER);
+                clMetrowinProxy.GetInstance().LoadApplication(OLE_SERVER.OLE_SERVER_METROWIN);
 
                 // Cancelling before any file is processed returns true. Cancelling during the loop
                 // returns false.
@@ -355,12 +355,12 @@ namespace MetroTrack.Controler
                         try
                         {
                             INVOKE_STATUS mParsingResult = clMetrowinProxy.GetInstance().ExportDataToMetroTrack(mFileNameToImport);
-                            if (mParsingResult == INVOKE_STATUS.INVOKE_STATUS_CONNECTION_ERROR)
+                            if (mParsingResult == INVOKE_STATUS.INVOKE_STATUS_SERVER_KO)
                             {
                                 // On a connection error the external application is reloaded once
                                 // and the export retried. If the reload fails, the file is skipped
                                 // without being added to the error list.
-                                if (clMetrowinProxy.GetInstance().LoadApplication(OLE_SERVER.OLE_SERVER_METROWIN_5000_OR_LATER) == false)
+                                if (clMetrowinProxy.GetInstance().LoadApplication(OLE_SERVER.OLE_SERVER_METROWIN) == false)
                                 {
                                     continue;
                                 }
@@ -370,7 +370,7 @@ namespace MetroTrack.Controler
                                 mParsingResult = clMetrowinProxy.GetInstance().ExportDataToMetroTrack(mFileNameToImport);
                             }
 
-                            if (mParsingResult == INVOKE_STATUS.INVOKE_STATUS_ERROR)
+                            if (mParsingResult == INVOKE_STATUS.INVOKE_STATUS_NOK)
                             {
                                 mResult = false;
                                 clErrorManager.GetInstance().SendError(-1, clLanguageManager.GetInstance().GetString("-1015"));
@@ -379,7 +379,7 @@ namespace MetroTrack.Controler
                             }
 
                             // Only an OK status increments the count shown in the final message.
-                            if (mParsingResult == INVOKE_STATUS.INVOKE_STATUS_EXECUTION_OK)
+                            if (mParsingResult == INVOKE_STATUS.INVOKE_STATUS_OK)
                             {
                                 _numberOfFileImported += 1;
                             }

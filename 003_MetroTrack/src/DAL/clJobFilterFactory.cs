@@ -97,7 +97,7 @@ namespace MetroTrack.DAL
         /// <param name="pOID">The p OID.</param>
         /// <param name="pShowEmptyOID">if set to <c>true</c> [p show empty OID].</param>
         /// <returns></returns>
-        public clFilter<clJobRecord> GetFilterOID(string pOID, bool pShowEmptyOID)
+        public clFilter<clJobRecord> GetFilterOID(string pOID, bool pShowEmptyOID = false)
         {
             return new clJobFilterOid(pOID, pShowEmptyOID);
         }

@@ -31,7 +31,7 @@ namespace MetroTrack.DAL
         /// <param name="pFilterType">Type of the p filter.</param>
         /// <param name="pShowDeletedItems">if set to <c>true</c> [p show deleted items].</param>
         /// <returns></returns>
-        public clFilter<clToolRecord> GetFilterSN(long pSerialNumber, long pSerialNumber2, FILTER_SN pFilterType, bool pShowDeletedItems)
+        public clFilter<clToolRecord> GetFilterSN(long pSerialNumber, long pSerialNumber2, FILTER_SN pFilterType, bool pShowDeletedItems = false)
         {
             return new clToolFilterSN(pSerialNumber, pSerialNumber2, pFilterType, pShowDeletedItems);
         }

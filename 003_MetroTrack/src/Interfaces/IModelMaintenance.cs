@@ -1,4 +1,6 @@
+using System.Collections;
 using MetroTrack.DAL;
+using MetroTrack.Data;
 
 namespace MetroTrack.Interfaces
 {
@@ -11,5 +13,25 @@ namespace MetroTrack.Interfaces
         /// Gives maintenance code direct access to the data access layer behind the model.
         /// </summary>
         clDataAccessLayer GetAccessLayerObject();
+
+        /// <summary>
+        /// Adds an operator name (see IModel).
+        /// </summary>
+        bool AddOperator(string pOperatorName);
+
+        /// <summary>
+        /// Adds a customer (see IModel).
+        /// </summary>
+        bool AddCustomer(clCustomerRecord pCustomerRecord);
+
+        /// <summary>
+        /// Adds a well (see IModel).
+        /// </summary>
+        bool AddWell(clWellRecord pWellRecord);
+
+        /// <summary>
+        /// Gets the operator names (see IModel).
+        /// </summary>
+        ArrayList GetOperators();
     }
 }

@@ -3,7 +3,6 @@ using System;
 using MetroTrack.Interfaces;
 using MetroTrack.Data;
 using MetroTrack.Config;
-using MetroTrack.Physics;
 using MetroTrack.Utils;
 
 using TordaVik.Managers;

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using MetroTrack.Data;
 using MetroTrack.Interfaces;
 using MetroTrack.Config;
-using MetroTrack.Physics;
 
 using TordaVik.Managers;
 

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using MetroTrack.Interfaces;
 using MetroTrack.Config;
 using MetroTrack.Data;
-using MetroTrack.Physics;
 using MetroTrack.Utils;
 
 using TordaVik.Managers;

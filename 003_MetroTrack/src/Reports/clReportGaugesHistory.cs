@@ -12,7 +12,6 @@ using System.Drawing.Printing;
 using MetroTrack.Data;
 using MetroTrack.Interfaces;
 using MetroTrack.Config;
-using MetroTrack.Physics;
 
 using TordaVik.Managers;
 using MetroTrack.Utils;

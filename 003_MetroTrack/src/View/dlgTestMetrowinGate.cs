@@ -273,19 +273,19 @@ namespace MetroTrack.View
                     lConfigBlock.Units = new MetroTrack.Config.clUnitRecord[3];
 
                     lConfigBlock.Units[0] = new MetroTrack.Config.clUnitRecord();
-                    lConfigBlock.Units[0].MainUnit = TordaVik.GaugeStructure.teMainUnit.emuPressure;
+                    lConfigBlock.Units[0].MainUnit = TordaVik.GaugeStructure.teMainUnit.U_PRESSURE;
                     lConfigBlock.Units[0].Ca = 1;
                     lConfigBlock.Units[0].Cb = 0;
                     lConfigBlock.Units[0].Name = "bar";
 
                     lConfigBlock.Units[1] = new MetroTrack.Config.clUnitRecord();
-                    lConfigBlock.Units[1].MainUnit = TordaVik.GaugeStructure.teMainUnit.emuTemperature;
+                    lConfigBlock.Units[1].MainUnit = TordaVik.GaugeStructure.teMainUnit.U_TEMPERATURE;
                     lConfigBlock.Units[1].Ca = 1;
                     lConfigBlock.Units[1].Cb = 0;
                     lConfigBlock.Units[1].Name = "degC";
 
                     lConfigBlock.Units[2] = new MetroTrack.Config.clUnitRecord();
-                    lConfigBlock.Units[2].MainUnit = TordaVik.GaugeStructure.teMainUnit.emuDistance;
+                    lConfigBlock.Units[2].MainUnit = TordaVik.GaugeStructure.teMainUnit.U_DEPTH;
                     lConfigBlock.Units[2].Ca = 1;
                     lConfigBlock.Units[2].Cb = 0;
                     lConfigBlock.Units[2].Name = "mm";
@@ -296,7 +296,7 @@ namespace MetroTrack.View
                     lConfigBlock.Units = new MetroTrack.Config.clUnitRecord[3];
 
                     lConfigBlock.Units[0] = new MetroTrack.Config.clUnitRecord();
-                    lConfigBlock.Units[0].MainUnit = TordaVik.GaugeStructure.teMainUnit.emuPressure;
+                    lConfigBlock.Units[0].MainUnit = TordaVik.GaugeStructure.teMainUnit.U_PRESSURE;
                     // 1 bar is 14.5038 psi, so the default 690 bar pressure range becomes about
                     // 10007.6 psia.
                     lConfigBlock.Units[0].Ca = 14.5038;
@@ -304,7 +304,7 @@ namespace MetroTrack.View
                     lConfigBlock.Units[0].Name = "psia";
 
                     lConfigBlock.Units[1] = new MetroTrack.Config.clUnitRecord();
-                    lConfigBlock.Units[1].MainUnit = TordaVik.GaugeStructure.teMainUnit.emuTemperature;
+                    lConfigBlock.Units[1].MainUnit = TordaVik.GaugeStructure.teMainUnit.U_TEMPERATURE;
                     // Fahrenheit needs the offset Cb. For example, 100 degC gives 1.8 * 100 + 32 =
                     // 212 degF.
                     lConfigBlock.Units[1].Ca = 1.8;
@@ -312,7 +312,7 @@ namespace MetroTrack.View
                     lConfigBlock.Units[1].Name = "degF";
 
                     lConfigBlock.Units[2] = new MetroTrack.Config.clUnitRecord();
-                    lConfigBlock.Units[2].MainUnit = TordaVik.GaugeStructure.teMainUnit.emuDistance;
+                    lConfigBlock.Units[2].MainUnit = TordaVik.GaugeStructure.teMainUnit.U_DEPTH;
                     // 1 mm is 0.0393701 inch, so 25.4 mm gives 1.0 inch.
                     lConfigBlock.Units[2].Ca = 0.0393701;
                     lConfigBlock.Units[2].Cb = 0;

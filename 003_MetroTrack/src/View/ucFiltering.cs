@@ -71,8 +71,8 @@ namespace MetroTrack.View
             this._advancedSearchItemsJob = new clAbstractAdvancedSearchItem[2];
 
             // creates units in which we want specific string to be displayed :
-            clUnitRecord lDays = new clUnitRecord(TordaVik.GaugeStructure.teMainUnit.eTime, 1, 0, clLanguageManager.GetInstance().GetString("DAYS_TEXT"));
-            clUnitRecord lkPoints = new clUnitRecord(TordaVik.GaugeStructure.teMainUnit.eByte, 1, 0, clLanguageManager.GetInstance().GetString("MEMORY_CAPCITY_KPOINTS"));
+            clUnitRecord lDays = new clUnitRecord(TordaVik.GaugeStructure.teMainUnit.U_TIME, 1, 0, clLanguageManager.GetInstance().GetString("DAYS_TEXT"));
+            clUnitRecord lkPoints = new clUnitRecord(TordaVik.GaugeStructure.teMainUnit.U_COUNT, 1, 0, clLanguageManager.GetInstance().GetString("MEMORY_CAPCITY_KPOINTS"));
 
             // TOOL types
             int lIndex = 0;
@@ -247,7 +247,7 @@ namespace MetroTrack.View
             dtgridFilters.Rows.Clear();
             foreach (string lSearchKey in clAdvancedSearchFiltersManager.GetInstance().GetDefinedFilterCategory())
             {
-                System.Collections.ArrayList lasFilters = clAdvancedSearchFiltersManager.GetInstance().GetDefinedFilterFromKey(lSearchKey);
+                List<clAbstractAdvancedSearchItem> lasFilters = clAdvancedSearchFiltersManager.GetInstance().GetDefinedFilterFromKey(lSearchKey);
                 foreach (clAbstractAdvancedSearchItem lAs in lasFilters)
                 {
                     // Cell order must match the column order added in DefinedComponents: name,

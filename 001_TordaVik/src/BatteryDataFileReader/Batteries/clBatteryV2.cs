@@ -1,7 +1,6 @@
 #region Usings
 using System;
 using TordaVik.Utils;
-using TordaVik.Utils.EventArguments;
 #endregion
 
 namespace TordaVik.BatteryDataFileReader.Batteries

@@ -9,8 +9,6 @@ using MetroTrack.Config;
 using MetroTrack.Utils;
 using TordaVik.UC;
 using TordaVik.Utils;
-using MetroTrack.UC;
-using MetroTrack.View.Details;
 
 using TordaVik.Managers;
 

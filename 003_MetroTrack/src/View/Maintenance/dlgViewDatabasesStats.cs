@@ -54,7 +54,7 @@ namespace MetroTrack.View.Maintenance
             {
                 // The dialog still opens after a failure. Labels filled before it keep their
                 // values and the rest stay empty.
-                clExtendedTrace.GetInstance().TraceMessage("Error displaying database stats", EXTENDED_TRACE_LEVEL.DATA_EXCEPTION_LEVEL, EXTENDED_TRACE_OPTION.SHOW_TIME);
+                clExtendedTrace.GetInstance().TraceMessage("Error displaying database stats", EXTENDED_TRACE_LEVEL.DATA_EXCEPTION_LEVEL);
             }
         }
     }
