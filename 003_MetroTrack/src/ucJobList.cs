@@ -164,7 +164,7 @@ namespace MetroTrack
             _dtgridviewColumnIDR.DataPropertyName = "Idr";
             _dtgridviewColumnIDR.Visible = false;
             _dtgridviewColumnIDR.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
-            _dtgridviewColumnIDR.Width = 0;
+            _dtgridviewColumnIDR.Width = _dtgridviewColumnIDR.MinimumWidth;
             dataGridView1.Columns.Add(_dtgridviewColumnIDR);
 
             // Build columns according to the current configuration

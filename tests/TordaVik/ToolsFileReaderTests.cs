@@ -1,3 +1,4 @@
+using System.Linq;
 using System.IO;
 using TordaVik.ToolsFileReader;
 using Xunit;
@@ -19,7 +20,9 @@ namespace Tests.TordaVik
 
             clToolsFileReader lReader = clToolsFileReader.GetInstance();
             Assert.True(lReader.Initialize(lDir));
-            Assert.Equal(new[] { "QMB", "Seven" }, lReader.GetDefinedProducts());
+            // The reader is shared: other files loaded before stay listed ahead of these.
+            string[] lProducts = lReader.GetDefinedProducts();
+            Assert.Equal(new[] { "QMB", "Seven" }, lProducts.Skip(lProducts.Length - 2));
             clTool lTool = lReader.GetToolByID(52);
             Assert.Equal("QMB", lTool.DisplayName);
             Assert.Equal(-10, lTool.MinTemperature);

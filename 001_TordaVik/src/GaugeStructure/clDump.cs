@@ -481,24 +481,23 @@ namespace TordaVik.GaugeStructure
         }
 
         /// <summary>
-        /// Returns the index, relative to the scan start, of the last byte that is not 0xFF, which
+        /// Returns the file offset of the last byte from pMemoryStart on that is not 0xFF, which
         /// is treated as erased. If every byte is 0xFF it returns pMemoryStart itself.
         /// </summary>
         private uint GetLastValidOffset_p(uint pMemoryStart, uint pNumberOfBytes)
         {
             uint lLastValidOffset = pMemoryStart;
 
-            // The read starts at file position zero, so pMemoryStart only serves as the default
-            // result.
             FileStream lFileStream = new FileStream(mFilefullPath, FileMode.Open, FileAccess.Read);
             BinaryReader lBinaryReader = new BinaryReader(lFileStream);
+            lFileStream.Seek(pMemoryStart, SeekOrigin.Begin);
 
             try
             {
                 for (UInt32 i = 0; i < pNumberOfBytes; i++)
                 {
                     if (lBinaryReader.ReadByte() != 0xFF)
-                        lLastValidOffset = i;
+                        lLastValidOffset = pMemoryStart + i;
                 }
             }
             catch (Exception ex)

@@ -66,7 +66,8 @@ namespace TordaVik.Managers
             mWorker.DoWork += delegate(object sender, DoWorkEventArgs e)
             {
                 if (mCulture != null) Thread.CurrentThread.CurrentUICulture = mCulture;
-                e.Result = pWork((BackgroundWorker)sender, e.Argument);
+                // The completion handlers read the result as an int: negative on failure.
+                e.Result = pWork((BackgroundWorker)sender, e.Argument) ? 0 : -1;
             };
             mWorker.ProgressChanged += delegate(object sender, ProgressChangedEventArgs e)
             {

@@ -135,8 +135,12 @@ namespace TordaVik.UC
 
             // Draw the rectangle with the border
             e.Graphics.DrawRectangle(new Pen(new SolidBrush(_borderColor), _borderWidth), topTextBoxRectangle);
-            // Draw the drop down button with its arrow
-            ComboBoxRenderer.DrawDropDownButton(e.Graphics, arrowRectangle, arrowState);
+            // Draw the drop down button with its arrow; without Visual Styles (Mono) the plain
+            // button is drawn, as OnMouseDown tests.
+            if (ComboBoxRenderer.IsSupported)
+                ComboBoxRenderer.DrawDropDownButton(e.Graphics, arrowRectangle, arrowState);
+            else
+                ControlPaint.DrawComboButton(e.Graphics, arrowRectangle, ButtonState.Normal);
         }
 
         /// <summary>
