@@ -1,0 +1,31 @@
+using System.Linq;
+using MetroTrack.Data;
+using MetroTrack.Interfaces;
+using MetroTrack.Model;
+using Xunit;
+
+namespace Tests.MetroTrack
+{
+    public class ModelTests
+    {
+        [Fact]
+        public void AGaugeAddedIsFoundBySearchAfterAReload()
+        {
+            string lFolder = clMainWindowHarness.NewFolder();
+            clModel lModel = new clModel(lFolder, null);
+            clToolRecord lTool = new clToolRecord();
+            lTool.SerialNumber = 424242;
+            lTool.Type = "QMB";
+            Assert.True(((IModelMaintenance)lModel).GetAccessLayerObject().AddElement(lTool));
+            lModel.SaveDataBase();
+            lModel.CleanUp();
+
+            clModel lReloaded = new clModel(lFolder, null);
+            lReloaded.SearchFromString("424242");
+            Assert.Equal(new long[] { 424242 }, lReloaded.GetCurrentSearchResult().Select(t => t.SerialNumber).ToArray());
+            lReloaded.SearchFromString("999");
+            Assert.Empty(lReloaded.GetCurrentSearchResult());
+            lReloaded.CleanUp();
+        }
+    }
+}
