@@ -8,5 +8,5 @@ for lProject in 001_TordaVik/TordaVik.csproj 003_MetroTrack/MetroTrack.csproj 00
 done
 cd tests/bin/Debug
 export FONTCONFIG_FILE="$PWD/../../../fonts/fonts.conf"
-MONO_IOMAP=all xvfb-run -a mono "$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe" \
+MONO_IOMAP=all LD_PRELOAD="$PWD/../../../stubs/bin/ptyshim.so" xvfb-run -a mono "$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe" \
   Tests.dll -noshadow -parallel none -xml ../results.xml

@@ -229,7 +229,10 @@ namespace MetroTrack
             {
                 MemoryStream ms = new MemoryStream();
                 BinaryFormatter bf = new BinaryFormatter();
-                bf.Serialize(ms, _reportPagesSettings);
+                // The printer is kept apart (PrinterName): Mono's PrinterSettings can't be serialized.
+                PageSettings lPageSettings = (PageSettings)_reportPagesSettings.Clone();
+                lPageSettings.PrinterSettings = null;
+                bf.Serialize(ms, lPageSettings);
                 return clByteConversion.ToHexString(ms.GetBuffer(), false);
             }
 
@@ -241,6 +244,7 @@ namespace MetroTrack
                 BinaryFormatter binaryFormatter = new BinaryFormatter();
                 MemoryStream ms = new MemoryStream(myByteArray);
                 _reportPagesSettings = (PageSettings)binaryFormatter.Deserialize(ms);
+                _reportPagesSettings.PrinterSettings = new PrinterSettings();
             }
             #endregion
             #region GaugeStatusReportColumns

@@ -196,6 +196,9 @@ namespace MetroTrack
         }
         private void BtnOKPressed()
         {
+            // With no new status chosen, OK leaves the gauge as it was.
+            if (cmbboxNewStatus.SelectedItem == null)
+                return;
             // The status is found by comparing display strings, not by ComboBox index. If no value
             // matches, GaugeStatus keeps its previous value.
             foreach (GAUGE_STATUS item in Enum.GetValues(typeof(GAUGE_STATUS)))

@@ -331,10 +331,8 @@ namespace MetroTrack
         private void RefreshGaugeSN()
         {
             cmbBoxGaugeList.Items.Clear();
+            // The model gives them in numeric order (999 before 1001), which a text sort would undo.
             System.Collections.ArrayList items = _model.GetAvailableSerialNumbers(false);
-            // ArrayList.Sort needs mutually comparable items; mixed types throw an
-            // InvalidOperationException.
-            items.Sort();
             cmbBoxGaugeList.Items.AddRange(items.ToArray());
         }
         private void RefreshGaugeHistory_CallBack()
@@ -497,13 +495,14 @@ namespace MetroTrack
             RefreshGaugeProperties(_model.GetCurrentGaugeSelection());
         }
         /// <summary>
-        /// The owner must call this to unregister from the filtering control; Dispose does not do
-        /// it.
+        /// The owner must call this to unregister from the filtering control, and that control
+        /// from the config; Dispose does not do it.
         /// </summary>
         internal void CleanUp()
         {
             if(_ucFiltering != null)
                 _ucFiltering.RemoveObserver(this);
+            clConfig.GetInstance().RemoveObserver(_ucFiltering);
         }
 
         private void btnEditGauge_Click(object sender, EventArgs e)

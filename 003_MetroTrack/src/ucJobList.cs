@@ -214,13 +214,16 @@ namespace MetroTrack
                 return;
                         
             // The cell value is treated as a file path. It is opened with its default application
-            // only if the file exists; otherwise an error box is shown.
+            // only if the file exists; otherwise, or when no application opens it (Process.Start
+            // throws, as under Mono without xdg-open), an error box is shown.
             if ((this.dataGridView1.Columns[e.ColumnIndex].Tag as clColumn ).MeasureType == REPORT_COLUMN_MEASURE_TYPE.REPORT_COLUMN_MEASURE_TYPE_LINK)
             {
                 string pathFile = this.dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString();
+                bool lOpened = false;
                 if (System.IO.File.Exists(pathFile))
-                    System.Diagnostics.Process.Start(this.dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString());
-                else
+                    try { System.Diagnostics.Process.Start(this.dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString()); lOpened = true; }
+                    catch (System.ComponentModel.Win32Exception) { }
+                if (!lOpened)
                     MessageBox.Show(
                         clLanguageManager.GetInstance().GetString("ERROR_TEXT"),
                         clLanguageManager.GetInstance().GetString("ERROR_TEXT"),

@@ -10,7 +10,7 @@ namespace Tests.MetroToolBox
 {
     public class UploaderTests
     {
-        private static string HexLine(ushort pAddress, byte pType, params byte[] pData)
+        internal static string HexLine(ushort pAddress, byte pType, params byte[] pData)
         {
             StringBuilder lLine = new StringBuilder(":" + pData.Length.ToString("X2") + pAddress.ToString("X4") + pType.ToString("X2"));
             int lSum = pData.Length + (pAddress >> 8) + (pAddress & 0xFF) + pType;

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using MetroTrack;
@@ -15,6 +16,15 @@ namespace Tests.MetroTrack
     internal static class clMainWindowHarness
     {
         private static readonly object mLock = new object();
+
+        /// <summary>
+        /// The strings are set up before anything builds the config, as the main window does, so
+        /// that the default column names saved with it are not empty.
+        /// </summary>
+        static clMainWindowHarness()
+        {
+            global::TordaVik.Managers.clLanguageManager.GetInstance().Initialize(new System.Resources.ResourceManager("MetroTrack.MetroTrack", typeof(frmMetroTrack).Assembly));
+        }
 
         internal static string NewFolder()
         {
@@ -33,6 +43,12 @@ namespace Tests.MetroTrack
                 Exception lError = null;
                 Thread lThread = new Thread(() =>
                 {
+                    // Mono's WindowsFormsSynchronizationContext posts to one control, made on the first
+                    // thread that used it: each test's UI thread takes it over, so that background
+                    // workers report back to it.
+                    Control lInvoker = new Control();
+                    lInvoker.CreateControl();
+                    typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, lInvoker);
                     System.Windows.Forms.Timer lCloser = new System.Windows.Forms.Timer();
                     lCloser.Interval = 300;
                     lCloser.Tick += delegate { CloseDialogs(); };
@@ -46,10 +62,18 @@ namespace Tests.MetroTrack
                         lWindow.Show();
                         Pump(1500);
                         try { pTest(lWindow); }
-                        finally { lWindow.Close(); Pump(200); }
+                        finally
+                        {
+                            // Every window of this thread is closed, so that none (the debug message
+                            // window's trace listener, say) outlives the thread it belongs to.
+                            foreach (Form lForm in Application.OpenForms.Cast<Form>().Where(f => !(f is global::TordaVik.Managers.dlgErrorManager)).ToList()) lForm.Close();
+                            global::TordaVik.Managers.clErrorManager.GetInstance().CleanUp();
+                            Pump(200);
+                        }
                     }
                     catch (Exception lEx) { lError = lEx; }
                     lCloser.Stop();
+                    Answers.Clear();
                 });
                 lThread.SetApartmentState(ApartmentState.STA);
                 lThread.Start();
@@ -68,17 +92,43 @@ namespace Tests.MetroTrack
         }
 
         /// <summary>
-        /// Cancels every open modal window but the main one.
+        /// Answers the next modal windows in turn (instead of cancelling them): each action gets
+        /// the window, posted to the UI thread, so it may open further modal windows.
+        /// </summary>
+        internal static readonly System.Collections.Generic.Queue<Action<Form>> Answers = new System.Collections.Generic.Queue<Action<Form>>();
+
+        /// <summary>
+        /// Hands the topmost modal window to the next queued answer, or cancels it.
         /// </summary>
         internal static void CloseDialogs()
         {
+            Form lTop = null;
             foreach (Form lForm in Application.OpenForms)
-                if (!(lForm is frmMetroTrack) && lForm.Modal)
-                {
-                    lForm.DialogResult = DialogResult.Cancel;
-                    lForm.Close();
-                    return;
-                }
+                if (!(lForm is frmMetroTrack) && lForm.Modal && lForm.Visible)
+                    lTop = lForm;
+            if (lTop == null || lTop.Tag as string == "answered") return;
+            if (Answers.Count > 0)
+            {
+                lTop.Tag = "answered";
+                lTop.BeginInvoke(Answers.Dequeue(), lTop);
+                return;
+            }
+            lTop.DialogResult = DialogResult.Cancel;
+            lTop.Close();
+        }
+
+        /// <summary>
+        /// An answer for Mono's open/save file dialog: types pFileName in its file name box and
+        /// presses Open or Save.
+        /// </summary>
+        internal static Action<Form> FileDialog(string pFileName)
+        {
+            return f =>
+            {
+                Label lLabel = f.Controls.OfType<Label>().First(l => l.Text.StartsWith("File name"));
+                f.Controls.OfType<ComboBox>().OrderBy(c => Math.Abs(c.Top - lLabel.Top)).First().Text = pFileName;
+                f.Controls.OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save").PerformClick();
+            };
         }
     }
 }

@@ -46,8 +46,23 @@ namespace TordaVik.Managers
         /// </summary>
         public static dlgErrorManager GetInstance()
         {
-            if (mUniqueInstance == null || mUniqueInstance.IsDisposed) mUniqueInstance = new dlgErrorManager();
+            if (mUniqueInstance == null || mUniqueInstance.IsDisposed)
+            {
+                // Errors may come from a worker thread: the window is made on the thread of the
+                // first open window (the UI thread), which then runs it.
+                Form lMainForm = Application.OpenForms.Count > 0 ? Application.OpenForms[0] : null;
+                if (lMainForm != null && lMainForm.InvokeRequired)
+                    lMainForm.Invoke(new Action(CreateInstance));
+                else
+                    CreateInstance();
+            }
             return mUniqueInstance;
+        }
+
+        private static void CreateInstance()
+        {
+            mUniqueInstance = new dlgErrorManager();
+            IntPtr lHandle = mUniqueInstance.Handle;
         }
         #endregion
 

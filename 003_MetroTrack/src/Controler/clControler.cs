@@ -129,7 +129,7 @@ namespace MetroTrack.Controler
         public bool ExportDatabase(string pExportFolderPath, ArrayList pDatabasesID)
         {
             // Adds a timestamped subfolder so each export lands in a separate place. For example,
-            // 3 March 2024 at 14:05:09 gives "03_04_24_14_05_09".
+            // 3 March 2024 at 14:05:09 gives "03_03_24_14_05_09".
             pExportFolderPath = Path.Combine(pExportFolderPath, DateTime.Now.ToString("MM_dd_yy_HH_mm_ss"));
 
             // An empty selection reports success without touching the model or the disk.
@@ -525,12 +525,13 @@ namespace MetroTrack.Controler
             dlgEditJobRecordElement mEditJobRecordWindow = new dlgEditJobRecordElement(pJobRecord, (IModelMaintenance)mModel, clDebugger.GetInstance().IsDevelopperMode);
             if (mEditJobRecordWindow.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
-                // The dialog edits the given record in place. The record is then added or updated
-                // according to the caller's flag, and the model's return value is not checked.
+                // The dialog edits the given record in place, or fills a new one when given null.
+                // That record is then added or updated according to the caller's flag, and the
+                // model's return value is not checked.
                 if (pNewItem)
-                    mModel.AddElement(pJobRecord);
+                    mModel.AddElement(mEditJobRecordWindow.Record);
                 else
-                    mModel.UpdateElement(pJobRecord);
+                    mModel.UpdateElement(mEditJobRecordWindow.Record);
             }
         }
 

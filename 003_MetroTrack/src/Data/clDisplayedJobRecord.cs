@@ -70,10 +70,10 @@ namespace MetroTrack.Data
         {
             get
             {
-                // Returns empty while custom field 0 is not defined in the tool config, whatever
+                // Returns empty while custom field 0 is not defined in the job config, whatever
                 // is stored. Indexes both the config list and CustomFields, so both must hold at
                 // least ten entries or the getter throws.
-                return (((clConfig.GetInstance().CustomFieldsTool.CustomFields[0]) as clCustomField).Defined == true ? CustomFields[0] : string.Empty);
+                return (((clConfig.GetInstance().CustomFieldsJob.CustomFields[0]) as clCustomField).Defined == true ? CustomFields[0] : string.Empty);
             }
             set
             {
@@ -87,7 +87,7 @@ namespace MetroTrack.Data
         {
             get
             {
-                return (((clConfig.GetInstance().CustomFieldsTool.CustomFields[1]) as clCustomField).Defined == true ? CustomFields[1] : string.Empty);
+                return (((clConfig.GetInstance().CustomFieldsJob.CustomFields[1]) as clCustomField).Defined == true ? CustomFields[1] : string.Empty);
             }
             set
             {
@@ -99,7 +99,7 @@ namespace MetroTrack.Data
         {
             get
             {
-                return (((clConfig.GetInstance().CustomFieldsTool.CustomFields[2]) as clCustomField).Defined == true ? CustomFields[2] : string.Empty);
+                return (((clConfig.GetInstance().CustomFieldsJob.CustomFields[2]) as clCustomField).Defined == true ? CustomFields[2] : string.Empty);
             }
             set
             {
@@ -111,7 +111,7 @@ namespace MetroTrack.Data
         {
             get
             {
-                return (((clConfig.GetInstance().CustomFieldsTool.CustomFields[3]) as clCustomField).Defined == true ? CustomFields[3] : string.Empty);
+                return (((clConfig.GetInstance().CustomFieldsJob.CustomFields[3]) as clCustomField).Defined == true ? CustomFields[3] : string.Empty);
             }
             set
             {
@@ -123,7 +123,7 @@ namespace MetroTrack.Data
         {
             get
             {
-                return (((clConfig.GetInstance().CustomFieldsTool.CustomFields[4]) as clCustomField).Defined == true ? CustomFields[4] : string.Empty);
+                return (((clConfig.GetInstance().CustomFieldsJob.CustomFields[4]) as clCustomField).Defined == true ? CustomFields[4] : string.Empty);
             }
             set
             {
@@ -135,7 +135,7 @@ namespace MetroTrack.Data
         {
             get
             {
-                return (((clConfig.GetInstance().CustomFieldsTool.CustomFields[5]) as clCustomField).Defined == true ? CustomFields[5] : string.Empty);
+                return (((clConfig.GetInstance().CustomFieldsJob.CustomFields[5]) as clCustomField).Defined == true ? CustomFields[5] : string.Empty);
             }
             set
             {
@@ -147,7 +147,7 @@ namespace MetroTrack.Data
         {
             get
             {
-                return (((clConfig.GetInstance().CustomFieldsTool.CustomFields[6]) as clCustomField).Defined == true ? CustomFields[6] : string.Empty);
+                return (((clConfig.GetInstance().CustomFieldsJob.CustomFields[6]) as clCustomField).Defined == true ? CustomFields[6] : string.Empty);
             }
             set
             {
@@ -159,7 +159,7 @@ namespace MetroTrack.Data
         {
             get
             {
-                return (((clConfig.GetInstance().CustomFieldsTool.CustomFields[7]) as clCustomField).Defined == true ? CustomFields[7] : string.Empty);
+                return (((clConfig.GetInstance().CustomFieldsJob.CustomFields[7]) as clCustomField).Defined == true ? CustomFields[7] : string.Empty);
             }
             set
             {
@@ -171,7 +171,7 @@ namespace MetroTrack.Data
         {
             get
             {
-                return (((clConfig.GetInstance().CustomFieldsTool.CustomFields[8]) as clCustomField).Defined == true ? CustomFields[8] : string.Empty);
+                return (((clConfig.GetInstance().CustomFieldsJob.CustomFields[8]) as clCustomField).Defined == true ? CustomFields[8] : string.Empty);
             }
             set
             {
@@ -183,7 +183,7 @@ namespace MetroTrack.Data
         {
             get
             {
-                return (((clConfig.GetInstance().CustomFieldsTool.CustomFields[9]) as clCustomField).Defined == true ? CustomFields[9] : string.Empty);
+                return (((clConfig.GetInstance().CustomFieldsJob.CustomFields[9]) as clCustomField).Defined == true ? CustomFields[9] : string.Empty);
             }
             set
             {

@@ -625,9 +625,7 @@ namespace MetroTrack.Data
                             String[] SplittedJobs = pToolRecord.AssociatedJobs.Split('|');
                             foreach (String sJobs in SplittedJobs)
                             {
-                                // IndexOf is a substring test, so a job whose name appears inside
-                                // an existing job name is treated as present and not appended.
-                                if (AssociatedJobs.IndexOf(sJobs) < 0)
+                                if (Array.IndexOf(AssociatedJobs.Split('|'), sJobs) < 0)
                                     AssociatedJobs += "|" + sJobs;
                             }
                         }

@@ -241,7 +241,7 @@ namespace MetroTrack.Reports
 			catch ( Exception ex )
 			{
 				//Error while exporting data, send error
-				clErrorManager.GetInstance().SendError( -1, "-1009", ex );
+				clErrorManager.GetInstance().SendError( -1, clLanguageManager.GetInstance().GetString( "-1009" ), ex );
 			}
 		}
 

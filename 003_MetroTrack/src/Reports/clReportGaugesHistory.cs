@@ -153,7 +153,9 @@ namespace MetroTrack.Reports
             {
                 this._currentGaugeIndex++;
                 this._lineNumber = 0;
-                _currentPrintedSN = long.Parse((String)_model.GetAvailableSerialNumbers(false)[this._currentGaugeIndex]);
+                // With no visible gauge one page of headers is printed (serial number 0 has no rows).
+                ArrayList lSerialNumbers = _model.GetAvailableSerialNumbers(false);
+                _currentPrintedSN = this._currentGaugeIndex < lSerialNumbers.Count ? long.Parse((String)lSerialNumbers[this._currentGaugeIndex]) : 0;
                 this.mPrintingRecords = this.BuildReportRecordsForPrinting(_currentPrintedSN);
             }
 
@@ -192,9 +194,8 @@ namespace MetroTrack.Reports
             if (clConfig.GetInstance().ReportConfig.PrintPageNumber)
                 this.DrawFooter(ev, this._pageNumber);
 
-            // Ends after the last gauge's first page; a final gauge whose rows overflow that page
-            // is cut short.
-            ev.HasMorePages = this._currentGaugeIndex < this._nbGaugeRecords - 1;
+            // Ends once the last gauge's rows are all printed.
+            ev.HasMorePages = this._currentGaugeIndex < this._nbGaugeRecords - 1 || this._lineNumber < this.mPrintingRecords.Count;
             this._pageNumber++;
         }
 

@@ -114,7 +114,12 @@ namespace MetroTrack.View
 
             List<clToolRecord> lSelection = _model.GetCurrentGaugeSelection();
             if (lSelection.Count > 0 && SelectRow(lSelection[0].SerialNumber))
+            {
                 RefreshButtons();
+                // Its jobs may have changed with the records (job edited, deleted, sent on job):
+                // the job tab shows them again.
+                _model.SelectJobs(lSelection[0].AssociatedJobs);
+            }
             else if (dataGridView1.Rows.Count > 0)
                 SelectRow((long)dataGridView1.Rows[0].Cells[_dtgridviewColumnSN.Index].Value);
             else

@@ -243,9 +243,10 @@ namespace TordaVik.MetrowinProxy.TCP
                             try
                             {
                                 DateTime _timeOut = DateTime.Now;
-                                // This reads only what has already arrived. If the payload is
-                                // still in transit when the client connects, the loop can end with
-                                // 0 bytes, or with only part of the message.
+                                // The client may be accepted before its payload arrives: wait for
+                                // the first bytes, then read what has arrived.
+                                while (!_stream.DataAvailable && ((DateTime.Now - _timeOut).TotalMilliseconds < TIME_OUT_START_RECEIVING_DATA))
+                                    Thread.Sleep(10);
                                 while (_stream.DataAvailable && ((DateTime.Now - _timeOut).TotalMilliseconds < TIME_OUT_START_RECEIVING_DATA))
                                 {
                                     // The next read starts at the running offset with the

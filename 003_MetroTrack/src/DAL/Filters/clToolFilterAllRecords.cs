@@ -6,7 +6,7 @@ using MetroTrack.Data;
 namespace MetroTrack.DAL.Filters
 {
     /// <summary>
-    /// Returns all tools, or only those with no delete cause when deleted tools are hidden.
+    /// Returns all tools, or only those not deleted when deleted tools are hidden.
     /// </summary>
     public class clToolFilterAllRecords : clFilter<clToolRecord>
     {
@@ -18,11 +18,11 @@ namespace MetroTrack.DAL.Filters
 
         public override List<clToolRecord> ApplyFilter(clDatabase<clToolRecord> pDatabase)
         {
-            // Deleted here means a delete cause other than NONE, not the gauge status the search
-            // checks.
+            // Deleted means a delete cause other than NONE or the Deleted status, as in the other
+            // tool filters.
             return _showDeleted ?
                 pDatabase.Cast<clToolRecord>().Select(record => record).ToList() :
-                pDatabase.Cast<clToolRecord>().Where(record => record.GaugeDeleteCause == GAUGE_DELETE_CAUSE.GAUGE_DELETE_CAUSE_NONE).ToList();
+                pDatabase.Cast<clToolRecord>().Where(record => record.GaugeDeleteCause == GAUGE_DELETE_CAUSE.GAUGE_DELETE_CAUSE_NONE && record.GaugeStatus != GAUGE_STATUS.GAUGE_STATUS_DELETED).ToList();
         }
     }
 }

@@ -785,7 +785,8 @@ namespace MetroTrack.View.Maintenance
         #region Event Handlers
         /// <summary>
         /// An existing file is opened with Process.Start, that is, the shell's associated
-        /// application. A missing one prompts whether to browse for it.
+        /// application; when none opens it (Process.Start throws, as under Mono without
+        /// xdg-open), an error box says so. A missing one prompts whether to browse for it.
         /// </summary>
         private void lnklblFileName_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
@@ -802,7 +803,11 @@ namespace MetroTrack.View.Maintenance
             }
             else
             {
-                System.Diagnostics.Process.Start(_record.FileName);
+                try { System.Diagnostics.Process.Start(_record.FileName); }
+                catch (System.ComponentModel.Win32Exception)
+                {
+                    new clMessageBox(clLanguageManager.GetInstance().GetString("JOB_FILENAME_TEXT"), clLanguageManager.GetInstance().GetString("ERROR_TEXT"), MessageBoxButtons.OK).ShowDialog();
+                }
             }
         }
 

@@ -597,9 +597,9 @@ namespace MetroTrack.View.Maintenance
                 string product;
                 clSettingsFileReader.GetInstance().GetToolNameFromID(Application.StartupPath, pRecord.ToolID, out product);
                 int index = cmbboxGaugeType.FindStringExact(product);
-                // An unknown product falls back to the first type. With an empty product list this
-                // assignment throws and ends the fill.
-                if (index >= 0) cmbboxGaugeType.SelectedIndex = index; else cmbboxGaugeType.SelectedIndex = 0;
+                // An unknown product falls back to the first type; with no product list (no
+                // Settings.ini beside the exe) no type is selected.
+                if (index >= 0) cmbboxGaugeType.SelectedIndex = index; else if (cmbboxGaugeType.Items.Count > 0) cmbboxGaugeType.SelectedIndex = 0;
                 // The system value is converted to user units, passed through AutoRoundUp, then
                 // rounded to NbDigits for display. Saving converts it back and rounds to int.
                 txtboxPressureRangeValue.Text = Math.Round(clMisc.AutoRoundUp(
@@ -764,8 +764,8 @@ namespace MetroTrack.View.Maintenance
         {
             // Left part controls
             txtboxSerialNumberValue.Text = "0";
-            // Needs at least one product in the type list, or this throws in the constructor.
-            cmbboxGaugeType.SelectedIndex = 0;   // first cmbbox item
+            if (cmbboxGaugeType.Items.Count > 0)
+                cmbboxGaugeType.SelectedIndex = 0;   // first cmbbox item
             txtboxPressureRangeValue.Text = "1400";
             txtboxTemperatureRangeValue.Text = "150";
 
