@@ -1,10 +1,11 @@
 using System.Drawing;
 using System.Windows.Forms;
+using TordaVik.Managers;
 
 namespace TordaVik.Utils
 {
     /// <summary>
-    /// Window that shows the trace while the debug log is on.
+    /// Window that shows every trace message as it is written, until it is closed.
     /// </summary>
     public class dlgLog : Form
     {
@@ -23,8 +24,9 @@ namespace TordaVik.Utils
             txtLog.Multiline = true;
             txtLog.ReadOnly = true;
             txtLog.ScrollBars = ScrollBars.Both;
+            txtLog.WordWrap = false;
             txtLog.Dock = DockStyle.Fill;
-            txtLog.Font = new Font(FontFamily.GenericMonospace, 8);
+            txtLog.Font = clGraphicalSettings.GetInstance().FontDebug;
             Controls.Add(txtLog);
             Text = "Log";
             ClientSize = new Size(600, 300);
