@@ -13,23 +13,42 @@
  * 0x55 'L' 0 -> "ERR:92", both then at 115200 Bd; 0x51 frames follow; the S7 frame gets "OK").
  * In smart-tester mode it also sends the battery frames every period.
  *
+ * Its memory is two image files in the store folder, read and written at the addresses the
+ * commands give (absent bytes read as 0): eeprom.bin, the setup memory of 32-byte blocks
+ * (0x02 read [block hi][lo], 0x03 write [block hi][lo][32 bytes]), and data.bin, the recorded
+ * data of 1024-byte blocks (0x0E read [block hi][lo], answered FF [size lo][size hi][data][sum]).
+ * The spec lays the setup memory out for the CGM5 family (tool ids 56 to 58): system block 0,
+ * parameters 1-53, statistics 54-55 then environment 56-101, mark table 102-249, data from 0.
+ * START (0x0D [seconds since 1939-12-31, little-endian]...) sets the gauge clock and starts it;
+ * it answers with its wake-up beep frame (tool id, beep type 0, the serial number at byte 1 of
+ * the environment, pressure, temperature). STOP (0x09) stops it; STATUS (0x14) answers 1 when
+ * started, 0 when stopped; REAL TIME (0x3C) answers clock (u32), pressure, temperature (floats)
+ * and the raw pressure and temperature (3 bytes each), the values of --real-time.
+ *
  * What it was sent is kept in the store folder: battery.bin (block n at (n-1)*32),
  * firmware.bin (the firmware frames as received), omap.bin (the 0x51 frames as received) and
  * commands.log (one line per frame: gauge rate, then the bytes in hex).
  *
+ * With --tcp PORT it listens on 127.0.0.1 (or --address) at PORT (0: a free port) instead of a
+ * pseudo-terminal, one connection at a time, and prints the port in place of the path.
+ *
  * Build: gcc -O2 -o gauge gauge.c
  * Run:   gauge --store DIR [--port-file FILE] [--tool-id N] [--version V2.10] [--max-baud N]
- *              [--rate N] [--error CMD=CODE[:COUNT]] [--any-baud]
+ *              [--rate N] [--error CMD=CODE[:COUNT]] [--any-baud] [--tcp PORT [--address A]]
+ *              [--real-time PRESSURE,TEMPERATURE,RAW_P,RAW_T]
  *              [--smart-tester NAME --battery-type 4|5 --initial N --remaining N --serial N
  *               --period MS]
  */
 #define _GNU_SOURCE
 #include <errno.h>
 #include <fcntl.h>
+#include <arpa/inet.h>
 #include <poll.h>
+#include <signal.h>
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
+#include <sys/socket.h>
 #include <sys/stat.h>
 #include <termios.h>
 #include <time.h>
@@ -43,6 +62,11 @@ static unsigned char spec[128], battery[256 * 32];
 static unsigned char buf[8192];
 static int have = 0;
 static int err_cmd = -1, err_code = 0, err_count = -1;
+static int started = 0;
+static unsigned clock_set = 0;                      /* gauge clock at clock_ms */
+static long clock_ms = 0;
+static float rt_pressure = 14.7f, rt_temperature = 25.0f;
+static unsigned rt_raw_pressure = 0, rt_raw_temperature = 0;
 
 static long now_ms(void)
 {
@@ -65,6 +89,18 @@ static void save(const char *name, const unsigned char *p, int n, long offset)
     int fd = open(path, O_WRONLY | O_CREAT | (offset < 0 ? O_APPEND : 0) | (offset == -2 ? O_TRUNC : 0), 0644);
     if (fd < 0) return;
     if (n > 0) { if (offset >= 0) pwrite(fd, p, n, offset); else write(fd, p, n); }
+    close(fd);
+}
+
+/* Reads n bytes of a memory image at offset; bytes past its end read as 0. */
+static void load(const char *name, unsigned char *p, int n, long offset)
+{
+    char path[4096];
+    snprintf(path, sizeof path, "%s/%s", store, name);
+    memset(p, 0, n);
+    int fd = open(path, O_RDONLY);
+    if (fd < 0) return;
+    if (pread(fd, p, n, offset) < 0) perror("pread");
     close(fd);
 }
 
@@ -91,6 +127,8 @@ static void answer(const unsigned char *data, int n)
 }
 
 static void ok(void) { unsigned char z = 0; answer(&z, 1); }
+
+static unsigned gauge_clock(void) { return clock_set + (unsigned)((now_ms() - clock_ms) / 1000); }
 static void fail(unsigned char code) { answer(&code, 1); }
 
 /* Baud rate code of the baud commands: the rate / 100, divided by 10 until it fits a byte. */
@@ -146,10 +184,65 @@ static void command(const unsigned char *f, int n)
     switch (cmd)
     {
     case 0x06: /* PC_SET_COM_MODE */
-    case 0x09: /* PC_STOP_TOOL */
-    case 0x0D: /* PC_START_TOOL */
     case 0x40: /* PC_RS232_SWITCH_SLOT */
         ok();
+        break;
+    case 0x09: /* PC_STOP_TOOL */
+        started = 0;
+        ok();
+        break;
+    case 0x0D: /* PC_START_TOOL [seconds LE]...: answered by the wake-up beep */
+    {
+        unsigned char beep[38] = { spec[0], 0 };
+        if (np >= 4) { memcpy(&clock_set, p, 4); clock_ms = now_ms(); }
+        started = 1;
+        load("eeprom.bin", beep + 2, 4, 56 * 32 + 1);
+        memcpy(beep + 6, &rt_pressure, 4);
+        memcpy(beep + 10, &rt_temperature, 4);
+        answer(beep, sizeof beep);
+        break;
+    }
+    case 0x14: /* PC_REQUEST_STATUS */
+    {
+        unsigned char state = (unsigned char)started;
+        answer(&state, 1);
+        break;
+    }
+    case 0x3C: /* PC_REAL_TIME_MEASURES */
+    {
+        unsigned char rt[18];
+        unsigned t = gauge_clock();
+        memcpy(rt, &t, 4);
+        memcpy(rt + 4, &rt_pressure, 4);
+        memcpy(rt + 8, &rt_temperature, 4);
+        memcpy(rt + 12, &rt_raw_pressure, 3);
+        memcpy(rt + 15, &rt_raw_temperature, 3);
+        answer(rt, sizeof rt);
+        break;
+    }
+    case 0x02: /* PC_GET_EEPROM_BLOCK [block hi][lo] */
+        if (np == 2)
+        {
+            unsigned char block[32];
+            load("eeprom.bin", block, 32, (p[0] << 8 | p[1]) * 32L);
+            answer(block, 32);
+        }
+        else fail(0x85);
+        break;
+    case 0x03: /* PC_BURN_BLOCK [block hi][lo][32 bytes] */
+        if (np == 34) { save("eeprom.bin", p + 2, 32, (p[0] << 8 | p[1]) * 32L); ok(); }
+        else fail(0x85);
+        break;
+    case 0x0E: /* PC_GET_BLOCK [block hi][lo]: FF [size lo][size hi][1024 bytes][sum] */
+        if (np == 2)
+        {
+            static unsigned char block[1028];
+            block[0] = 0xFF; block[1] = 1028 & 0xFF; block[2] = 1028 >> 8;
+            load("data.bin", block + 3, 1024, (p[0] << 8 | p[1]) * 1024L);
+            block[1027] = sum(block, 1027);
+            send_bytes(block, sizeof block);
+        }
+        else fail(0x85);
         break;
     case 0x41: /* PC_BOOT_OK: the boot loader then talks at 115200 Bd */
         ok();
@@ -273,6 +366,8 @@ int main(int argc, char **argv)
     const char *port_file = 0, *version = "V2.10", *st_name = 0;
     int tool_id = 1, st_type = 5, st_remaining = 0, period = 1000;
     unsigned max_baud = 115200, st_initial = 0, st_serial = 0;
+    int tcp_port = -1, listener = -1;
+    const char *address = "127.0.0.1";
 
     for (int i = 1; i < argc; i++)
     {
@@ -292,13 +387,18 @@ int main(int argc, char **argv)
         else if (!strcmp(a, "--remaining")) st_remaining = atoi(v);
         else if (!strcmp(a, "--serial")) st_serial = strtoul(v, 0, 10);
         else if (!strcmp(a, "--period")) period = atoi(v);
+        else if (!strcmp(a, "--tcp")) tcp_port = atoi(v);
+        else if (!strcmp(a, "--address")) address = v;
+        else if (!strcmp(a, "--real-time"))
+            sscanf(v, "%f,%f,%u,%u", &rt_pressure, &rt_temperature, &rt_raw_pressure, &rt_raw_temperature);
         else { fprintf(stderr, "unknown option %s (see the head of gauge.c)\n", a); return 2; }
     }
     mkdir(store, 0755);
 
     /* Tool spec, as clSpec parses it: hardware version with bit 7 set, so the fast baud rate is
-       little-endian; memory blocks of 32 bytes; absent blocks at 0xFFFF. */
-    static const unsigned short layout[] = { 0, 31, 32, 63, 64, 95, 96, 127, 0xFFFF, 0xFFFF, 0,
+       little-endian; setup blocks of 32 bytes (system, param, environ, mark table, save, data
+       start, lookup), data blocks of 1024; absent blocks at 0xFFFF; flags: real time. */
+    static const unsigned short layout[] = { 0, 0, 1, 53, 54, 101, 102, 249, 0xFFFF, 0xFFFF, 0,
                                              0xFFFF, 0xFFFF, 32, 1024 };
     spec[0] = (unsigned char)tool_id;
     strncpy((char *)spec + 1, version, 22);
@@ -308,17 +408,35 @@ int main(int argc, char **argv)
     memcpy(spec + 48, &data_size, 4);
     memcpy(spec + 52, layout, sizeof layout);
     memcpy(spec + 82, &max_baud, 4);
+    spec[88] = 8;
     spec[92] = spec[93] = spec[94] = spec[95] = 0xFF;
 
-    master = posix_openpt(O_RDWR | O_NOCTTY);
-    if (master < 0 || grantpt(master) || unlockpt(master)) { perror("posix_openpt"); return 1; }
-    const char *path = ptsname(master);
-    slave = open(path, O_RDWR | O_NOCTTY);          /* held open so the line survives closes */
-    struct termios t;
-    tcgetattr(slave, &t);
-    cfmakeraw(&t);
-    cfsetspeed(&t, B1200);
-    tcsetattr(slave, TCSANOW, &t);
+    char path[64];
+    if (tcp_port >= 0)
+    {
+        struct sockaddr_in sa = { .sin_family = AF_INET, .sin_port = htons(tcp_port) };
+        socklen_t len = sizeof sa;
+        int one = 1;
+        signal(SIGPIPE, SIG_IGN);                   /* a program gone mid-answer ends nothing */
+        listener = socket(AF_INET, SOCK_STREAM, 0);
+        setsockopt(listener, SOL_SOCKET, SO_REUSEADDR, &one, sizeof one);
+        if (inet_pton(AF_INET, address, &sa.sin_addr) != 1 || bind(listener, (struct sockaddr *)&sa, sizeof sa)
+            || listen(listener, 1) || getsockname(listener, (struct sockaddr *)&sa, &len)) { perror("tcp"); return 1; }
+        snprintf(path, sizeof path, "%d", ntohs(sa.sin_port));
+        master = slave = -1;
+    }
+    else
+    {
+        master = posix_openpt(O_RDWR | O_NOCTTY);
+        if (master < 0 || grantpt(master) || unlockpt(master)) { perror("posix_openpt"); return 1; }
+        snprintf(path, sizeof path, "%s", ptsname(master));
+        slave = open(path, O_RDWR | O_NOCTTY);      /* held open so the line survives closes */
+        struct termios t;
+        tcgetattr(slave, &t);
+        cfmakeraw(&t);
+        cfsetspeed(&t, B1200);
+        tcsetattr(slave, TCSANOW, &t);
+    }
     if (port_file)
     {
         char tmp[4096];
@@ -332,12 +450,14 @@ int main(int argc, char **argv)
     long last_rx = now_ms(), next_frames = now_ms() + period;
     for (;;)
     {
-        struct pollfd pfd = { master, POLLIN, 0 };
+        struct pollfd pfd = { master >= 0 ? master : listener, POLLIN, 0 };
         int r = poll(&pfd, 1, 50);
-        if (r > 0 && (pfd.revents & POLLIN))
+        if (r > 0 && master < 0) { master = accept(listener, 0, 0); have = 0; continue; }
+        if (r > 0 && (pfd.revents & (POLLIN | POLLHUP)))
         {
             int n = read(master, buf + have, sizeof buf - have);
             if (n > 0) { have += n; last_rx = now_ms(); }
+            else if (listener >= 0) { close(master); master = -1; have = 0; continue; }   /* link closed */
         }
         else if (have > 0 && now_ms() - last_rx > 500)
         {
@@ -355,7 +475,7 @@ int main(int argc, char **argv)
             have -= size;
             handle(f, size);
         }
-        if (st_name && now_ms() >= next_frames)
+        if (st_name && master >= 0 && now_ms() >= next_frames)
         {
             battery_frames(st_name, st_type, st_initial, st_remaining, st_serial);
             next_frames = now_ms() + period;

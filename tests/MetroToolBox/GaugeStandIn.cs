@@ -8,6 +8,7 @@ namespace Tests.MetroToolBox
     /// <summary>
     /// Starts stubs/bin/gauge (the stand-in gauge) with a store folder and a port file, and kills
     /// it on Dispose. The test process needs stubs/bin/ptyshim.so preloaded (test.sh does it).
+    /// With "--tcp 0" among the arguments, Port is the TCP port it listens on at 127.0.0.1.
     /// </summary>
     internal sealed class GaugeStandIn : IDisposable
     {

@@ -247,7 +247,8 @@ namespace TordaVik.GaugeCommunication
             catch (Exception e)
             {
                 clExtendedTrace.GetInstance().TraceMessage("Exception occured during read process in TCP", EXTENDED_TRACE_LEVEL.EXTENDED_TRACE_LEVEL_ERROR);
-                pReadBytes = new byte[0];
+                // The caller's buffer is kept as it is: it is the shared receive buffer the next
+                // answers are read into.
 
                 _client.ReceiveTimeout = savedTotOutMS;
                 return false;
