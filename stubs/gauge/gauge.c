@@ -127,9 +127,8 @@ static void answer(const unsigned char *data, int n)
 }
 
 static void ok(void) { unsigned char z = 0; answer(&z, 1); }
-
-static unsigned gauge_clock(void) { return clock_set + (unsigned)((now_ms() - clock_ms) / 1000); }
 static void fail(unsigned char code) { answer(&code, 1); }
+static unsigned gauge_clock(void) { return clock_set + (unsigned)((now_ms() - clock_ms) / 1000); }
 
 /* Baud rate code of the baud commands: the rate / 100, divided by 10 until it fits a byte. */
 static int rate_of_code(int code)
@@ -453,7 +452,7 @@ int main(int argc, char **argv)
         struct pollfd pfd = { master >= 0 ? master : listener, POLLIN, 0 };
         int r = poll(&pfd, 1, 50);
         if (r > 0 && master < 0) { master = accept(listener, 0, 0); have = 0; continue; }
-        if (r > 0 && (pfd.revents & (POLLIN | POLLHUP)))
+        if (r > 0 && (pfd.revents & POLLIN))
         {
             int n = read(master, buf + have, sizeof buf - have);
             if (n > 0) { have += n; last_rx = now_ms(); }
