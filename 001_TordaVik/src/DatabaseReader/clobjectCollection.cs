@@ -22,6 +22,7 @@ namespace TordaVik.DatabaseReader
         #region === Constructor ===
         public clobjectCollection()
         {
+            _records = new List<K>();
         }
         #endregion
 

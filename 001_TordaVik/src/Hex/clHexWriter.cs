@@ -135,7 +135,7 @@ namespace TordaVik.Hex
                     // Keeps the record's address field in step with iChunk so the per-record
                     // checksum covers the real offset: 0, 16, 32...
                     cHexRecord.i16Address += cHexRecord.i8Length;   // L'adresse du bloc Hexa (Le  + Length est necessaire pour simuler la mise a jour d'une adresse)
-                    cHexRecord.i8Length = HEX_RECORD_NB_OCTET;      // Se sera toujours 16 octets (on verra pour les derniers octets)
+                    cHexRecord.i8Length = HEX_RECORD_NB_OCTET;      // 16 octets, moins sur le dernier enregistrement (recalculé avant l'écriture)
                     cHexRecord.i16Type = 0;   // Que de la donnée
                     
 
@@ -177,8 +177,9 @@ namespace TordaVik.Hex
                         sDatasToWrite += ((byte)(~iCheckSum + 1)).ToString("X2");                        
                     }
                         
-                    // On ecrit la ligne dans le fichier
-                    pWriter.WriteLine(":10" + iChunk.ToString("X4") + 0.ToString("D2") + sDatasToWrite + Checksum_IHexRecord(cHexRecord));
+                    // On ecrit la ligne dans le fichier, avec le nombre d'octets qu'elle contient vraiment
+                    cHexRecord.i8Length = (Byte)(sDatasToWrite.Length / 2);
+                    pWriter.WriteLine(":" + cHexRecord.i8Length.ToString("X2") + iChunk.ToString("X4") + 0.ToString("D2") + sDatasToWrite + Checksum_IHexRecord(cHexRecord));
 
                     // On incremente notre index (par 16 octets à la fois)
                     iChunk += HEX_RECORD_NB_OCTET;

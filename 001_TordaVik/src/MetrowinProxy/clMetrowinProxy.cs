@@ -501,10 +501,10 @@ namespace TordaVik.MetrowinProxy
                 case OLE_SERVER.OLE_SERVER_METROWIN:
                     // Resolves the ProgID from the registry. It returns null when the server is
                     // not registered.
-                    mType = Type.GetTypeFromProgID(CONNECTION_STRING_METROWIN);
+                    mType = GetTypeFromProgID(CONNECTION_STRING_METROWIN);
                     break;
                 case OLE_SERVER.OLE_SERVER_STLGWIN:
-                    mType = Type.GetTypeFromProgID(CONNECTION_STRING_STLGWIN);
+                    mType = GetTypeFromProgID(CONNECTION_STRING_STLGWIN);
                     break;
                 // Any unknown enum value clears mType, so a previously loaded server can no longer
                 // receive commands through it. mInstanceFromType is left as it was.
@@ -558,10 +558,10 @@ namespace TordaVik.MetrowinProxy
             {
                 case OLE_SERVER.OLE_SERVER_METROWIN:
                     // This only checks the registry. It does not start the server.
-                    lAvailable = (Type.GetTypeFromProgID(CONNECTION_STRING_METROWIN) != null);
+                    lAvailable = (GetTypeFromProgID(CONNECTION_STRING_METROWIN) != null);
                     break;
                 case OLE_SERVER.OLE_SERVER_STLGWIN:
-                    lAvailable = (Type.GetTypeFromProgID(CONNECTION_STRING_STLGWIN) != null);
+                    lAvailable = (GetTypeFromProgID(CONNECTION_STRING_STLGWIN) != null);
                     break;
             }
             return lAvailable;
@@ -816,6 +816,24 @@ namespace TordaVik.MetrowinProxy
             }
         }
 
+        #endregion
+
+        #region PRIVATE_METHODS
+        /// <summary>
+        /// Resolves a ProgID; null when the server is not registered, and also where there is no
+        /// COM at all (Mono's Type.GetTypeFromProgID throws NotImplementedException).
+        /// </summary>
+        private static Type GetTypeFromProgID(string pProgID)
+        {
+            try
+            {
+                return Type.GetTypeFromProgID(pProgID);
+            }
+            catch (NotImplementedException)
+            {
+                return null;
+            }
+        }
         #endregion
 
         #region PRIVATE_MEMBERS
