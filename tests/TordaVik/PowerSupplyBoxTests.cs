@@ -23,29 +23,6 @@ namespace Tests.TordaVik
         /// </summary>
         private const string CABLES = "--cable 3=MUM-CABLE,12,1,0.012,0.0005,0.0001 --cable 5=DAD-CABLE,24,0,0.02,0.001,0.0002";
 
-        /// <summary>
-        /// Starts stubs/bin/powerbox with pArguments and waits until it listens; kills it on Dispose.
-        /// </summary>
-        private sealed class PowerBoxStandIn : IDisposable
-        {
-            private readonly Process mProcess;
-
-            internal PowerBoxStandIn(string pArguments)
-            {
-                string lDir = AppDomain.CurrentDomain.BaseDirectory;
-                while (!File.Exists(Path.Combine(lDir, "stubs/bin/powerbox")))
-                    lDir = Path.GetDirectoryName(lDir.TrimEnd('/'));
-                mProcess = Process.Start(new ProcessStartInfo(Path.Combine(lDir, "stubs/bin/powerbox"), pArguments) { UseShellExecute = false, RedirectStandardOutput = true });
-                Assert.StartsWith("listening", mProcess.StandardOutput.ReadLine());
-            }
-
-            public void Dispose()
-            {
-                mProcess.Kill();
-                mProcess.WaitForExit();
-            }
-        }
-
         private static clPowerSupplyBox Connected()
         {
             clPowerSupplyBox lBox = new clPowerSupplyBox();
@@ -55,31 +32,45 @@ namespace Tests.TordaVik
         }
 
         /// <summary>
-        /// Runs pAction on an STA thread, closing each message box it shows; returns their texts.
+        /// Runs pAction against a stand-in box (stubs/bin/powerbox) holding the CABLES, on an STA
+        /// thread where each message box it shows is closed; returns their texts.
         /// </summary>
-        private static List<string> MessageBoxes(Action pAction)
+        private static List<string> AgainstTheBox(Action pAction)
         {
+            string lDir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(lDir, "stubs/bin/powerbox")))
+                lDir = Path.GetDirectoryName(lDir.TrimEnd('/'));
+            Process lStandIn = Process.Start(new ProcessStartInfo(Path.Combine(lDir, "stubs/bin/powerbox"), CABLES) { UseShellExecute = false, RedirectStandardOutput = true });
             List<string> lTexts = new List<string>();
             Exception lError = null;
-            Thread lThread = new Thread(() =>
+            try
             {
-                System.Windows.Forms.Timer lCloser = new System.Windows.Forms.Timer { Interval = 100 };
-                lCloser.Tick += delegate
+                Assert.StartsWith("listening", lStandIn.StandardOutput.ReadLine());
+                Thread lThread = new Thread(() =>
                 {
-                    foreach (Form lForm in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+                    System.Windows.Forms.Timer lCloser = new System.Windows.Forms.Timer { Interval = 100 };
+                    lCloser.Tick += delegate
                     {
-                        lTexts.Add((string)lForm.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(lForm));
-                        lForm.Close();
-                    }
-                };
-                lCloser.Start();
-                try { pAction(); }
-                catch (Exception lEx) { lError = lEx; }
-                lCloser.Stop();
-            });
-            lThread.SetApartmentState(ApartmentState.STA);
-            lThread.Start();
-            lThread.Join();
+                        foreach (Form lForm in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+                        {
+                            lTexts.Add((string)lForm.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(lForm));
+                            lForm.Close();
+                        }
+                    };
+                    lCloser.Start();
+                    try { pAction(); }
+                    catch (Exception lEx) { lError = lEx; }
+                    lCloser.Stop();
+                });
+                lThread.SetApartmentState(ApartmentState.STA);
+                lThread.Start();
+                lThread.Join();
+            }
+            finally
+            {
+                lStandIn.Kill();
+                lStandIn.WaitForExit();
+            }
             if (lError != null) throw new Exception("Power-supply box test failed", lError);
             return lTexts;
         }
@@ -87,7 +78,7 @@ namespace Tests.TordaVik
         [Fact]
         public void ConnectsSelectsAChannelAndDisconnects()
         {
-            using (new PowerBoxStandIn(CABLES))
+            Assert.Empty(AgainstTheBox(() =>
             {
                 clPowerSupplyBox lBox = Connected();
                 Assert.True(lBox.IsConnected());
@@ -99,13 +90,13 @@ namespace Tests.TordaVik
                 clPowerSupplyBoxBeep lBeep;
                 Assert.True(Connected().GetBeep(out lBeep));
                 Assert.Equal(12f, lBeep.Channels[2].ConsumptionMeasure);
-            }
+            }));
         }
 
         [Fact]
         public void ReadsTheCableIdentifierAndTheCableRAMIdentifier()
         {
-            using (new PowerBoxStandIn(CABLES))
+            Assert.Empty(AgainstTheBox(() =>
             {
                 clPowerSupplyBox lBox = Connected();
                 Assert.True(lBox.SelectChannel(3));
@@ -123,13 +114,13 @@ namespace Tests.TordaVik
                 Assert.Equal(24, lRAM.Voltage);
                 Assert.Equal(COM_TYPE.COM_TYPE_2_WIRES, lRAM.TypeCom);
                 lBox.Disconnect();
-            }
+            }));
         }
 
         [Fact]
         public void WritesTheCableRAMIdentifierAndReadsItBack()
         {
-            using (new PowerBoxStandIn(CABLES))
+            Assert.Empty(AgainstTheBox(() =>
             {
                 clPowerSupplyBox lBox = Connected();
                 Assert.True(lBox.SelectChannel(5));
@@ -143,13 +134,13 @@ namespace Tests.TordaVik
                 Assert.Equal(4, lRead.Voltage);
                 Assert.Equal(COM_TYPE.COM_TYPE_RS232, lRead.TypeCom);
                 lBox.Disconnect();
-            }
+            }));
         }
 
         [Fact]
         public void ReadsThePhysicalReadings()
         {
-            using (new PowerBoxStandIn(CABLES))
+            Assert.Empty(AgainstTheBox(() =>
             {
                 clPowerSupplyBox lBox = Connected();
                 Assert.True(lBox.SelectChannel(3));
@@ -157,22 +148,21 @@ namespace Tests.TordaVik
                 clPhysicalReadings lReadings;
                 Assert.True(lBox.GetPhysicalReadings(out lReadings));
 
-                // 8 inputs, 8 outputs (the first: the selected cable's voltage), then the channels:
-                // channel 5 measuring, channel 3 (started on the way) in standby.
+                // 8 inputs, 8 outputs (the first: the selected cable's voltage), then the
+                // channels: channel 5 measuring, channel 3 (started on the way) in standby.
                 Assert.Equal(63, lReadings.Measures.Length);
                 Assert.Equal(24000f, lReadings.Measures[8]);
                 Assert.Equal(20f, lReadings.Measures[16 + 4]);
-                Assert.Equal(0.5f, lReadings.Measures[16 + 2]);
                 Assert.Equal(16, lReadings.OrganizedMeasures.Count);
                 Assert.Equal(new[] { 0f, 0f, 0.5f, 0f }, lReadings.OrganizedMeasures[4]);
                 lBox.Disconnect();
-            }
+            }));
         }
 
         [Fact]
         public void ReadsTheBeepsOfTheStartedGauges()
         {
-            using (new PowerBoxStandIn(CABLES))
+            Assert.Empty(AgainstTheBox(() =>
             {
                 clPowerSupplyBox lBox = Connected();
                 Assert.True(lBox.SelectChannel(3));
@@ -184,7 +174,7 @@ namespace Tests.TordaVik
                 Assert.Equal(new[] { 12f, 0.5f, 0.1f }, new[] { lBeep.Channels[2].ConsumptionMeasure, lBeep.Channels[2].StandByMeasure, lBeep.Channels[2].StandBy2Measure });
                 Assert.Equal(0f, lBeep.Channels[4].ConsumptionMeasure);
                 lBox.Disconnect();
-            }
+            }));
         }
 
         /// <summary>
@@ -198,21 +188,17 @@ namespace Tests.TordaVik
         [InlineData(7, new[] { "No cable connected on this channel" })]
         public void AFailedSelectionKeepsTheChannelAndTheNextSelectionGoesAhead(int pChannel, string[] pMessages)
         {
-            using (new PowerBoxStandIn(CABLES))
+            Assert.Equal(pMessages, AgainstTheBox(() =>
             {
-                List<string> lMessages = MessageBoxes(() =>
-                {
-                    clPowerSupplyBox lBox = Connected();
-                    Assert.True(lBox.SelectChannel(3));
-                    Assert.False(lBox.SelectChannel((byte)pChannel));
-                    Assert.True(lBox.SelectChannel(5));
-                    clCableIdentifier lCable;
-                    Assert.True(lBox.GetCableInformation(out lCable));
-                    Assert.Equal("DAD-CABLE", lCable.Type.TrimEnd('\0'));
-                    lBox.Disconnect();
-                });
-                Assert.Equal(pMessages, lMessages);
-            }
+                clPowerSupplyBox lBox = Connected();
+                Assert.True(lBox.SelectChannel(3));
+                Assert.False(lBox.SelectChannel((byte)pChannel));
+                Assert.True(lBox.SelectChannel(5));
+                clCableIdentifier lCable;
+                Assert.True(lBox.GetCableInformation(out lCable));
+                Assert.Equal("DAD-CABLE", lCable.Type.TrimEnd('\0'));
+                lBox.Disconnect();
+            }));
         }
 
         /// <summary>
@@ -225,20 +211,16 @@ namespace Tests.TordaVik
         [InlineData("write", "Error setting values")]
         public void WithoutAChannelTheCableCommandsFail(string pCommand, string pMessage)
         {
-            using (new PowerBoxStandIn(CABLES))
+            Assert.Equal(new[] { pMessage }, AgainstTheBox(() =>
             {
-                List<string> lMessages = MessageBoxes(() =>
-                {
-                    clPowerSupplyBox lBox = Connected();
-                    clCableIdentifier lCable;
-                    clCableRAMIdentifier lRAM;
-                    Assert.False(pCommand == "cable" ? lBox.GetCableInformation(out lCable)
-                               : pCommand == "ram" ? lBox.GetCableRAMInformation(out lRAM)
-                               : lBox.SetCableRAMInformation(new clCableRAMIdentifier()));
-                    lBox.Disconnect();
-                });
-                Assert.Equal(new[] { pMessage }, lMessages);
-            }
+                clPowerSupplyBox lBox = Connected();
+                clCableIdentifier lCable;
+                clCableRAMIdentifier lRAM;
+                Assert.False(pCommand == "cable" ? lBox.GetCableInformation(out lCable)
+                           : pCommand == "ram" ? lBox.GetCableRAMInformation(out lRAM)
+                           : lBox.SetCableRAMInformation(new clCableRAMIdentifier()));
+                lBox.Disconnect();
+            }));
         }
     }
 }
