@@ -52,7 +52,7 @@ namespace TordaVik.ASIC
             // a value before the call.
             if (!status) return status;
             //check the status
-            if ((pAnswer.Status != ANSWER_STATUS.ANSWER_STATUS_OK) 
+            if ((pAnswer.Status != ANSWER_STATUS.ANSWER_STATUS_ACK) 
                 &&(pAnswer.Status != ANSWER_STATUS.ANSWER_STATUS_TEST_OK))
             {
                 status = false;

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using TordaVik.Drivers;
-using Jauge;
 using TordaVik.ASIC;
 using TordaVik.Managers;
 
