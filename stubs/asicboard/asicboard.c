@@ -11,34 +11,19 @@
  *   - any other test: status 0xAA (test OK), or the one given by --status, with one result per
  *     parameter, each the parameter's bitwise complement; with no parameter, one result, the
  *     period's complement.
- * --silent makes it answer nothing (the program then meets its read timeout).
- *
- * What went by is kept in the store folder: commands.bin (the commands as received) and
- * answers.bin (the answers as sent).
+ * --silent makes it answer nothing (the program then meets its read timeout). --port-file
+ * writes the slave's path to a file as well.
  *
  * Build: gcc -O2 -o asicboard asicboard.c
- * Run:   asicboard --store DIR [--port-file FILE] [--status HEX] [--silent]
+ * Run:   asicboard [--port-file FILE] [--status HEX] [--silent]
  */
 #define _GNU_SOURCE
 #include <fcntl.h>
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
-#include <sys/stat.h>
 #include <termios.h>
 #include <unistd.h>
-
-static const char *store = ".";
-
-static void save(const char *name, const unsigned char *p, int n)
-{
-    char path[4096];
-    snprintf(path, sizeof path, "%s/%s", store, name);
-    int fd = open(path, O_WRONLY | O_CREAT | O_APPEND, 0644);
-    if (fd < 0) return;
-    if (write(fd, p, n) < 0) perror("save");
-    close(fd);
-}
 
 /* Reads exactly n bytes from fd; 0 when the line is gone. */
 static int read_all(int fd, unsigned char *p, int n)
@@ -62,12 +47,10 @@ int main(int argc, char **argv)
         const char *a = argv[i], *v = i + 1 < argc ? argv[i + 1] : "";
         if (!strcmp(a, "--silent")) { silent = 1; continue; }
         i++;
-        if (!strcmp(a, "--store")) store = v;
-        else if (!strcmp(a, "--port-file")) port_file = v;
+        if (!strcmp(a, "--port-file")) port_file = v;
         else if (!strcmp(a, "--status")) status = (int)strtol(v, 0, 16);
         else { fprintf(stderr, "unknown option %s (see the head of asicboard.c)\n", a); return 2; }
     }
-    mkdir(store, 0755);
 
     int master = posix_openpt(O_RDWR | O_NOCTTY);
     if (master < 0 || grantpt(master) || unlockpt(master)) { perror("posix_openpt"); return 1; }
@@ -92,7 +75,6 @@ int main(int argc, char **argv)
     {
         if (f[0] < 8) continue;                     /* not a command length: resync */
         if (!read_all(master, f + 1, f[0] - 1)) break;
-        save("commands.bin", f, f[0]);
         if (silent) continue;
 
         int n = 0;
@@ -112,7 +94,6 @@ int main(int argc, char **argv)
             }
         }
         a[0] = (unsigned char)(3 + 4 * n);
-        save("answers.bin", a, a[0]);
         if (write(master, a, a[0]) < 0) perror("write");
     }
     return 0;

@@ -175,8 +175,7 @@ namespace TordaVik.ASIC
         #endregion
 
         /// <summary>
-        /// CleanUp returns without doing anything in simulation mode, so in that case the worker
-        /// thread is not stopped.
+        /// Stops the worker thread and, out of simulation, closes the COM port.
         /// </summary>
         public void CloseCOM()
         {

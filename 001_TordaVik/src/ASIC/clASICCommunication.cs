@@ -144,13 +144,10 @@ namespace TordaVik.ASIC
         /// <returns>true if success, false otherwise</returns>
         internal bool CleanUp()
         {
-            // In simulation the worker loop keeps running, because _stopThread is set only after
-            // this return.
-            if (_simulationEnabled) return true;
-
-            // The thread reads this flag on its next pass. Nothing here waits for the thread to
-            // end.
+            // The thread reads this flag on its next pass, in simulation too. Nothing here waits
+            // for the thread to end.
             _stopThread = true;
+            if (_simulationEnabled) return true;
             bool retVal = true;
             //close COM
             retVal &= _communication.CloseCOM();

@@ -103,10 +103,9 @@ namespace TordaVik.ASIC
                 lNames.Add(clTools.GetInstance().ConvertTestIDToString(lFunct));
             }
 
-            // This drops the last enum value, which only hides ABORT while ABORT stays declared
-            // last; adding a value after it would hide that one instead. With an empty enum this
-            // would throw, because RemoveAt(-1) is out of range.
-            lNames.RemoveAt(lNames.Count - 1);//Remove Abort : not display to the List of testingFunction
+            // This drops the last two enum values, ABORT and SWID (the standard commands), while
+            // they stay declared last; adding a value after them would hide that one instead.
+            lNames.RemoveRange(lNames.Count - 2, 2);//Remove Abort and Software ID : not display to the List of testingFunction
             return lNames;
         }
         #endregion
