@@ -52,7 +52,7 @@ namespace TordaVik.ASIC
             // a value before the call.
             if (!status) return status;
             //check the status
-            if ((pAnswer.Status != ANSWER_STATUS.ANSWER_STATUS_OK) 
+            if ((pAnswer.Status != ANSWER_STATUS.ANSWER_STATUS_ACK) 
                 &&(pAnswer.Status != ANSWER_STATUS.ANSWER_STATUS_TEST_OK))
             {
                 status = false;
@@ -175,8 +175,7 @@ namespace TordaVik.ASIC
         #endregion
 
         /// <summary>
-        /// CleanUp returns without doing anything in simulation mode, so in that case the worker
-        /// thread is not stopped.
+        /// Stops the worker thread and, out of simulation, closes the COM port.
         /// </summary>
         public void CloseCOM()
         {
