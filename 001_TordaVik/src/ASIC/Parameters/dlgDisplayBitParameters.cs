@@ -28,7 +28,7 @@ namespace TordaVik.ASIC.Parameters
         /// <summary>
         /// Controles utilisateur gérant l'affichage de chaque paramètre
         /// </summary>
-        private List<View.ucDisplayBitParameter> _ucBitDisplays;
+        private List<View.ucDisplayBitParameter> _ucBitDisplays = new List<View.ucDisplayBitParameter>();
 
         #endregion Attribut(s)
 
@@ -60,7 +60,6 @@ namespace TordaVik.ASIC.Parameters
 
             _paramNames = pParamNames;
             _bitParamValues = new List<tsValues>[] { pParam1Values, pParam2Values, pParam3Values, pParam4Values };
-            _ucBitDisplays = new List<View.ucDisplayBitParameter>();
 
             // Empty, not null, until OK fills it.
             _paramsValue = new List<uint>();
@@ -90,15 +89,35 @@ namespace TordaVik.ASIC.Parameters
                 if (_bitParamValues[i] == null) continue;
 
                 TabPage lPage = new TabPage(_paramNames[i]);
-                lPage.BackColor = clAppearence.BackColorLevel1;
-
-                View.ucDisplayBitParameter lBitDisplay = new View.ucDisplayBitParameter(_bitParamValues[i], 0u, false);
-                lBitDisplay.Dock = DockStyle.Fill;
-                lPage.Controls.Add(lBitDisplay);
-
-                _ucBitDisplays.Add(lBitDisplay);
+                AddParameterControls(lPage, _paramNames[i], _bitParamValues[i]);
                 tabControl1.TabPages.Add(lPage);
             }
+        }
+
+        /// <summary>
+        /// Remplit l'onglet d'un paramètre : les cases de ses bits
+        /// </summary>
+        /// <param name="pPage">Onglet du paramètre</param>
+        /// <param name="pName">Nom du paramètre</param>
+        /// <param name="pValues">Bits du paramètre</param>
+        protected virtual void AddParameterControls(TabPage pPage, string pName, List<tsValues> pValues)
+        {
+            pPage.BackColor = clAppearence.BackColorLevel1;
+
+            View.ucDisplayBitParameter lBitDisplay = new View.ucDisplayBitParameter(pValues, 0u, false);
+            lBitDisplay.Dock = DockStyle.Fill;
+            pPage.Controls.Add(lBitDisplay);
+
+            _ucBitDisplays.Add(lBitDisplay);
+        }
+
+        /// <summary>
+        /// Valeur choisie pour un paramètre : ses bits coches
+        /// </summary>
+        /// <param name="pIndex">Rang du paramètre parmi les onglets</param>
+        protected virtual uint GetParameterValue(int pIndex)
+        {
+            return _ucBitDisplays[pIndex].GetValue();
         }
         #endregion Constructeur(s)
 
@@ -114,9 +133,9 @@ namespace TordaVik.ASIC.Parameters
             // Cleared first so a second OK replaces the values instead of appending to them.
             _paramsValue.Clear();
 
-            // One value per parameter, in the order of the names: its checked bits.
-            foreach (View.ucDisplayBitParameter lBitDisplay in _ucBitDisplays)
-                _paramsValue.Add(lBitDisplay.GetValue());
+            // One value per parameter, in the order of the names.
+            for (int i = 0; i < tabControl1.TabPages.Count; i++)
+                _paramsValue.Add(GetParameterValue(i));
 
             Close();
         }

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
@@ -9,41 +8,16 @@ namespace TordaVik.ASIC.Parameters
     /// Boite de dialogue pour la gestion des paramètres choisis dans une liste : un onglet par
     /// paramètre, chacun avec la liste deroulante de ses valeurs
     /// </summary>
-    public class dlgDisplayComboParameters : Form
+    public class dlgDisplayComboParameters : dlgDisplayBitParameters
     {
         #region Attribut(s)
         /// <summary>
-        /// Liste des noms des onglets de parametres
+        /// Listes deroulantes de chaque paramètre, avec ses valeurs
         /// </summary>
-        private List<string> _paramNames;
-        /// <summary>
-        /// Listes des valeurs de chaque paramètre (null : pas de paramètre)
-        /// </summary>
-        private List<tsValues>[] _paramValues;
-        /// <summary>
-        /// Liste de paramètres a renvoyer
-        /// </summary>
-        private List<uint> _paramsValue;
-
-        /// <summary>
-        /// Listes deroulantes de chaque paramètre
-        /// </summary>
-        private List<ComboBox> _cmbboxParameters;
-
+        private List<ComboBox> _cmbboxParameters = new List<ComboBox>();
+        private List<List<tsValues>> _paramValues = new List<List<tsValues>>();
         #endregion Attribut(s)
 
-        #region Propriete(s)
-
-        /// <summary>
-        /// Accesseur de la liste de paramètres a renvoyer
-        /// </summary>
-        public List<uint> ParamsValue
-        {
-            get { return (_paramsValue); }
-            set { _paramsValue = value; }
-        }
-
-        #endregion Propriete(s)
         #region Constructeur(s)
 
         /// <summary>
@@ -55,184 +29,45 @@ namespace TordaVik.ASIC.Parameters
         /// <param name="pParam3Values">Valeurs du troisième paramètre, ou null</param>
         /// <param name="pParam4Values">Valeurs du quatrième paramètre, ou null</param>
         public dlgDisplayComboParameters(List<string> pParamNames, List<tsValues> pParam1Values, List<tsValues> pParam2Values, List<tsValues> pParam3Values, List<tsValues> pParam4Values)
+            : base(pParamNames, pParam1Values, pParam2Values, pParam3Values, pParam4Values)
         {
-            InitializeComponent();
-
-            _paramNames = pParamNames;
-            _paramValues = new List<tsValues>[] { pParam1Values, pParam2Values, pParam3Values, pParam4Values };
-            _cmbboxParameters = new List<ComboBox>();
-
-            // Empty, not null, until OK fills it.
-            _paramsValue = new List<uint>();
-
-            SetupControls();
-            SetupGraphics();
+            Name = "dlgDisplayComboParameters";
         }
 
         /// <summary>
-        /// Initialise les parametres graphiques
+        /// Remplit l'onglet d'un paramètre : son nom et la liste deroulante de ses valeurs
         /// </summary>
-        void SetupGraphics()
+        protected override void AddParameterControls(TabPage pPage, string pName, List<tsValues> pValues)
         {
-            BackColor = clAppearence.BackColorLevel1;
+            Label lLabel = new Label();
+            lLabel.Location = new Point(10, 24);
+            lLabel.Size = new Size(165, 23);
+            lLabel.Text = pName;
+            lLabel.TextAlign = ContentAlignment.MiddleLeft;
 
-            Managers.clGraphicalSettings.GetInstance().ApplyColors(Controls, clAppearence.BackColorLevel1, clAppearence.BackColorLevel2, clAppearence.BackColorLevel3, clAppearence.ForeColor);
-            Managers.clGraphicalSettings.GetInstance().ApplyFont(Controls, clAppearence.FontText);
+            ComboBox lCombo = new ComboBox();
+            lCombo.DropDownStyle = ComboBoxStyle.DropDownList;
+            lCombo.Location = new Point(181, 26);
+            lCombo.Size = new Size(193, 21);
+            // Items are added in list order and never sorted, so a combo box index is also an
+            // index into its value list.
+            foreach (tsValues lValue in pValues)
+                lCombo.Items.Add(lValue.Name);
+            lCombo.SelectedIndex = 0;
+
+            pPage.Controls.Add(lLabel);
+            pPage.Controls.Add(lCombo);
+            _cmbboxParameters.Add(lCombo);
+            _paramValues.Add(pValues);
         }
 
         /// <summary>
-        /// Initialise les controles : un onglet par liste non nulle, dans l'ordre des noms
+        /// Valeur choisie pour un paramètre : la valeur de l'entree choisie
         /// </summary>
-        private void SetupControls()
+        protected override uint GetParameterValue(int pIndex)
         {
-            for (int i = 0; i < _paramValues.Length; i++)
-            {
-                if (_paramValues[i] == null) continue;
-
-                TabPage lPage = new TabPage(_paramNames[i]);
-
-                Label lLabel = new Label();
-                lLabel.Location = new Point(10, 24);
-                lLabel.Size = new Size(165, 23);
-                lLabel.Text = _paramNames[i];
-                lLabel.TextAlign = ContentAlignment.MiddleLeft;
-
-                ComboBox lCombo = new ComboBox();
-                lCombo.DropDownStyle = ComboBoxStyle.DropDownList;
-                lCombo.Location = new Point(181, 26);
-                lCombo.Size = new Size(193, 21);
-                // Items are added in list order and never sorted, so a combo box index is also an
-                // index into its value list in btnOK_Click.
-                foreach (tsValues lValue in _paramValues[i])
-                    lCombo.Items.Add(lValue.Name);
-                lCombo.SelectedIndex = 0;
-
-                lPage.Controls.Add(lLabel);
-                lPage.Controls.Add(lCombo);
-                _cmbboxParameters.Add(lCombo);
-                tabControl1.TabPages.Add(lPage);
-            }
+            return _paramValues[pIndex][_cmbboxParameters[pIndex].SelectedIndex].Value;
         }
         #endregion Constructeur(s)
-
-        #region Evenement(s)
-
-        /// <summary>
-        /// Click sur le bouton OK
-        /// </summary>
-        /// <param name="sender">Objet emetteur</param>
-        /// <param name="e">Parametres</param>
-        private void btnOK_Click(object sender, EventArgs e)
-        {
-            // Cleared first so a second OK replaces the values instead of appending to them.
-            _paramsValue.Clear();
-
-            // One value per parameter, in the order of the names: the Value of the chosen entry.
-            for (int i = 0, j = 0; i < _paramValues.Length; i++)
-            {
-                if (_paramValues[i] != null)
-                    _paramsValue.Add(_paramValues[i][_cmbboxParameters[j++].SelectedIndex].Value);
-            }
-
-            Close();
-        }
-
-        /// <summary>
-        /// Click sur le bouton Cancel
-        /// </summary>
-        /// <param name="sender">Objet emetteur</param>
-        /// <param name="e">Parametres</param>
-        private void btnCancel_Click(object sender, EventArgs e)
-        {
-            // An empty list tells the caller that nothing was chosen.
-            _paramsValue.Clear();
-
-            Close();
-        }
-        #endregion Evenement(s)
-
-        #region Controle(s)
-
-        /// <summary>
-        /// Conteneur des composants
-        /// </summary>
-        private System.ComponentModel.IContainer components = null;
-
-        private Button btnOK;
-        private Button btnCancel;
-        private TabControl tabControl1;
-
-        /// <summary>
-        /// Libere les ressources utilisees
-        /// </summary>
-        /// <param name="disposing">true si les ressources managees doivent etre liberees</param>
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
-
-        /// <summary>
-        /// Construit les controles de la boite de dialogue
-        /// </summary>
-        private void InitializeComponent()
-        {
-            this.btnOK = new Button();
-            this.btnCancel = new Button();
-            this.tabControl1 = new TabControl();
-            this.SuspendLayout();
-            // 
-            // btnOK
-            // 
-            this.btnOK.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-            this.btnOK.DialogResult = DialogResult.OK;
-            this.btnOK.Location = new Point(72, 525);
-            this.btnOK.Name = "btnOK";
-            this.btnOK.Size = new Size(118, 45);
-            this.btnOK.TabIndex = 4;
-            this.btnOK.Text = "OK";
-            this.btnOK.UseVisualStyleBackColor = true;
-            this.btnOK.Click += new EventHandler(this.btnOK_Click);
-            // 
-            // btnCancel
-            // 
-            this.btnCancel.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-            this.btnCancel.DialogResult = DialogResult.Cancel;
-            this.btnCancel.Location = new Point(213, 525);
-            this.btnCancel.Name = "btnCancel";
-            this.btnCancel.Size = new Size(118, 45);
-            this.btnCancel.TabIndex = 5;
-            this.btnCancel.Text = "Cancel";
-            this.btnCancel.UseVisualStyleBackColor = true;
-            this.btnCancel.Click += new EventHandler(this.btnCancel_Click);
-            // 
-            // tabControl1
-            // 
-            this.tabControl1.Dock = DockStyle.Top;
-            this.tabControl1.Location = new Point(0, 0);
-            this.tabControl1.Name = "tabControl1";
-            this.tabControl1.Size = new Size(402, 514);
-            this.tabControl1.TabIndex = 6;
-            // 
-            // dlgDisplayComboParameters
-            // 
-            this.AutoScaleDimensions = new SizeF(6F, 13F);
-            this.AutoScaleMode = AutoScaleMode.Font;
-            this.ClientSize = new Size(402, 582);
-            this.ControlBox = false;
-            this.Controls.Add(this.tabControl1);
-            this.Controls.Add(this.btnCancel);
-            this.Controls.Add(this.btnOK);
-            this.FormBorderStyle = FormBorderStyle.FixedSingle;
-            this.Name = "dlgDisplayComboParameters";
-            this.StartPosition = FormStartPosition.CenterScreen;
-            this.Text = "Define parameters";
-            this.ResumeLayout(false);
-        }
-
-        #endregion Controle(s)
     }
 }
