@@ -55,6 +55,9 @@ namespace Tests.MetroTrack
                     lCloser.Start();
                     try
                     {
+                        // An error window left by a test without windows belongs to a thread that
+                        // runs no messages: it goes, so that this test's errors open their own.
+                        global::TordaVik.Managers.clErrorManager.GetInstance().CleanUp();
                         clConfig.GetInstance().Load();
                         clConfig.GetInstance().DatabasePath = pDatabaseFolder;
                         clConfig.GetInstance().Save();
