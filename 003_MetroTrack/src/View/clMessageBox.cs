@@ -69,12 +69,7 @@ namespace MetroTrack
         protected clMessageBox(string pTitle, string pText, string pDetails)
         {
             Text = pTitle;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ShowIcon = false;
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterScreen;
+            SetFixedDialog(this);
             BackColor = clAppearance.BackColorLevel2;
 
             lblText = new Label();
@@ -101,6 +96,18 @@ namespace MetroTrack
         /// </summary>
         protected Button AddButton(string pTextKey, DialogResult pResult)
         {
+            Button lButton = NewButton(pTextKey, pResult);
+            _buttons.Add(lButton);
+            Controls.Add(lButton);
+            return lButton;
+        }
+
+        /// <summary>
+        /// A button of the application's dialogs, 118 x 45, with its text: OK and Yes show the OK
+        /// icon, Cancel and No the cancel icon. Pressing it closes its dialog with pResult.
+        /// </summary>
+        internal static Button NewButton(string pTextKey, DialogResult pResult)
+        {
             Button lButton = new Button();
             lButton.Text = clLanguageManager.GetInstance().GetString(pTextKey);
             lButton.DialogResult = pResult;
@@ -110,9 +117,21 @@ namespace MetroTrack
             else if (pResult == DialogResult.Cancel || pResult == DialogResult.No)
                 lButton.Image = global::MetroTrack.Properties.Resources.ICON_CANCEL;
             lButton.TextImageRelation = TextImageRelation.ImageBeforeText;
-            _buttons.Add(lButton);
-            Controls.Add(lButton);
             return lButton;
+        }
+
+        /// <summary>
+        /// Makes pDialog a fixed dialog in the middle of the screen, with no icon, no taskbar entry
+        /// and no maximise or minimise box.
+        /// </summary>
+        internal static void SetFixedDialog(Form pDialog)
+        {
+            pDialog.FormBorderStyle = FormBorderStyle.FixedDialog;
+            pDialog.MaximizeBox = false;
+            pDialog.MinimizeBox = false;
+            pDialog.ShowIcon = false;
+            pDialog.ShowInTaskbar = false;
+            pDialog.StartPosition = FormStartPosition.CenterScreen;
         }
 
         /// <summary>

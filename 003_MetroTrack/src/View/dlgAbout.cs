@@ -46,7 +46,6 @@ namespace MetroTrack.View
             lblProduct.Text = lProduct;
             lblVersion.Text = clLanguageManager.GetInstance().GetString("VERSION_TEXT") + " " + clAssemblyTools.GetAssemblyVersion(lAssembly);
             lblCopyright.Text = clAssemblyTools.GetAssemblyCopyRight(lAssembly) + "\r\n" + clAssemblyTools.GetAssemblyCompany(lAssembly);
-            btnOK.Text = clLanguageManager.GetInstance().GetString("OK_TEXT");
         }
 
         private void SetupGraphics()
@@ -78,22 +77,14 @@ namespace MetroTrack.View
             lblCopyright.Location = new Point(12, 150);
             lblCopyright.Size = new Size(300, 36);
 
-            btnOK = new Button();
-            btnOK.DialogResult = DialogResult.OK;
-            btnOK.Image = global::MetroTrack.Properties.Resources.ICON_OK;
-            btnOK.TextImageRelation = TextImageRelation.ImageBeforeText;
+            btnOK = clMessageBox.NewButton("OK_TEXT", DialogResult.OK);
             btnOK.Location = new Point(194, 195);
-            btnOK.Size = new Size(118, 45);
 
             ClientSize = new Size(324, 252);
             Controls.AddRange(new Control[] { picLogo, lblProduct, lblVersion, lblCopyright, btnOK });
             AcceptButton = btnOK;
             CancelButton = btnOK;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ShowIcon = false;
-            ShowInTaskbar = false;
+            clMessageBox.SetFixedDialog(this);
             StartPosition = FormStartPosition.CenterParent;
         }
         #endregion

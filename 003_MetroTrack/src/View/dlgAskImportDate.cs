@@ -50,8 +50,6 @@ namespace MetroTrack
         {
             Text = clLanguageManager.GetInstance().GetString("MENU_FILE_IMPORT_METROWIN_RECORDS_TEXT");
             lblImportDate.Text = clLanguageManager.GetInstance().GetString("LBL_IMPORT_DATE_TEXT");
-            btnOK.Text = clLanguageManager.GetInstance().GetString("OK_TEXT");
-            btnCancel.Text = clLanguageManager.GetInstance().GetString("CANCEL_TEXT");
             // Shown in the configured date and time formats.
             dtPickerImportDate.CustomFormat = clConfig.GetInstance().DateFormat + " " + clConfig.GetInstance().TimeFormat;
         }
@@ -76,31 +74,18 @@ namespace MetroTrack
             dtPickerImportDate.Location = new Point(12, 45);
             dtPickerImportDate.Size = new Size(268, 20);
 
-            btnOK = new Button();
-            btnOK.DialogResult = DialogResult.OK;
-            btnOK.Image = global::MetroTrack.Properties.Resources.ICON_OK;
-            btnOK.TextImageRelation = TextImageRelation.ImageBeforeText;
+            btnOK = clMessageBox.NewButton("OK_TEXT", DialogResult.OK);
             btnOK.Location = new Point(12, 80);
-            btnOK.Size = new Size(118, 45);
             btnOK.Click += new EventHandler(btnOK_Click);
 
-            btnCancel = new Button();
-            btnCancel.DialogResult = DialogResult.Cancel;
-            btnCancel.Image = global::MetroTrack.Properties.Resources.ICON_CANCEL;
-            btnCancel.TextImageRelation = TextImageRelation.ImageBeforeText;
+            btnCancel = clMessageBox.NewButton("CANCEL_TEXT", DialogResult.Cancel);
             btnCancel.Location = new Point(162, 80);
-            btnCancel.Size = new Size(118, 45);
 
             ClientSize = new Size(292, 137);
             Controls.AddRange(new Control[] { lblImportDate, dtPickerImportDate, btnOK, btnCancel });
             AcceptButton = btnOK;
             CancelButton = btnCancel;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ShowIcon = false;
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterScreen;
+            clMessageBox.SetFixedDialog(this);
         }
         #endregion
 

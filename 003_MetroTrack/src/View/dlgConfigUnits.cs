@@ -140,8 +140,6 @@ namespace MetroTrack.View
                 "UNITS_DATE_FORMAT_TEXT", "UNITS_TIME_FORMAT_TEXT" };
             for (int i = 0; i < _labels.Length; i++)
                 _labels[i].Text = clLanguageManager.GetInstance().GetString(lKeys[i]);
-            btnOK.Text = clLanguageManager.GetInstance().GetString("OK_TEXT");
-            btnCancel.Text = clLanguageManager.GetInstance().GetString("CANCEL_TEXT");
         }
 
         private void SetupGraphics()
@@ -183,32 +181,19 @@ namespace MetroTrack.View
             }
 
             int lButtonsTop = 12 + _labels.Length * ROW_HEIGHT + 5;
-            btnOK = new Button();
-            btnOK.DialogResult = DialogResult.OK;
-            btnOK.Image = global::MetroTrack.Properties.Resources.ICON_OK;
-            btnOK.TextImageRelation = TextImageRelation.ImageBeforeText;
+            btnOK = clMessageBox.NewButton("OK_TEXT", DialogResult.OK);
             btnOK.Location = new Point(12, lButtonsTop);
-            btnOK.Size = new Size(118, 45);
             btnOK.Click += new EventHandler(btnOK_Click);
 
-            btnCancel = new Button();
-            btnCancel.DialogResult = DialogResult.Cancel;
-            btnCancel.Image = global::MetroTrack.Properties.Resources.ICON_CANCEL;
-            btnCancel.TextImageRelation = TextImageRelation.ImageBeforeText;
+            btnCancel = clMessageBox.NewButton("CANCEL_TEXT", DialogResult.Cancel);
             btnCancel.Location = new Point(162, lButtonsTop);
-            btnCancel.Size = new Size(118, 45);
 
             ClientSize = new Size(292, lButtonsTop + 57);
             Controls.Add(btnOK);
             Controls.Add(btnCancel);
             AcceptButton = btnOK;
             CancelButton = btnCancel;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ShowIcon = false;
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterScreen;
+            clMessageBox.SetFixedDialog(this);
         }
         #endregion
 

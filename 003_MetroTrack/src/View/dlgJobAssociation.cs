@@ -69,8 +69,6 @@ namespace MetroTrack
                 + clLanguageManager.GetInstance().GetString("TOOL_SN_TEXT") + " : " + pToolRecord.SerialNumber.ToString() + "\r\n"
                 + clLanguageManager.GetInstance().GetString("JOB_IDR_TEXT") + " : " + pJobRecord.Idr + "\r\n"
                 + clLanguageManager.GetInstance().GetString("JOB_START_DATE_TEXT") + " : " + FormatDate(pJobRecord.StartDate);
-            btnOK.Text = clLanguageManager.GetInstance().GetString("OK_TEXT");
-            btnCancel.Text = clLanguageManager.GetInstance().GetString("CANCEL_TEXT");
 
             string[] lColumnKeys = { "JOB_OID_TEXT", "JOB_START_DATE_TEXT", "CUSTOMER_NAME_TEXT", "JOB_WELL_TEXT", "JOB_TEST_NUMBER_TEXT", "JOB_TYPE_TEXT" };
             foreach (string lKey in lColumnKeys)
@@ -113,20 +111,12 @@ namespace MetroTrack
             lstTemporaryJobs.SelectedIndexChanged += new EventHandler(lstTemporaryJobs_SelectedIndexChanged);
             lstTemporaryJobs.DoubleClick += new EventHandler(lstTemporaryJobs_DoubleClick);
 
-            btnOK = new Button();
-            btnOK.DialogResult = DialogResult.OK;
-            btnOK.Image = global::MetroTrack.Properties.Resources.ICON_OK;
-            btnOK.TextImageRelation = TextImageRelation.ImageBeforeText;
+            btnOK = clMessageBox.NewButton("OK_TEXT", DialogResult.OK);
             btnOK.Location = new Point(12, 282);
-            btnOK.Size = new Size(118, 45);
             btnOK.Click += new EventHandler(btnOK_Click);
 
-            btnCancel = new Button();
-            btnCancel.DialogResult = DialogResult.Cancel;
-            btnCancel.Image = global::MetroTrack.Properties.Resources.ICON_CANCEL;
-            btnCancel.TextImageRelation = TextImageRelation.ImageBeforeText;
+            btnCancel = clMessageBox.NewButton("CANCEL_TEXT", DialogResult.Cancel);
             btnCancel.Location = new Point(554, 282);
-            btnCancel.Size = new Size(118, 45);
 
             ClientSize = new Size(684, 339);
             Controls.AddRange(new Control[] { lblQuestion, lstTemporaryJobs, btnOK, btnCancel });

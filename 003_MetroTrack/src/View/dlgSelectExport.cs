@@ -72,8 +72,6 @@ namespace MetroTrack.View
             Text = clLanguageManager.GetInstance().GetString("MENU_FILE_EXPORT_TEXT");
             lblExportFolder.Text = clLanguageManager.GetInstance().GetString("LBL_EXPORT_FOLDER_TEXT");
             btnBrowse.Text = clLanguageManager.GetInstance().GetString("CFG_BTN_BROWSE_TEXT");
-            btnOK.Text = clLanguageManager.GetInstance().GetString("OK_TEXT");
-            btnCancel.Text = clLanguageManager.GetInstance().GetString("CANCEL_TEXT");
         }
 
         private void SetupGraphics()
@@ -117,31 +115,18 @@ namespace MetroTrack.View
             chklstDatabases.Location = new Point(12, 80);
             chklstDatabases.Size = new Size(380, 95);
 
-            btnOK = new Button();
-            btnOK.DialogResult = DialogResult.OK;
-            btnOK.Image = global::MetroTrack.Properties.Resources.ICON_OK;
-            btnOK.TextImageRelation = TextImageRelation.ImageBeforeText;
+            btnOK = clMessageBox.NewButton("OK_TEXT", DialogResult.OK);
             btnOK.Location = new Point(12, 187);
-            btnOK.Size = new Size(118, 45);
             btnOK.Click += new EventHandler(btnOK_Click);
 
-            btnCancel = new Button();
-            btnCancel.DialogResult = DialogResult.Cancel;
-            btnCancel.Image = global::MetroTrack.Properties.Resources.ICON_CANCEL;
-            btnCancel.TextImageRelation = TextImageRelation.ImageBeforeText;
+            btnCancel = clMessageBox.NewButton("CANCEL_TEXT", DialogResult.Cancel);
             btnCancel.Location = new Point(274, 187);
-            btnCancel.Size = new Size(118, 45);
 
             ClientSize = new Size(404, 244);
             Controls.AddRange(new Control[] { lblExportFolder, txtboxExportFolder, btnBrowse, chklstDatabases, btnOK, btnCancel });
             AcceptButton = btnOK;
             CancelButton = btnCancel;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ShowIcon = false;
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterScreen;
+            clMessageBox.SetFixedDialog(this);
         }
         #endregion
 

@@ -53,8 +53,6 @@ namespace MetroTrack.View
             Text = clLanguageManager.GetInstance().GetString("MNU_MAIN_SELECT_COLUMNS_TEXT");
             lblGaugeList.Text = clLanguageManager.GetInstance().GetString("GAUGE_PROPERTIES_LBL_GAUGE_LIST_TEXT");
             lblJobList.Text = clLanguageManager.GetInstance().GetString("JOB_LIST_TEXT");
-            btnOK.Text = clLanguageManager.GetInstance().GetString("OK_TEXT");
-            btnCancel.Text = clLanguageManager.GetInstance().GetString("CANCEL_TEXT");
         }
 
         private void SetupGraphics()
@@ -86,31 +84,18 @@ namespace MetroTrack.View
             chklstJobColumns.Location = new Point(274, 35);
             chklstJobColumns.Size = new Size(250, 420);
 
-            btnOK = new Button();
-            btnOK.DialogResult = DialogResult.OK;
-            btnOK.Image = global::MetroTrack.Properties.Resources.ICON_OK;
-            btnOK.TextImageRelation = TextImageRelation.ImageBeforeText;
+            btnOK = clMessageBox.NewButton("OK_TEXT", DialogResult.OK);
             btnOK.Location = new Point(12, 467);
-            btnOK.Size = new Size(118, 45);
             btnOK.Click += new EventHandler(btnOK_Click);
 
-            btnCancel = new Button();
-            btnCancel.DialogResult = DialogResult.Cancel;
-            btnCancel.Image = global::MetroTrack.Properties.Resources.ICON_CANCEL;
-            btnCancel.TextImageRelation = TextImageRelation.ImageBeforeText;
+            btnCancel = clMessageBox.NewButton("CANCEL_TEXT", DialogResult.Cancel);
             btnCancel.Location = new Point(406, 467);
-            btnCancel.Size = new Size(118, 45);
 
             ClientSize = new Size(536, 524);
             Controls.AddRange(new Control[] { lblGaugeList, lblJobList, chklstGaugeColumns, chklstJobColumns, btnOK, btnCancel });
             AcceptButton = btnOK;
             CancelButton = btnCancel;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ShowIcon = false;
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterScreen;
+            clMessageBox.SetFixedDialog(this);
         }
         #endregion
 

@@ -107,8 +107,6 @@ namespace MetroTrack.View
         private void SetStrings()
         {
             Text = clLanguageManager.GetInstance().GetString("MNU_REPORT_SELECT_COLUMNS_TEXT");
-            btnOK.Text = clLanguageManager.GetInstance().GetString("OK_TEXT");
-            btnCancel.Text = clLanguageManager.GetInstance().GetString("CANCEL_TEXT");
         }
 
         private void SetupGraphics()
@@ -132,31 +130,18 @@ namespace MetroTrack.View
             chklstColumns.Location = new Point(12, 45);
             chklstColumns.Size = new Size(300, 380);
 
-            btnOK = new Button();
-            btnOK.DialogResult = DialogResult.OK;
-            btnOK.Image = global::MetroTrack.Properties.Resources.ICON_OK;
-            btnOK.TextImageRelation = TextImageRelation.ImageBeforeText;
+            btnOK = clMessageBox.NewButton("OK_TEXT", DialogResult.OK);
             btnOK.Location = new Point(12, 437);
-            btnOK.Size = new Size(118, 45);
             btnOK.Click += new EventHandler(btnOK_Click);
 
-            btnCancel = new Button();
-            btnCancel.DialogResult = DialogResult.Cancel;
-            btnCancel.Image = global::MetroTrack.Properties.Resources.ICON_CANCEL;
-            btnCancel.TextImageRelation = TextImageRelation.ImageBeforeText;
+            btnCancel = clMessageBox.NewButton("CANCEL_TEXT", DialogResult.Cancel);
             btnCancel.Location = new Point(194, 437);
-            btnCancel.Size = new Size(118, 45);
 
             ClientSize = new Size(324, 494);
             Controls.AddRange(new Control[] { cmbboxReport, chklstColumns, btnOK, btnCancel });
             AcceptButton = btnOK;
             CancelButton = btnCancel;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ShowIcon = false;
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterScreen;
+            clMessageBox.SetFixedDialog(this);
         }
 
         /// <summary>
