@@ -1,9 +1,14 @@
+using System;
 using System.Collections;
 using System.ComponentModel;
 using System.IO;
 using System.Reflection;
+using System.Resources;
+using System.Windows.Forms;
 using MetroToolBox.MemoryCheckApplication;
+using Tests.MetroTrack;
 using TordaVik.GaugeStructure;
+using TordaVik.Managers;
 using Xunit;
 
 namespace Tests.MetroToolBox
@@ -66,6 +71,55 @@ namespace Tests.MetroToolBox
                 Assert.Equal(lBytes[TestDump.DATA_START + i % TestDump.COPY_SIZE], lRepaired[TestDump.DATA_START + i]);
             File.Delete(lDumpPath);
             File.Delete(lRepairedPath);
+        }
+
+        /// <summary>
+        /// Through the window's buttons: the job count reset waits for the check of the dump now
+        /// loaded, and then ends the job after that dump's last valid byte.
+        /// </summary>
+        [Fact]
+        public void JobCountResetWaitsForTheCheckOfTheDumpNowLoaded()
+        {
+            string lFirstPath = TestDump.Make(true);
+            byte[] lBytes = File.ReadAllBytes(lFirstPath);
+            for (int i = 0; i < 3 * TestDump.COPY_SIZE; i++)
+                if (i % TestDump.COPY_SIZE <= 150) lBytes[TestDump.DATA_START + i] = 7;
+            File.WriteAllBytes(lFirstPath, lBytes);
+            string lSecondPath = TestDump.Make(true);
+            string lResetPath = Path.ChangeExtension(lSecondPath, ".reset.dmp");
+
+            clMainWindowHarness.RunOnUIThread(delegate
+            {
+                // The toolbox's strings, as its main window sets them, for this test only.
+                clLanguageManager.GetInstance().Initialize(new ResourceManager("MetroToolBox.MainApplication.Strings", typeof(dlgMemoryCheck).Assembly));
+                dlgMemoryCheck lWindow = new dlgMemoryCheck(3, null);
+                lWindow.Show();
+                Func<string, Button> lButton = n => (Button)typeof(dlgMemoryCheck).GetField(n, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(lWindow);
+                Action<string> lLoadAndCheck = p =>
+                {
+                    clMainWindowHarness.Answers.Enqueue(clMainWindowHarness.FileDialog(p));
+                    lButton("btnLoad").PerformClick();
+                    Assert.False(lButton("btnResetJobCount").Enabled);
+                    lButton("btnCheck").PerformClick();
+                    for (int i = 0; i < 100 && !lButton("btnResetJobCount").Enabled; i++) clMainWindowHarness.Pump(50);
+                    Assert.True(lButton("btnResetJobCount").Enabled);
+                };
+                try
+                {
+                    lLoadAndCheck(lFirstPath);
+                    lLoadAndCheck(lSecondPath);
+                    clMainWindowHarness.Answers.Enqueue(clMainWindowHarness.FileDialog(lResetPath));
+                    lButton("btnResetJobCount").PerformClick();
+                }
+                finally { clMainWindowHarness.UseMetroTrackStrings(); }
+            });
+
+            clDump lReset = new clDump();
+            Assert.Equal(ERROR_TYPE.ERROR_TYPE_NO_ERROR, lReset.ReadInformation(lResetPath));
+            Assert.Equal(100u, lReset.DataPointer);
+            File.Delete(lFirstPath);
+            File.Delete(lSecondPath);
+            File.Delete(lResetPath);
         }
     }
 }

@@ -23,6 +23,11 @@ namespace Tests.MetroTrack
         /// </summary>
         static clMainWindowHarness()
         {
+            UseMetroTrackStrings();
+        }
+
+        internal static void UseMetroTrackStrings()
+        {
             global::TordaVik.Managers.clLanguageManager.GetInstance().Initialize(new System.Resources.ResourceManager("MetroTrack.MetroTrack", typeof(frmMetroTrack).Assembly));
         }
 
@@ -37,6 +42,24 @@ namespace Tests.MetroTrack
         /// Runs pTest with the main window open over pDatabaseFolder, then closes it (Quit).
         /// </summary>
         internal static void Run(string pDatabaseFolder, Action<frmMetroTrack> pTest)
+        {
+            RunOnUIThread(delegate
+            {
+                clConfig.GetInstance().Load();
+                clConfig.GetInstance().DatabasePath = pDatabaseFolder;
+                clConfig.GetInstance().Save();
+                frmMetroTrack lWindow = new frmMetroTrack();
+                lWindow.Show();
+                Pump(1500);
+                pTest(lWindow);
+            });
+        }
+
+        /// <summary>
+        /// Runs pTest on a UI thread of its own, whose modal windows are answered (Answers) or
+        /// cancelled, then closes every window it left.
+        /// </summary>
+        internal static void RunOnUIThread(Action pTest)
         {
             lock (mLock)
             {
@@ -58,13 +81,7 @@ namespace Tests.MetroTrack
                         // An error window left by a test without windows belongs to a thread that
                         // runs no messages: it goes, so that this test's errors open their own.
                         global::TordaVik.Managers.clErrorManager.GetInstance().CleanUp();
-                        clConfig.GetInstance().Load();
-                        clConfig.GetInstance().DatabasePath = pDatabaseFolder;
-                        clConfig.GetInstance().Save();
-                        frmMetroTrack lWindow = new frmMetroTrack();
-                        lWindow.Show();
-                        Pump(1500);
-                        try { pTest(lWindow); }
+                        try { pTest(); }
                         finally
                         {
                             // Every window of this thread is closed, so that none (the debug message

@@ -51,7 +51,7 @@ namespace MetroToolBox.MemoryCheckApplication
             chkParameters = new CheckBox();
             chkParameters.Text = clLanguageManager.GetInstance().GetString("MEMORY_CHECK_PARAMETERS_TEXT");
             chkParameters.SetBounds(10, 50, 150, 24);
-            btnCheck = AddButton("MEMORY_CHECK_CHECK_TEXT", 80, delegate { mModel.CheckMemoryRedundancy(); });
+            btnCheck = AddButton("MEMORY_CHECK_CHECK_TEXT", 80, btnCheck_Click);
             btnRepair = AddButton("MEMORY_CHECK_REPAIR_TEXT", 120, delegate { mModel.Repair(REPAIR_TYPE.SINGLE_MEMORY); });
             btnRepairAll = AddButton("MEMORY_CHECK_REPAIR_ALL_TEXT", 160, delegate { mModel.Repair(REPAIR_TYPE.ALL_MEMORIES); });
             btnResetJobCount = AddButton("BTN_REPAIR_JOB_TEXT", 200, btnResetJobCount_Click);
@@ -82,7 +82,22 @@ namespace MetroToolBox.MemoryCheckApplication
 
         private void EnableButtons(bool pIsDumpLoaded)
         {
-            btnCheck.Enabled = btnRepair.Enabled = btnRepairAll.Enabled = btnResetJobCount.Enabled = pIsDumpLoaded;
+            btnCheck.Enabled = btnRepair.Enabled = btnRepairAll.Enabled = pIsDumpLoaded;
+            // The job count reset takes the last valid offset found by the check of the dump now
+            // loaded: it waits for that check (btnCheck_Click).
+            btnResetJobCount.Enabled = false;
+        }
+
+        /// <summary>
+        /// Starts the check; once its progress window is closed, the reset is enabled if the
+        /// check ended (the model then has the data loaded).
+        /// </summary>
+        private void btnCheck_Click(object sender, EventArgs e)
+        {
+            mModel.CheckMemoryRedundancy();
+            foreach (Form lForm in Application.OpenForms)
+                if (lForm is DlgProcessJob)
+                    lForm.FormClosed += delegate { btnResetJobCount.Enabled = mModel.IsDataLoaded(); };
         }
 
         private void btnLoad_Click(object sender, EventArgs e)
@@ -92,6 +107,8 @@ namespace MetroToolBox.MemoryCheckApplication
             if (lFileDialog.ShowDialog() != DialogResult.OK)
                 return;
 
+            // The model's data stay loaded from the last check until unloaded.
+            mModel.UnloadData();
             mModel.TypeOfMemory = chkParameters.Checked ? MEMORY_TYPE.MEMORY_TYPE_PARAMETERS : MEMORY_TYPE.MEMORY_TYPE_DATA;
             ERROR_TYPE lError = mModel.LoadDumpFile(lFileDialog.FileName);
             if (lError != ERROR_TYPE.ERROR_TYPE_NO_ERROR)
