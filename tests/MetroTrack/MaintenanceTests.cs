@@ -29,6 +29,7 @@ namespace Tests.MetroTrack
         public void MaintenanceModeEditsTheFourDatabasesAndSavesThem()
         {
             string lFolder = clMainWindowHarness.NewFolder();
+            string lWellTitle = null;
             clMainWindowHarness.Run(lFolder, lWindow =>
             {
                 // Developer mode stands for the maintenance password, which no one here has.
@@ -48,10 +49,12 @@ namespace Tests.MetroTrack
                         d => { try { Click(d, "btnAddItem"); } finally { Click(d, "btnExit"); } },
                         e => { Text(e, "txtboxCustomerNameValue", "ACME"); Text(e, "txtboxCountryValue", "NO"); Click(e, "btnOK"); });
                     OpenDatabase(lWindow, "MNU_MAINTENANCE_VIEW_WELL_DATABASE_TEXT",
-                        d => { try { Click(d, "btnAddItem"); Click(d, "btnAddItem"); Click(d, "btnRemoveItem"); } finally { Click(d, "btnExit"); } },
+                        d => { lWellTitle = d.Text; try { Click(d, "btnAddItem"); Click(d, "btnAddItem"); Click(d, "btnRemoveItem"); } finally { Click(d, "btnExit"); } },
                         e => { Text(e, "txtboxWellNameValue", "W-1"); Click(e, "btnOK"); },
                         e => { Text(e, "txtboxWellNameValue", "W-2"); Click(e, "btnOK"); },
                         m => { m.DialogResult = DialogResult.Yes; m.Close(); });
+
+                    Assert.Equal(clLanguageManager.GetInstance().GetString("DLG_EDIT_WELL_TEXT"), lWellTitle);
 
                     clMainWindowHarness.Answers.Enqueue(s =>
                     {

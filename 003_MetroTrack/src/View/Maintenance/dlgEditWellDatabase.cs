@@ -58,7 +58,7 @@ namespace MetroTrack.View.Maintenance
             btnExit.Text = clLanguageManager.GetInstance().GetString("BTN_EXIT_TEXT");
             btnAddItem.Text = clLanguageManager.GetInstance().GetString("BTN_ADD_ELEMENT_TEXT");
             btnRemoveItem.Text = clLanguageManager.GetInstance().GetString("BTN_REMOVE_ELEMENT_TEXT");
-            this.Text = clLanguageManager.GetInstance().GetString("DLG_EDIT_CUSTOMER_TEXT");
+            this.Text = clLanguageManager.GetInstance().GetString("DLG_EDIT_WELL_TEXT");
         }
 
         /// <summary>
