@@ -94,7 +94,7 @@ namespace Tests.MetroToolBox
                 clLanguageManager.GetInstance().Initialize(new ResourceManager("MetroToolBox.MainApplication.Strings", typeof(dlgMemoryCheck).Assembly));
                 dlgMemoryCheck lWindow = new dlgMemoryCheck(3, null);
                 lWindow.Show();
-                Func<string, Button> lButton = n => (Button)typeof(dlgMemoryCheck).GetField(n, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(lWindow);
+                Func<string, Button> lButton = n => ConfigurationTests.Field<Button>(lWindow, n);
                 Action<string> lLoadAndCheck = p =>
                 {
                     clMainWindowHarness.Answers.Enqueue(clMainWindowHarness.FileDialog(p));
