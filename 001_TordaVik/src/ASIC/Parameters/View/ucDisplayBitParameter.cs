@@ -139,8 +139,8 @@ namespace TordaVik.ASIC.Parameters.View
                 _bitDefined[parameter.Value] = true;
             }
 
-            // The stored value is only loaded in display mode; otherwise all boxes start unticked.
-            if (_isDisplay) FromParameter(_parameter);
+            // The stored value is loaded in both display and edit mode.
+            FromParameter(_parameter);
         }
 
         /// <summary>
