@@ -130,8 +130,8 @@ namespace TordaVik.ASIC.Parameters
             uint lgpioConfigToSend = 0;
             uint pinAssignementToSend = 0;
 
-            // The loop walks from GPIO12 down to GPIO0, ORing in each pin and then shifting, so
-            // higher GPIO numbers end up in higher bits. Each value must fit its slot: one bit for
+            // The loop walks from GPIO12 down to GPIO0, ORing in each pin and then shifting
+            // (except after GPIO0), so GPIO n ends up in slot n. Each value must fit its slot: one bit for
             // enable and direction, two bits for the pin configuration. A wider value spills into
             // the next GPIO's slot. Thirteen pins at two bits each stay within the 32 bits of a
             // uint.
@@ -148,9 +148,12 @@ namespace TordaVik.ASIC.Parameters
                     pinAssignementToSend = (uint)((uint)pinAssignementToSend | (uint)dataGridView1.Rows[i].Cells[3].Value);
                 }
 
-                lcf0001ToSend = lcf0001ToSend << 1;
-                lgpioConfigToSend = lgpioConfigToSend << 1;
-                pinAssignementToSend = pinAssignementToSend << 2;
+                if (i > 0)
+                {
+                    lcf0001ToSend = lcf0001ToSend << 1;
+                    lgpioConfigToSend = lgpioConfigToSend << 1;
+                    pinAssignementToSend = pinAssignementToSend << 2;
+                }
             }
 
             // Callers read the result by position: enable mask first, then direction mask, then
