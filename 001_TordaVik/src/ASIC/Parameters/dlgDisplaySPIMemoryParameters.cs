@@ -118,14 +118,20 @@ namespace TordaVik.ASIC.Parameters
 
             _paramsValue.Add(_ucBitDisplay.GetValue());
             // Only decimal text is accepted, with optional surrounding whitespace. Empty or
-            // non-numeric text throws FormatException, and a value below zero or above 4294967295
-            // throws OverflowException. In either case the list holds only the bit value at that
-            // point, and Close is not reached.
-            uint lByteAddress = uint.Parse(txtboxByteAddressValue.Text);
+            // non-numeric text, or a value below zero or above 4294967295, is refused: the dialog
+            // stays open so the address can be corrected, and Close is not reached.
+            uint lByteAddress;
+            if (!uint.TryParse(txtboxByteAddressValue.Text, out lByteAddress))
+            {
+                tabControl1.SelectedTab = tbpage2;
+                txtboxByteAddressValue.Focus();
+                return;
+            }
 
             // The order is fixed: the bit value first, the byte address second.
             _paramsValue.Add(lByteAddress);
 
+            DialogResult = DialogResult.OK;
             Close();
         }
 
@@ -190,7 +196,6 @@ namespace TordaVik.ASIC.Parameters
             // btnOK
             // 
             this.btnOK.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-            this.btnOK.DialogResult = DialogResult.OK;
             this.btnOK.ImeMode = ImeMode.NoControl;
             this.btnOK.Location = new Point(72, 525);
             this.btnOK.Name = "btnOK";
