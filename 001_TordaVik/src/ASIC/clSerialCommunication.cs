@@ -161,7 +161,8 @@ namespace TordaVik.ASIC
 		/// <summary>
 		/// Reply format: the first byte is the total frame length, itself included, and it is
 		/// stored back into pReadData[0]. A timeout of -1 selects READ_TIMEOUT. Returns false on
-		/// timeout before the first byte or on abort during that wait.
+		/// timeout before the first byte or on abort during that wait, and when the rest of the
+		/// frame does not fully arrive.
 		/// </summary>
 		internal bool Read(out byte[] pReadData, int pReadTimeOut, bool pDisplayErrorMessage)
 		{
@@ -263,8 +264,8 @@ namespace TordaVik.ASIC
 					// bytes 1..10 are read from the port.
 					pReadData[0] = (byte)iNextFrameLength;
 					timeOutStart = DateTime.Now;
-					// No error is returned when this times out before iDataLength reaches the
-					// length; the tail of pReadData stays zero and the result is still true.
+					// When this times out before iDataLength reaches the length, the result is
+					// false.
 					while (iDataLength < iNextFrameLength && (DateTime.Now - timeOutStart).TotalMilliseconds < pReadTimeOut && !_abortRequired)
 					{
 						try
@@ -281,6 +282,12 @@ namespace TordaVik.ASIC
 					}
 					
 					clExtendedTrace.GetInstance().TraceMessage(pReadData, iNextFrameLength, DIRECTION.DIRECTION_RECEPTION);
+
+					if (iDataLength < iNextFrameLength)
+					{
+						clExtendedTrace.GetInstance().TraceMessage("Error receiving bytes", EXTENDED_TRACE_LEVEL.EXTENDED_TRACE_LEVEL_ERROR);
+						retCode = false;
+					}
 
 					// if aborted by user, leave and resets the flag
 					if (_abortRequired)
