@@ -48,9 +48,9 @@ namespace TordaVik.BatteryDataFileReader.Batteries
                 value = new Byte[2];
                 Array.Copy(DataBlock, offset, value, 0, 2);
 
-                // Both arguments are value[0], so the entry is built from the first byte alone and
-                // the second byte is never read.
-                mLUT[pos] = clByteConversion.BytesToUshort(value[0], value[0]);
+                // The entry is built from both bytes of the 2-byte field, low byte first like the
+                // capacity above.
+                mLUT[pos] = clByteConversion.BytesToUshort(value[1], value[0]);
 
                 offset += 2;
             }
