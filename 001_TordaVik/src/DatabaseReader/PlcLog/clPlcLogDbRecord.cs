@@ -128,7 +128,7 @@ namespace TordaVik.DatabaseReader.PlcLog
             try
             {
                 pBw.Write(ID);
-                pBw.Write(_version);
+                pBw.Write((UInt16)OBJECT_VERSION);
                 if (!_dbRecord.Write(pBw)) return false;
 
 				pBw.Write(_lCycleNumber);
