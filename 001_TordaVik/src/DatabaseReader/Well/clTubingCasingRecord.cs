@@ -34,8 +34,7 @@ namespace TordaVik.DatabaseReader.Well
                     return false;
 
                 _version = pBr.ReadUInt16();
-                // Read as 16 bits but written as 32 below, so a written record cannot be read back
-                // in step.
+                // Read as 16 bits, the same width as written below.
                 _eType = (teTubingType)Enum.Parse(typeof(teTubingType), pBr.ReadInt16().ToString());
                 _fTop = pBr.ReadSingle();
                 _fShoe = pBr.ReadSingle();
@@ -60,7 +59,7 @@ namespace TordaVik.DatabaseReader.Well
             {
                 pBw.Write((UInt32)85487231);
                 pBw.Write(_version);
-                pBw.Write((Int32)_eType);
+                pBw.Write((Int16)_eType);
                 pBw.Write(_fTop);
                 pBw.Write(_fShoe);
                 pBw.Write(_fSize);
@@ -77,8 +76,8 @@ namespace TordaVik.DatabaseReader.Well
 
         public Int32 GetLength()
         {
-            // Assumes a 4-byte type field, which matches Write but not Read.
-            return 4 + 2 +4 +4 +4+4+4+4;
+            // A 2-byte type field, as read and written.
+            return 4 + 2 +2 +4 +4+4+4+4;
 
         }
         #endregion
