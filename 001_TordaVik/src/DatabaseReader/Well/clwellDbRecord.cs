@@ -139,6 +139,48 @@ namespace TordaVik.DatabaseReader.Well
                 {
                     if (!_dbRecord.Write(pBw)) return false;
                 }
+
+                TordaVik.Utils.clMisc.WriteChars(_name, pBw);
+                pBw.Write(_derrickFloor);
+                pBw.Write(_topBottomFlange);
+
+                if (_version < 570)
+                {
+                    float lTop = 0;
+                    float lBottom = 0;
+                    if (_perforation._records.Count > 0)
+                    {
+                        lTop = _perforation._records[0]._fTop;
+                        lBottom = _perforation._records[0]._fBottom;
+                    }
+                    pBw.Write(lTop);
+                    pBw.Write(lBottom);
+                }
+
+                TordaVik.Utils.clMisc.WriteChars(_field, pBw);
+                TordaVik.Utils.clMisc.WriteChars(_reservoir, pBw);
+
+                if (!_completion.Write(pBw)) return false;
+
+                if (!_deviation.Write(pBw)) return false;
+
+                if (_version >= 534)
+                    TordaVik.Utils.clMisc.WriteChars(_notes, pBw);
+
+                if (_version >= 535)
+                    pBw.Write(_datum);
+
+                if (_version >= 570)
+                {
+                    if (!_tubing.Write(pBw)) return false;
+                    if (!_perforation.Write(pBw)) return false;
+                }
+                if (_version >= 583)
+                {
+                    TordaVik.Utils.clMisc.WriteChars(_identifier, pBw);
+                }
+                if (_version >= 584)
+                    pBw.Write((byte)(_injector ? 1 : 0));
             }
             catch (Exception e)
             {
