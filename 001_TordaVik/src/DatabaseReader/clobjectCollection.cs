@@ -51,9 +51,9 @@ namespace TordaVik.DatabaseReader
             {
                 lLength += _records[i].GetLength();
             }
-            // Counted even when _version is 0, although that field is only read and written from
-            // version 1 on.
-            lLength += sizeof(UInt16); //_current
+            // Counted only from version 1 on, as that field is only read and written from then.
+            if (_version >= 1)
+                lLength += sizeof(UInt16); //_current
             return lLength;
         }
 
@@ -76,17 +76,16 @@ namespace TordaVik.DatabaseReader
                 for (int i = 0; i < _nbItems; i++)
                 {
                     K lItem = new K();
-                    // Only the last item's result is returned, and items that fail to read are
-                    // dropped while the loop keeps going; the list can end up shorter than
-                    // _nbItems.
+                    // Reading stops at the first item that fails, and false is returned.
                     lRetVal = lItem.Read(pBr);
-                    if (lRetVal)
-                        _records.Add(lItem);
+                    if (!lRetVal)
+                        break;
+                    _records.Add(lItem);
                 }
 
                 // Files with version 0 carry no current index, so _current keeps whatever value it
                 // already had.
-                if (_version >= 1)
+                if (lRetVal && _version >= 1)
                     _current = pBr.ReadInt16();
             }
             catch (Exception e)
