@@ -1173,9 +1173,11 @@ namespace TordaVik.GaugeCommunication
 			{
 				//We have to read more
 				byte[] lData3 = new byte[(lFactor - 1)*FLASH_BLOCK_SIZE];
-				// The follow-up blocks start right after the first block. Their result replaces
-				// ret, but ret is only checked after the space mappings are parsed.
+				// The follow-up blocks start right after the first block. A failed read ends the
+				// method with false.
 				ret = ReadBlockData_p((UInt16) (lMappingAddress + 1), (UInt16) (lFactor - 1), ref lData3);
+				if (!ret)
+					return ret;
 				Array.Copy(lData3, 0, lData2, FLASH_BLOCK_SIZE, lData3.Length);
 			}
 
