@@ -159,6 +159,8 @@ namespace TordaVik.GaugeCommunication
                         _baudRate = pBaudRate;
                     } 
                 }
+                else
+                    _baudRate = pBaudRate;
             }
             catch (Exception e)
             {
@@ -274,14 +276,13 @@ namespace TordaVik.GaugeCommunication
                 {
                     try
                     {
-                        // After a timeout, length keeps its previous value and is added again to
-                        // j, so a timeout right after a successful read counts bytes that did not
-                        // come.
+                        // After a timeout, length is cleared so nothing is added to j.
                         length = _serialPort.Read(p_data, j, pNumberOfBytes - j);
                     }
                     catch (TimeoutException)
                     {
                       //probably timeout
+                      length = 0;
                     }
 
                     j += length;
@@ -323,6 +324,7 @@ namespace TordaVik.GaugeCommunication
                     catch (TimeoutException)
                     {
                         //probably timeout
+                        length = 0;
                     }
                     j += length;
                 }
@@ -387,12 +389,13 @@ namespace TordaVik.GaugeCommunication
                 {
                     try
                     {                       
-                            // Asks for the whole body count on each pass, not just what is left.
-                            length = _serialPort.Read(p_data, j, numberOfBytes);                       
+                            // Asks only for the part of the body that is still missing.
+                            length = _serialPort.Read(p_data, j, numberOfBytes + 1 - j);                       
                     }
                     catch (TimeoutException)
                     {
                         //probably timeout
+                        length = 0;
                     }
                     j += length;
                 }
