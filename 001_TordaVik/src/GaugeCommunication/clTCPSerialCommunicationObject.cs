@@ -66,7 +66,9 @@ namespace TordaVik.GaugeCommunication
 
         public bool Transmit(byte[] p_data, int pNumberOfBytes)
         {
-            return Write_p(p_data);
+            byte[] bytesToSend = new byte[pNumberOfBytes];
+            Array.Copy(p_data, bytesToSend, pNumberOfBytes);
+            return Write_p(bytesToSend);
         }
 
         public void Abort()
