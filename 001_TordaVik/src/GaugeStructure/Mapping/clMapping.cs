@@ -139,9 +139,7 @@ namespace TordaVik.GaugeStructure.Mapping
             // zero mappings are read.
             int lCountRead = this._header.GetNumberOfMappingToRead();
             _spaceMappings.Clear();
-                // A mapping that fails to read is skipped without stopping the loop or changing
-                // the result, which is always true; later entries may then be read out of
-                // alignment.
+                // A mapping that fails to read stops the loop and makes the result false.
                 for (int i = 0; i < lCountRead; i++)
                 {
 
@@ -149,6 +147,11 @@ namespace TordaVik.GaugeStructure.Mapping
 
                     if (lSpaceMapping.Read(pBr))
                         _spaceMappings.Add(lSpaceMapping);
+                    else
+                    {
+                        lRetour = false;
+                        break;
+                    }
                 }
             return lRetour;
         }
