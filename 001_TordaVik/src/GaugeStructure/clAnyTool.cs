@@ -552,7 +552,7 @@ namespace TordaVik.GaugeStructure
         {
             // The data pointer and the transfer size both come from blocks read earlier, so
             // without ReadStructures there is nothing to size the download with.
-            if (_syst == null || _spec == null)
+            if (_syst == null || _spec == null || _env == null)
                 return null;
 
             // One block more than the whole blocks covered by the data pointer is read so the
@@ -574,7 +574,7 @@ namespace TordaVik.GaugeStructure
             {
                 teToolType lToolType = clGaugeUtil.ConvertToolType(this._spec.ToolType);
                 clDataPoint[] lDataTable;
-                // Parsing also depends on _env, which is not checked at the top of this method.
+                // Parsing also depends on _env, which is checked at the top of this method.
                 if (clDataParser.GetInstance().ParseRawData
                                                             (lData,
                                                             this._env.uStorageType,
@@ -1025,9 +1025,8 @@ namespace TordaVik.GaugeStructure
         /// <returns> success of the operation </returns>
         private bool WriteParam_p()
         {
-            // Only _env is checked although _param is what gets written; a null _param throws
-            // below.
-            if (_env == null || _spec == null)
+            // _env, _spec and _param must all have been read before the param block is written.
+            if (_env == null || _spec == null || _param == null)
                 return false;
 
             bool lRetour = StartInterface_p();
