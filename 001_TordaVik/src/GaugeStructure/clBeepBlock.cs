@@ -219,9 +219,8 @@ namespace TordaVik.GaugeStructure
             szString += fPressure.ToString()                             + '\t';
             szString += fCompTemperature.ToString()                      + '\t';
             szString += fCtrlTemperature.ToString()                      + '\t';
+            szString += uBatteryType.ToString()                          + '\t';
             szString += new string(acBatteryDisplay)                     + '\t';
-            // Calling ToString on a char array prints its type name, not its contents.
-            szString += acBatteryDisplay.ToString()                      + '\t';
             szString += lBatteryCapacityRemaining.ToString()             + '\t';
             szString += lBatteryCapacityInitial.ToString();
 
