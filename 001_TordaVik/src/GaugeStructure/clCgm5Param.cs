@@ -60,9 +60,10 @@ namespace TordaVik.GaugeStructure
 		{
 						bool lRetVal;
 
-			// Header errors are only reported; the tables, coefficients and windows are still read
-			// from wherever the stream stopped.
+			// A header error stops parsing; the tables, coefficients and windows are not read.
 			lRetVal = this.ParseFromReader_p( pReader );
+			if ( !lRetVal )
+				return false;
 
 			// These reads are outside any try block, so a truncated record throws instead of
 			// returning false.
