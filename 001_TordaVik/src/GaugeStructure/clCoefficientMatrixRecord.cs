@@ -11,8 +11,8 @@ namespace TordaVik.GaugeStructure
     {
         private const int xCoefficientMatrixOrder = 4;
         /// <summary>
-        /// The version always written. Fields are gated by mVersion, which is the value last read,
-        /// not by this constant.
+        /// The version given to new records. The written header and fields follow mVersion, which
+        /// is the value last read or this constant.
         /// </summary>
         private const int VERSION = 586;
 
@@ -59,13 +59,15 @@ namespace TordaVik.GaugeStructure
             fMCorrection = clConst.fNd;
             // Default for records whose version is older than 585, which do not store this field.
             uStorageSize = 3;
+            mVersion = VERSION;
+            zsName = string.Empty;
         }
 
         #region IObjectCollectionRecord Members
 
         /// <summary>
-        /// Returns false only on a bad magic number. Exceptions are swallowed and true is still
-        /// returned, with the fields partly read.
+        /// Returns false on a bad magic number or when reading fails, in which case the fields may
+        /// be partly read.
         /// </summary>
         public bool Read(BinaryReader pBr)
         {
@@ -117,6 +119,7 @@ namespace TordaVik.GaugeStructure
             }
             catch (System.Exception)
             {
+                ret = false;
             }
             return ret;
         }
@@ -127,9 +130,8 @@ namespace TordaVik.GaugeStructure
             try
             {
                 pBw.Write((UInt32)0x5B8222EB);
-                // The header says VERSION but the optional fields follow mVersion. A record read
-                // from older data gets a header that claims fields its body does not hold.
-                pBw.Write((ushort)VERSION);
+                // The header carries mVersion, which the optional fields below also follow.
+                pBw.Write((ushort)mVersion);
                 pBw.Write((ushort)mLength);
 
 
@@ -174,6 +176,7 @@ namespace TordaVik.GaugeStructure
             }
             catch (System.Exception)
             {
+                ret = false;
             }
             return ret;
         }
@@ -210,11 +213,16 @@ namespace TordaVik.GaugeStructure
             vRet += TordaVik.Utils.clMisc.GetCharsLengthOnDisk(vTmpCharArray);
             vRet += sizeof(double);
             vRet += sizeof(double);
-            // Only the 584 field is counted here; the fields added at 585 and 586 are not
-            // included.
+            // The fields added at 584, 585 and 586 are counted by mVersion, as Write writes them.
             if (mVersion >= 584)
 
                 vRet += sizeof(double);
+
+            if (mVersion >= 585)
+                vRet += sizeof(sbyte);
+
+            if (mVersion >= 586)
+                vRet += sizeof(Int32);
 
             return vRet;
         }
