@@ -145,7 +145,7 @@ namespace TordaVik.GaugeStructure
 
             // The tool area must be replaced whole: the buffer length has to equal the setup block
             // size times the header's tool block count.
-            if (mDumpHeader.HeaderLength == 0 || mSetupBlockSize == 0 || mFilefullPath == String.Empty || pData.Length != (mSetupBlockSize * mDumpHeader.ToolBlockCount))
+            if (mDumpHeader == null || mDumpHeader.HeaderLength == 0 || mSetupBlockSize == 0 || mFilefullPath == String.Empty || pData.Length != (mSetupBlockSize * mDumpHeader.ToolBlockCount))
                 return false;
             
             try
@@ -180,7 +180,7 @@ namespace TordaVik.GaugeStructure
             BinaryWriter lBinaryWriter = null;
 
             // Only one setup-sized block is written per call.
-            if (mDumpHeader.HeaderLength == 0 || mSetupBlockSize == 0 || mFilefullPath == String.Empty || pData.Length != mSetupBlockSize)
+            if (mDumpHeader == null || mDumpHeader.HeaderLength == 0 || mSetupBlockSize == 0 || mFilefullPath == String.Empty || pData.Length != mSetupBlockSize)
                 return false;
 
             // A parameter block that would land at or past the data memory start is skipped, and
@@ -219,7 +219,7 @@ namespace TordaVik.GaugeStructure
             FileStream lFileStream = null;
             BinaryWriter lBinaryWriter = null;
 
-            if (mDumpHeader.HeaderLength == 0 || mDataTranfertSize == 0 || mFilefullPath == String.Empty || pData.Length != mDataTranfertSize)
+            if (mDumpHeader == null || mDumpHeader.HeaderLength == 0 || mDataTranfertSize == 0 || mFilefullPath == String.Empty || pData.Length != mDataTranfertSize)
                 return false;
 
             try
@@ -252,7 +252,7 @@ namespace TordaVik.GaugeStructure
         private byte[] GetToolBlock_p()
         {
             // An empty array means no header was read, no tool blocks exist or no file is set.
-            if (mDumpHeader.HeaderLength == 0 || mDumpHeader.ToolBlockCount == 0 || mFilefullPath == String.Empty)
+            if (mDumpHeader == null || mDumpHeader.HeaderLength == 0 || mDumpHeader.ToolBlockCount == 0 || mFilefullPath == String.Empty)
                 return new byte[0];
 
             // The buffer is sized from the spec's setup transfer size. ReadBytes may return fewer
@@ -372,7 +372,8 @@ namespace TordaVik.GaugeStructure
                 lBinaryReader.BaseStream.Seek(mSetupMemoryStart + (mSpec.EnvironStart * mSetupBlockSize), SeekOrigin.Begin);
 
                 mEnv = clDataParser.GetInstance().ParseToolEnv(lBinaryReader, mSpec.ToolType);
-                if (mParam == null)
+                // Only a tool type that has an environment structure needs one to have parsed.
+                if (mEnv == null && clStructureFactory.GetInstance().GetToolEnv(mSpec.ToolType) != null)
                     return ERROR_TYPE.ERROR_TYPE_UNKNOWN_TOOL;
 
             }
