@@ -124,14 +124,21 @@ namespace TordaVik.GaugeStructure
             bool lResult = this.ParseFromReader1_p(pReader);
 
             // Consumptions
-            for (int i = 0; i < clConst.xConsumptionTableSizeHT; i++)
+            try
             {
-                this.bgfConsumptionStandby[i] = pReader.ReadSingle();
-            }
+                for (int i = 0; i < clConst.xConsumptionTableSizeHT; i++)
+                {
+                    this.bgfConsumptionStandby[i] = pReader.ReadSingle();
+                }
 
-            for (int i = 0; i < clConst.xConsumptionTableSizeHT; i++)
+                for (int i = 0; i < clConst.xConsumptionTableSizeHT; i++)
+                {
+                    this.bgfConsumptionEmitOMAP[i] = pReader.ReadSingle();
+                }
+            }
+            catch (Exception)
             {
-                this.bgfConsumptionEmitOMAP[i] = pReader.ReadSingle();
+                lResult = false;
             }
 
             lResult &= this.sCoeff.ParseFromReader(pReader);
