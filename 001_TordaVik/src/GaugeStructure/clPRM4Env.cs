@@ -31,6 +31,7 @@ namespace TordaVik.GaugeStructure
         /// </summary>
         internal clPRM4Env()
         {
+            mSensorRecord4 = new clSensorEnvRecord();
             bgfConsumptionTemperature = new float[clConst.xConsumptionTableSize];
             bgfConsumptionAcquisition = new float[clConst.xConsumptionTableSize];
             bgfConsumptionStandby = new float[clConst.xConsumptionTableSize];
@@ -305,9 +306,11 @@ namespace TordaVik.GaugeStructure
                 pWriter.Write(lAutoControlHigh);
                 pWriter.Write(bAutoControlOn ? (byte)1 : (byte)0);
                 pWriter.Write(lStopTemperature);
-                // Throws if the name is shorter than 12 chars, which makes Write return false;
+                // The name is cut or zero-padded to exactly 12 chars like the main sensor records;
                 // after Reset the record has been replaced by a fresh one.
-                char[] sensor4 = mSensorRecord4.zsName.ToCharArray(0, 12);
+                char[] sensor4 = new char[12];
+                char[] sensor4From = (mSensorRecord4.zsName ?? String.Empty).ToCharArray();
+                Array.Copy(sensor4From, 0, sensor4, 0, Math.Min(sensor4.Length, sensor4From.Length));
                 pWriter.Write(sensor4);
                 pWriter.Write(mSensorRecord4.uCoefficientTable);
                 pWriter.Write(mSensorRecord4.bOffOn ? (byte)1 : (byte)0);
