@@ -110,9 +110,8 @@ namespace TordaVik.GaugeStructure
 				
 				pWriter.Write(uStartupType);
 				pWriter.Write(auChannel);
-				// The padding slot receives the value of the constant xSas1Sensor, not zero bytes,
-				// and its width follows that constant's type.
-				pWriter.Write(clConst.xSas1Sensor);
+				// The padding slot is skipped, and its width equals the channel count.
+				pWriter.BaseStream.Seek((int)clConst.xSas1Sensor, SeekOrigin.Current);
 				// This also skips the programming time, so that value is never written back.
 				pWriter.BaseStream.Seek(4, SeekOrigin.Current);
 
