@@ -345,7 +345,7 @@ namespace TordaVik.GaugeStructure
 //Output temperature
 				this.wExpectedTemperature       = 80;
 //fabek2 changes counter.
-				base.wCountS2                   = 0;
+				this.wCountS2                   = 0;
 //Proposed start time in total sec
 				this.wExpectedStartDatetime     = (int) clDate.GetSecondsFromDateTime( pProg.ProgrammingDateTime );
 				this.uAutoControlResult			= 0;
