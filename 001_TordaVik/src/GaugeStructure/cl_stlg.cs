@@ -977,10 +977,10 @@ namespace TordaVik.GaugeStructure
                 //On enleve les bits non significatifs
                 pCount = pCount & 0x7FFFFF;
 
-                // The masked count and lOffset are both unsigned, so the subtraction is done in
-                // unsigned arithmetic before the float conversion. Example: pCount 1000, lOffset
+                // The masked count is widened to a signed 64-bit value before subtracting lOffset,
+                // so a count below the offset gives a negative difference. Example: pCount 1000, lOffset
                 // 200 and fTpM 0.5 give lXP = 800 * 0.5 = 400.
-                double lXP = (float)(pCount - lOffset) * fTpM;
+                double lXP = (float)((long)pCount - lOffset) * fTpM;
 
                 //Polynome d'ordre 4
                 double ldReturnValue = fGT0 + fGT1 * lXP + fGT2 * Math.Pow(lXP, 2) + fGT3 * Math.Pow(lXP, 3) + fGT4 * Math.Pow(lXP, 4);
