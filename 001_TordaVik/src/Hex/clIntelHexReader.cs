@@ -182,9 +182,11 @@ namespace TordaVik.Hex
 
 				// Field Type
 				byte iDataType = clByteConversion.HexToByte( pLineToCompute.Substring( iCurrentIndex, 2 ) );
-				// Record types not defined in DATA_TYPE make Enum.Parse throw, which returns
+				// Record types not defined in DATA_TYPE are rejected, which returns
 				// false.
 				pDataType		= (DATA_TYPE)System.Enum.Parse( typeof( DATA_TYPE ), iDataType.ToString() );
+				if ( !System.Enum.IsDefined( typeof( DATA_TYPE ), pDataType ) )
+					return false;
 				iCurrentIndex += 2;
 		
 				// Data
