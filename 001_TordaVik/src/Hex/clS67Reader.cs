@@ -57,6 +57,8 @@ namespace TordaVik.Hex
                     // For records whose length byte is taken as stated, a frame is that byte plus
                     // five, e.g. 0x10 gives 21 bytes.
                     int uSizeFrame = GetFrameSize(eFrameType, adtaDataTypeAndFrameSize);
+                    if (uSizeFrame == 0)
+                        return false;
 
                     // A frame running past the end of the file throws inside the copy and the
                     // whole call returns false.
@@ -68,7 +70,7 @@ namespace TordaVik.Hex
 
                     uIndexDataStart = i;
                     // The cursor moves by the frame size, so a size of zero would loop forever;
-                    // the NONE check above keeps that value from reaching here.
+                    // the zero-size check above keeps that value from reaching here.
                     i += uSizeFrame;
                 }
             }
