@@ -33,9 +33,9 @@ namespace TordaVik.Hex
         {
             byte[] dtUploadData = new byte[0]; 
             byte dtUploadDataLength = 0x03;
-            // The length is one byte, so records longer than 252 bytes wrap it and the copy below
+            // The length is one byte, so records longer than 252 bytes are capped at 0xFF and the copy below
             // takes only what fits.
-            dtUploadDataLength += (byte)_data.Length;
+            dtUploadDataLength = (byte)Math.Min(0xFF, dtUploadDataLength + _data.Length);
 
             dtUploadData = new byte[dtUploadDataLength];
             dtUploadData[0] = dtUploadDataLength;
