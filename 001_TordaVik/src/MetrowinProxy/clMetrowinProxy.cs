@@ -748,9 +748,13 @@ namespace TordaVik.MetrowinProxy
             {
                 lParameters[0] = OLE_COMMAND.oleCmdGetSerialNumber;
                 lParameters[1] = string.Empty;
-                // The command status is not checked here, so Result is read even after a failed
-                // command.
+                // On a failed command the Result property is not read, since it may hold a value
+                // from a previous command.
                 short lOperationResult = (short)mType.InvokeMember(METHOD_NAME, BindingFlags.InvokeMethod, null, mInstanceFromType, lParameters);
+                if (lOperationResult != 0)
+                {
+                    return -1;
+                }
                 string lResult = (string)mType.InvokeMember(PROPERTY_RESULT, BindingFlags.GetProperty, null, mInstanceFromType, new object[0]);
                 int lIntResult;
                 bool lConvertResult = int.TryParse(lResult, out lIntResult);
