@@ -34,7 +34,7 @@ namespace TordaVik.ToolSettingsFileReader
         /*************************************************************************/
         public bool SearchForToolSettings(string pDirectoryPath, byte pToolID, out double pOD, out double pLength, out double pWeight, out string pSensor)
         {
-            bool resul = true;
+            bool resul = false;
 
             /* initialize the out values */
             pOD = 0;
@@ -61,6 +61,7 @@ namespace TordaVik.ToolSettingsFileReader
                     {
                         // There is no break here, so if several sections parse to the same ID, the
                         // last one in the file wins.
+                        resul = true;
                         pOD = clIniFile.GetInstance().IniReadValueDouble(sections[i], "OD");
                         pLength = clIniFile.GetInstance().IniReadValueDouble(sections[i], "Length");
                         pWeight = clIniFile.GetInstance().IniReadValueDouble(sections[i], "Weight");
