@@ -119,6 +119,7 @@ namespace TordaVik.UC
                 SizeF sizeText = g.MeasureString(this.Text, _titleFont);
                 _topValue = Math.Max((float)_borderWidth, sizeText.Height);
             }
+            g.Dispose();
             return new RectangleF(_borderWidth, _topValue, this.Size.Width - 2 * _borderWidth, this.Size.Height - _borderWidth - _topValue);
 
         }
@@ -136,6 +137,7 @@ namespace TordaVik.UC
                 SizeF sizeText = g.MeasureString(this.Text, _titleFont);
                 _topValue = Math.Max((float)_borderWidth, sizeText.Height);
             }
+            g.Dispose();
             return new RectangleF(_borderWidth, _topValue, this.Size.Width - 2 * _borderWidth, this.Size.Height - _borderWidth - _topValue - RADIUS);
 
         }
@@ -147,8 +149,8 @@ namespace TordaVik.UC
         {
             if (this.Text != string.Empty)
             {
-                Graphics g = this.CreateGraphics();                
-                return (int)Math.Ceiling(g.MeasureString(this.Text, _titleFont).Height / 2 - _borderWidth / 2);
+                using (Graphics g = this.CreateGraphics())
+                    return (int)Math.Ceiling(g.MeasureString(this.Text, _titleFont).Height / 2 - _borderWidth / 2);
             }
             else
                 return TITLE_OFFSET;
