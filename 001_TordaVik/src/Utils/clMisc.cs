@@ -146,14 +146,16 @@ namespace TordaVik.Utils
             char[] destArray;
             // The record is a 16-bit length followed by one byte per character. Each byte maps to
             // a char 0–255, so only Latin-1 text survives.
-            UInt16 ln = pBr.ReadUInt16();
+            UInt16 lStoredLength = pBr.ReadUInt16();
+            UInt16 ln = lStoredLength;
             // The count is capped at the caller's buffer length. When the stored length is larger,
-            // the extra bytes stay unread and the stream falls out of step with the following
-            // fields.
+            // the extra bytes are read and discarded so the stream stays in step with the
+            // following fields.
             ln = Math.Min(pBufferLength, ln);
             destArray = new char[ln];
             byte[] srcArray = new byte[ln];
             srcArray = pBr.ReadBytes(ln);
+            pBr.ReadBytes(lStoredLength - ln);
             for (int i = 0; i < ln; i++)
             {
                 destArray[i] = (char)srcArray[i];
@@ -216,9 +218,10 @@ namespace TordaVik.Utils
         public static UInt32[] GetUInt32(UInt16 pBufferLength, BinaryReader pBr)
         {
             UInt32[] destArray;
-            UInt16 arrayLength = pBr.ReadUInt16();
-            // The same cap as in GetChars applies. Stored entries beyond the cap are left unread,
-            // each being 4 bytes.
+            UInt16 lStoredLength = pBr.ReadUInt16();
+            UInt16 arrayLength = lStoredLength;
+            // The same cap as in GetChars applies. Stored entries beyond the cap are read and
+            // discarded, each being 4 bytes.
             arrayLength = Math.Min(pBufferLength, arrayLength);
             destArray = new UInt32[arrayLength];
 
@@ -226,6 +229,7 @@ namespace TordaVik.Utils
             {
                 destArray[i] = pBr.ReadUInt32();
             }
+            pBr.ReadBytes((lStoredLength - arrayLength) * 4);
             return destArray;
         }
 
