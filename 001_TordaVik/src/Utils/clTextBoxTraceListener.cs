@@ -33,11 +33,20 @@ namespace TordaVik.Utils
 
         /// <summary>
         /// The whole Text is reassigned on each line, which grows more costly as the box fills.
-        /// _maxLines is stored but never applied here.
+        /// Only the last _maxLines lines are kept when _maxLines is positive.
         /// </summary>
         private void AddLineCallBack(String pMessage)
         {
             this._associatedControl.Text += pMessage + "\r\n";
+            if (this._maxLines > 0)
+            {
+                String[] lLines = this._associatedControl.Lines;
+                int lCount = lLines.Length;
+                if (lCount > 0 && lLines[lCount - 1].Length == 0)
+                    lCount--;
+                if (lCount > this._maxLines)
+                    this._associatedControl.Text = String.Join("\r\n", lLines, lCount - this._maxLines, this._maxLines) + "\r\n";
+            }
         }
 
         /// <summary>
