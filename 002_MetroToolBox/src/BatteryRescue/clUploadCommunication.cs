@@ -74,12 +74,16 @@ namespace MetroToolBox.BatteryRescue
                 // Set les blocks de batterie
                 if (result && !pReference.CancellationPending)
                     result = SetBatteryData(pReference, pData);
+                else
+                    result = false;
 
                 // Runs on every path after opening, so the port is released after a failure or a
                 // cancel.
                 mSerialCommunication.Close(true);
 
                 // Set result
+                if (!result && pReference.CancellationPending)
+                    return ERROR_CODE.ERROR_CANCEL;
                 if (!result)
                     return ERROR_CODE.ERROR_UNKNOWN;
                 else
