@@ -450,7 +450,7 @@ namespace MetroToolBox.MemoryCheckApplication
                     // taille d'une zone memoire = taille d'une redondance / la rapidite d'acces de l'application
                     long lSingleMemorySize = mMemorySize / mNumberOfMemory;
                     // Each copy is split into equal areas, one per sub-memory, and any remainder
-                    // from the integer division is not rebuilt. For example, 1000 bytes with 2
+                    // from the integer division is added to the last area. For example, 1000 bytes with 2
                     // areas gives 500-byte areas.
                     long lSingleMemoryAreaSize = lSingleMemorySize / lSelectedSubMemories.Length;
 
@@ -472,10 +472,11 @@ namespace MetroToolBox.MemoryCheckApplication
                         lDumpFileReader.BaseStream.Seek(mMemoryStart + (lSelectedSubMemories[i] * lSingleMemorySize) + (i * lSingleMemoryAreaSize), SeekOrigin.Begin);
 
                         // lecture de la zone
-                        byte[] lByteArray = lDumpFileReader.ReadBytes((int)lSingleMemoryAreaSize);
+                        long lAreaSize = (i == lSelectedSubMemories.Length - 1) ? lSingleMemorySize - (i * lSingleMemoryAreaSize) : lSingleMemoryAreaSize;
+                        byte[] lByteArray = lDumpFileReader.ReadBytes((int)lAreaSize);
 
                         // dats in array to repair
-                        Array.Copy(lByteArray, 0, lRepairedByteArray, i * lSingleMemoryAreaSize, lSingleMemoryAreaSize);
+                        Array.Copy(lByteArray, 0, lRepairedByteArray, i * lSingleMemoryAreaSize, lAreaSize);
                     }
 
                     // repair original file in output
