@@ -131,6 +131,8 @@ namespace MetroToolBox.Products
             // Divides by milliseconds per day, e.g. memory 3,600,000 at sampling 24 with 3 bytes
             // gives 3600000*24/(3*86,400,000) = 0.3. Non-single-shot modes use twice the bytes per
             // sample, which halves the result.
+            if (mToolSettings == null)
+                return 0;
             if (pSamplingType == SAMPLING_TYPE.SINGLE_SHOT)
                 return Math.Round(mToolSettings.MemorySize * pSampling / (lBytes * 1000.0 * 3600 * 24), 1);
             else
