@@ -21,6 +21,9 @@ namespace MetroToolBox.Products
     public int CalculateBatteryCapacity(int pExpectedTemperature)
     {
       clAbstractBattery mBatteryDataFileReader = clBatteryDataFileReader.GetInstance().GetBattery(this.Name);
+      // An unknown battery name yields 0 instead of an exception.
+      if (mBatteryDataFileReader == null)
+        return 0;
       int[] mCapacityLUT = mBatteryDataFileReader.GetLUT();
       int temp = 0;
 
@@ -48,7 +51,11 @@ namespace MetroToolBox.Products
     public double GetBatteryCapacityTemperatureCorrection(int pExpectedTemperature)
     {
       // Capacity at 20 degrees is the reference, so a value of 20 returns exactly 1.
-      return (double)CalculateBatteryCapacity(pExpectedTemperature) / (double)CalculateBatteryCapacity(20);
+      int lReferenceCapacity = CalculateBatteryCapacity(20);
+      // An unknown battery has no capacity, so its life reads as 0.
+      if (lReferenceCapacity == 0)
+        return 0;
+      return (double)CalculateBatteryCapacity(pExpectedTemperature) / (double)lReferenceCapacity;
     }
 
     /// <summary>
