@@ -349,7 +349,9 @@ namespace MetroTrack.Config
                                 break;
                             case "ETIRH_REF_TEMPERATURE":
                                 reader.Read();
-                                _etirhReferenceTemperature = double.Parse(reader.Value);
+                                double etirhReference;
+                                if (double.TryParse(reader.Value, out etirhReference))
+                                    _etirhReferenceTemperature = etirhReference;
                                 break;
                             case "ETIRH_WARNING":
                                 reader.Read();
@@ -373,7 +375,11 @@ namespace MetroTrack.Config
                                 break;
                             case "LAST_BACKUP_TIME":
                                 reader.Read();
-                                _backupConfig.LastBackup = DateTime.Parse(reader.Value);
+                                // A date that does not parse under the current culture keeps its
+                                // default, so the settings after it still load.
+                                DateTime lastBackup;
+                                if (DateTime.TryParse(reader.Value, out lastBackup))
+                                    _backupConfig.LastBackup = lastBackup;
                                 break;
                             case "PRESSURE_UNITS":
                                 reader.Read();
@@ -415,7 +421,9 @@ namespace MetroTrack.Config
                                 break;
                             case "REPORT_FONT_SIZE":
                                 reader.Read();
-                                _reportConfig.FontSize = float.Parse(reader.Value);
+                                float fontSize;
+                                if (float.TryParse(reader.Value, out fontSize))
+                                    _reportConfig.FontSize = fontSize;
                                 break;
                             case "REPORT_FONT_STYLE":
                                 reader.Read();
@@ -528,6 +536,7 @@ namespace MetroTrack.Config
         {
             bool rv = true;
             XmlTextWriter writer = null;
+            CONFIG_CHANGED pendingChange = CONFIG_CHANGED.CONFIG_CHANGED_NONE;
             try
             {
                 // Only Save takes this lock, so two concurrent saves cannot interleave writes to
@@ -572,8 +581,9 @@ namespace MetroTrack.Config
                         // 90000000000, and Load rebuilds it with TimeSpan.FromTicks.
                         WriteStringElement(writer2, "BACKUP_TIME", _backupConfig.BackupTime.Ticks.ToString());
                         // The date is written with the current culture's default format, and Load
-                        // reads it back with DateTime.Parse under the current culture. A file
-                        // saved under one culture may fail to load under another.
+                        // reads it back with DateTime.TryParse under the current culture. A file
+                        // saved under one culture may not load under another; the date then keeps
+                        // its default.
                         WriteStringElement(writer2, "LAST_BACKUP_TIME", _backupConfig.LastBackup.ToString());
 
                         // Report parameters
@@ -629,10 +639,12 @@ namespace MetroTrack.Config
                     // Save announces only CONFIG_CHANGED_MAIN_COLUMNS.
                     if (_changeRequired != CONFIG_CHANGED.CONFIG_CHANGED_NONE)
                     {
-                        NotifyUpdateDatabaseRequired(_changeRequired);
+                        pendingChange = _changeRequired;
                         _changeRequired = CONFIG_CHANGED.CONFIG_CHANGED_NONE;
                     }
                 }
+                if (pendingChange != CONFIG_CHANGED.CONFIG_CHANGED_NONE)
+                    NotifyUpdateDatabaseRequired(pendingChange);
             }
             catch (Exception)
             {
