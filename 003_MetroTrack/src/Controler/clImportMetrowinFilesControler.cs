@@ -313,9 +313,8 @@ namespace MetroTrack.Controler
                     /// Test is the user wants to quit early.
                     if (pWorker.CancellationPending)
                     {
-                        // This early return skips the mode reset after the loop, so the add-record
-                        // manager stays in import mode. The finally block still quits the external
-                        // application.
+                        // The finally block restores the add-record manager to single-record mode
+                        // and quits the external application.
                         return false;
                     }
 
@@ -425,6 +424,10 @@ namespace MetroTrack.Controler
             }
             finally
             {
+                // Every exit, a cancel or an error included, leaves import mode.
+                _addRecordManager.PushFilesFinished = false;
+                _addRecordManager.LastRecordFinished = false;
+                _addRecordManager.AddRecordMethod = ADD_RECORD_METHOD.ADD_RECORD_METHOD_SINGLE;
                 /// Quit whatever the situation.
                 clMetrowinProxy.GetInstance().QuitApplication();
             }
