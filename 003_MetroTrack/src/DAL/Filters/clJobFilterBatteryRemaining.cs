@@ -35,7 +35,7 @@ namespace MetroTrack.DAL.Filters
             
             try
             {
-                // Min throws when no start record matches. The catch then substitutes 0, as it
+                // Min throws when no start record matches. The catch then substitutes long.MaxValue, as it
                 // does for any other exception.
                 mStartBattery = (from mRecord in pDatabase.Cast<clJobRecord>()
                                  where (mRecord.BatteryRecordStart.SN == _SN)
@@ -44,9 +44,9 @@ namespace MetroTrack.DAL.Filters
             }
             catch (Exception)
             {
-                // Because a missing side becomes 0, the final minimum is 0 whenever either side
-                // has no records. For example, starts of 40 and 25 with no stops give 0.
-                mStartBattery = 0;
+                // A missing side becomes long.MaxValue, so the other side decides the minimum.
+                // For example, starts of 40 and 25 with no stops give 25.
+                mStartBattery = long.MaxValue;
             }
 
             long mStopBattery;
@@ -58,12 +58,12 @@ namespace MetroTrack.DAL.Filters
             }
             catch (Exception)
             {
-                mStopBattery = 0;
+                mStopBattery = long.MaxValue;
             }
 
             ArrayList mFinal = new ArrayList();
             // The single result is boxed as a long inside the ArrayList.
-            mFinal.Add(Math.Min(mStartBattery, mStopBattery));
+            mFinal.Add((mStartBattery == long.MaxValue && mStopBattery == long.MaxValue) ? 0L : Math.Min(mStartBattery, mStopBattery));
             return mFinal;
         }
 
