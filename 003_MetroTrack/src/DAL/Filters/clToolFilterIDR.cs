@@ -76,6 +76,7 @@ namespace MetroTrack.DAL.Filters
                             where record.SerialNumber == mSN
                             select record
                         ).ToList<clToolRecord>()
+                    where mCharacterSet_Record.AssociatedJobs.IndexOf(mIDR) >= 0
                     select mCharacterSet_Record).ToList<clToolRecord>();
 
         }
