@@ -97,7 +97,7 @@ namespace MetroTrack.DAL
             try
             {
                 //Open the file to read the header and determine the database type
-                lIf = new FileStream(pFileFullPath, FileMode.Open);
+                lIf = new FileStream(pFileFullPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                 lBr = new BinaryReader(lIf);
 
 		        //Get the first int in the file. This will tell whether we got a Metrowin BD or a MetroTrack one.
