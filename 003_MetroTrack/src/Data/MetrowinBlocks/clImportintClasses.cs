@@ -36,11 +36,10 @@ namespace MetroTrack.Data.MetrowinBlocks
             try
             {
                 int mRevision = pBr.ReadInt32();
-                // The chars are consumed only to advance the stream; the fields keep their
-                // constructor contents, so ToCustomerRecord after Read gives empty-array strings.
-                pBr.ReadChars(_name.Length);
-                pBr.ReadChars(_country.Length);
-                pBr.ReadChars(_state.Length);
+                // The chars are read into the fields so ToCustomerRecord gives the stored values.
+                _name = clMetroTrackUtils.ReadCharsFromReader(pBr, _name.Length);
+                _country = clMetroTrackUtils.ReadCharsFromReader(pBr, _country.Length);
+                _state = clMetroTrackUtils.ReadCharsFromReader(pBr, _state.Length);
             }
 
             catch (Exception)
