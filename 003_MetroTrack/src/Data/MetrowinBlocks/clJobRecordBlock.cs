@@ -219,7 +219,7 @@ namespace MetroTrack.Data.MetrowinBlocks
                 record.WellRecord = clMisc.ArrayOfCharToString(_wellName);
 
             //Get the notes;
-            string[] lNotes = clMisc.ArrayOfCharToString(_notes).Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+            string[] lNotes = clMisc.ArrayOfCharToString(_notes).Split(new string[] { "\r\n" }, StringSplitOptions.None);
 
             //If we have enough strings, set the values in the record
             if (lNotes.Length > 0)
