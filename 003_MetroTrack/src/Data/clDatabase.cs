@@ -131,13 +131,14 @@ namespace MetroTrack.Data
             // cannot interleave writes on the shared stream fields.
             lock (mLockOjbect)
             {
-                // SAVE PREVIOUS DATABSE IF EXIST TO BACK UP DATABASE.
+                // SAVE PREVIOUS DATABSE IF EXIST TO BACK UP DATABASE. A backup left by a failed
+                // save still holds the last good file, so it is kept and the bad file dropped.
                 if (File.Exists(mFilePath))
                 {
                     if (File.Exists(mFileBackupPath))
-                        File.Delete(mFileBackupPath);
-
-                    File.Move(mFilePath, mFileBackupPath);
+                        File.Delete(mFilePath);
+                    else
+                        File.Move(mFilePath, mFileBackupPath);
                 }
 
                 //Open database for writing
@@ -168,13 +169,13 @@ namespace MetroTrack.Data
                     CloseDatabase();
                 }
 
-                bool lSaveOperationSucceded = true;
+                bool lSaveOperationSucceded = lRetVal;
                 // When the check is requested, the file just written is read back and compared
-                // with the in-memory records. The backup copy is removed only if that check
-                // passes, or if no check was asked for.
-                if (pCheckWritting)
+                // with the in-memory records. The backup copy is removed only if the write
+                // succeeded and, when a check was asked for, that check passes.
+                if (pCheckWritting && lSaveOperationSucceded)
                     lSaveOperationSucceded = CheckDatabase();
-                // CHECK SAVED DATABASE AND REMOVE BACKUP IN ANY CASE
+                // REMOVE BACKUP ONLY WHEN THE SAVE SUCCEEDED
                 if (lSaveOperationSucceded)
                 {
                     if (File.Exists(mFileBackupPath))
@@ -184,9 +185,10 @@ namespace MetroTrack.Data
                     lRetVal = false;
             }
 
-            // The dirty flag is cleared even when the save or the check failed, so an immediate
-            // retry returns true without writing anything.
-            mIsDirty = false;
+            // The dirty flag is cleared only when the save and the check succeeded, so a retry
+            // after a failure writes the records again.
+            if (lRetVal)
+                mIsDirty = false;
 
             return lRetVal;
         }
@@ -996,6 +998,7 @@ namespace MetroTrack.Data
             SuccessfulRun = pElement.SuccessfulRun;
             SuccessfullGauge = pElement.SuccessfullGauge;
             DataToCustomer = pElement.DataToCustomer;
+            ProgrammingType = pElement.ProgrammingType;
             MinScanningRate = pElement.MinScanningRate;
             MaxScanningRate = pElement.MaxScanningRate;
             BatteryRecordStart = pElement.BatteryRecordStart;
