@@ -77,8 +77,7 @@ namespace MetroTrack.Data
             }
             set
             {
-                // Writes into the array built by the constructor; throws if construction failed
-                // before CustomFields was allocated.
+                // Writes into the array built by the constructor.
                 CustomFields[0] = value;
             }
         }
@@ -199,7 +198,7 @@ namespace MetroTrack.Data
 
         /// <summary>
         /// Any exception is traced and swallowed, so a row can come back partly filled: fields
-        /// after the failing step keep their defaults, and CustomFields may be null.
+        /// after the failing step keep their defaults, and CustomFields may hold no values.
         /// </summary>
         public clDisplayedJobRecord(clJobRecord pRecord)
         {
@@ -298,6 +297,8 @@ namespace MetroTrack.Data
             {
                 TordaVik.Utils.clExtendedTrace.GetInstance().TraceMessage("Error building clDisplayedJobRecord",
                     TordaVik.Utils.EXTENDED_TRACE_LEVEL.TRACE_ERROR, 0);
+                if (CustomFields == null)
+                    CustomFields = new string[clConfig.GetInstance().CustomFieldsJob.NumberOfCustomFields];
             }
         }
     }
