@@ -137,9 +137,7 @@ namespace MetroTrack.Data
             }
             set
             {
-                // Assigning through the property itself re-enters this setter, so any write here
-                // recurses until the stack overflows; the value is always derived from Etirh.
-                TimeToMaintenance = value;
+                // The value is always derived from Etirh, so assignments are ignored.
             }
         }
 
@@ -573,9 +571,9 @@ namespace MetroTrack.Data
             {
                 sString += "\t" + CustomFields[i];
             }
-            // SensorType and Version are appended with no tab separator before them.
-            sString += SensorType.ToString();
-            sString += Version.ToString();
+            // SensorType and Version are appended as the last tab-separated columns.
+            sString += "\t" + SensorType.ToString();
+            sString += "\t" + Version.ToString();
             
             return sString;
         }
