@@ -134,10 +134,12 @@ namespace MetroTrack.Model
                 // still goes to the ordinary queue.
                 if (_model.IsIDRAlreadyPresent(pRecord.JobRecord.Idr))
                 {
-                    _workToDoWithExistingIDR.Enqueue(pRecord);
+                    lock (_lockObjectAddMethod)
+                        _workToDoWithExistingIDR.Enqueue(pRecord);
                 }
                 else
-                    _workToDo.Enqueue(pRecord);
+                    lock (_lockObjectAddMethod)
+                        _workToDo.Enqueue(pRecord);
             }
         }
 
