@@ -131,6 +131,8 @@ namespace MetroTrack.Model
           return true;
       }
 
+      bool lOverwriteJob                          = (_overWrite == DIALOG_RESULT.DIALOG_RESULT_YES || _overWrite == DIALOG_RESULT.DIALOG_RESULT_YES_TO_ALL)
+        && IsIDRAlreadyPresent(pRecordToAdd.JobRecord.Idr);
       // The tool's job link is set to this job's IDR before the merge, so a brand-new tool starts
       // with a link to this job, and Merge can fold the IDR into an existing tool's links.
       pRecordToAdd.ToolRecord.AssociatedJobs      = pRecordToAdd.JobRecord.Idr;
@@ -159,7 +161,7 @@ namespace MetroTrack.Model
 
       // The estimated-job merge applies only to new jobs. When the user chose to overwrite (YES or
       // YES_TO_ALL), the final else updates the existing job instead.
-      if (_overWrite != DIALOG_RESULT.DIALOG_RESULT_YES && _overWrite != DIALOG_RESULT.DIALOG_RESULT_YES_TO_ALL
+      if (!lOverwriteJob
         && lAlreadyExistingRecords[0].GaugeStatus == GAUGE_STATUS.GAUGE_STATUS_ON_JOB)
       {
         // An estimated job is started so the current record must be merged
@@ -210,7 +212,7 @@ namespace MetroTrack.Model
           }
         }
       }
-      else if (_overWrite != DIALOG_RESULT.DIALOG_RESULT_YES && _overWrite != DIALOG_RESULT.DIALOG_RESULT_YES_TO_ALL
+      else if (!lOverwriteJob
         && pRecordToAdd.ToolRecord.GaugeStatus == GAUGE_STATUS.GAUGE_STATUS_MAINTENANCE)
       {
         // A maintenance record just switches the existing gauge to stand-by; this branch never
@@ -220,7 +222,7 @@ namespace MetroTrack.Model
       }
       else
       {
-        if (_overWrite == DIALOG_RESULT.DIALOG_RESULT_YES || _overWrite == DIALOG_RESULT.DIALOG_RESULT_YES_TO_ALL)
+        if (lOverwriteJob)
           _dataAccessLayer.UpdateElement(pRecordToAdd.JobRecord);
         else
           _dataAccessLayer.AddElement(pRecordToAdd.JobRecord);
