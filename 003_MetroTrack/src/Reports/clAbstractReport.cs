@@ -460,11 +460,12 @@ namespace MetroTrack.Reports
 				// Once the running total passes the printable width, this column is narrowed so
 				// the total ends exactly on the right margin: widths 234, 234 and 300 on a width
 				// of 700 overflow by 68, so the last column becomes 232. Any column after that one
-				// gets a negative width.
+				// gets a zero width.
 				if ( sizeUsed > printingSettings.MarginBounds.Width )
 				{
 					//Correct to fit with width
 					colWidth = colWidth + printingSettings.MarginBounds.Width - sizeUsed;
+					sizeUsed = printingSettings.MarginBounds.Width;
 				}
 
 				//Save current column width
