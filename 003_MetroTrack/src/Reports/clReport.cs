@@ -351,7 +351,6 @@ namespace MetroTrack.Reports
                     // The first column of the job list starts hidden; all the other fixed columns
                     // start visible.
                     AddColumn(columns, 0, "JOB_IDR_TEXT", REPORT_COLUMN_MEASURE_TYPE.REPORT_COLUMN_MEASURE_TYPE_NONE, "Idr", false);
-                    AddColumn(columns, 1, "JOB_OID_TEXT", REPORT_COLUMN_MEASURE_TYPE.REPORT_COLUMN_MEASURE_TYPE_NONE, "Oid", false);
                     AddColumn(columns, 1, "JOB_OID_TEXT", REPORT_COLUMN_MEASURE_TYPE.REPORT_COLUMN_MEASURE_TYPE_NONE, "Oid", true);
                     AddColumn(columns, 2, "JOB_START_DATE_TEXT", REPORT_COLUMN_MEASURE_TYPE.REPORT_COLUMN_MEASURE_TYPE_NONE, "StartDate", true);
                     AddColumn(columns, 3, "JOB_END_DATE_TEXT", REPORT_COLUMN_MEASURE_TYPE.REPORT_COLUMN_MEASURE_TYPE_NONE, "StopDate", true);

@@ -38,8 +38,7 @@ namespace MetroTrack.View
             SetStrings();
             SetupGraphics();
 
-            // Columns are matched on ID and property name: the job reference holds the OID ID
-            // twice, once hidden.
+            // Columns are matched on ID and property name.
             dlgSelectReportColumns.FillColumns(chklstGaugeColumns, _gaugeItems, clConfig.GetInstance().MainDisplayConfig.GaugeListColumns,
                 clReport.GetInstance().GetReferenceColumns(SELECTION.SELECTION_TOOL), true);
             dlgSelectReportColumns.FillColumns(chklstJobColumns, _jobItems, clConfig.GetInstance().MainDisplayConfig.JobListColumns,
