@@ -120,8 +120,7 @@ namespace MetroTrack.Reports
         }
 
         /// <summary>
-        /// Shortest time in hole. Starts at Double.MaxValue, so with no resolvable job that value
-        /// reaches the formatter.
+        /// Shortest time in hole; 0 when no job resolves.
         /// </summary>
         public string GetMinDuration(clToolRecord pToolRecord)
         {
@@ -136,6 +135,9 @@ namespace MetroTrack.Reports
                 if (aJobRecord.TimeInHole < aDuration)
                     aDuration = aJobRecord.TimeInHole;
             }
+
+            if (aDuration == Double.MaxValue)
+                aDuration = 0.0;
 
             return clMetroTrackUtils.GetUniqueInstance().SecondsToTimeString(aDuration, clConfig.GetInstance().TimeFormat);
         }
@@ -162,8 +164,7 @@ namespace MetroTrack.Reports
         }
 
         /// <summary>
-        /// Lowest job minimum temperature in user units; Double.MaxValue is converted and returned
-        /// when no job resolves.
+        /// Lowest job minimum temperature in user units; 0 when no job resolves.
         /// </summary>
         public double GetMinTemperature(clToolRecord pToolRecord)
         {
@@ -178,6 +179,9 @@ namespace MetroTrack.Reports
                 if (aJobRecord.MinTemperature < aTemperature)
                     aTemperature = aJobRecord.MinTemperature;
             }
+
+            if (aTemperature == Double.MaxValue)
+                aTemperature = 0.0;
 
             return Math.Round(clConfig.GetInstance().GetTemperatureUnits().SystemToUser(aTemperature), clConfig.GetInstance().NbDigits);
         }
