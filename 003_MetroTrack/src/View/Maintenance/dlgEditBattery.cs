@@ -138,27 +138,29 @@ namespace MetroTrack.View.Maintenance
             }
         }
 
-        private void UpdateObjectFromControls()
+        private bool UpdateObjectFromControls()
         {
             try
             {
                 // Battery names (types)
                 if (_maintenanceMode)
                 {
-                    // Fields are written one by one. If a parse throws, the fields before it keep
-                    // their new values and the rest keep their old ones.
+                    // Values are parsed before any field is written. If a parse throws, the record
+                    // keeps all its old values and the dialog stays open.
+                    int tmpSN = Int32.Parse(txtboxSNValue.Text);
+                    long tmpRemaining = Int64.Parse(txtboxRemainingValue.Text);
                     if (cmboxBatteryName.SelectedItem != null)
                         _record.Type = cmboxBatteryName.SelectedItem.ToString();
                     // Battery name SN
-                    _record.SN = Int32.Parse(txtboxSNValue.Text);
+                    _record.SN = tmpSN;
 
-                    _record.Remaining = Int64.Parse(txtboxRemainingValue.Text);
+                    _record.Remaining = tmpRemaining;
                 }
-
+                return true;
             }
             catch (Exception)
             {
-
+                return false;
             }
         }
 
@@ -184,8 +186,10 @@ namespace MetroTrack.View.Maintenance
 
         private void btnOK_Click(object sender, EventArgs e)
         {
-            // btnOK has DialogResult OK, so the dialog closes right after this copy.
-            UpdateObjectFromControls();
+            // The dialog closes with OK only when the values parse; otherwise it stays open and
+            // the record keeps its old values.
+            if (UpdateObjectFromControls())
+                this.DialogResult = DialogResult.OK;
         }
 
         /// <summary>
@@ -286,7 +290,6 @@ namespace MetroTrack.View.Maintenance
             // 
             // btnOK
             // 
-            this.btnOK.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.btnOK.Image = global::MetroTrack.Properties.Resources.ICON_OK;
             this.btnOK.Location = new System.Drawing.Point(12, 105);
             this.btnOK.Name = "btnOK";
