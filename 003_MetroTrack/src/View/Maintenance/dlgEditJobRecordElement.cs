@@ -593,12 +593,13 @@ namespace MetroTrack.View.Maintenance
 
         /// <summary>
         /// Copies every control back into _record in place, in the order below. The first parse
-        /// failure (int.Parse, double.Parse, DateTime.ParseExact) jumps to the catch. Fields set
-        /// before it keep their new values, fields after it keep the old ones, and the error is
-        /// only traced at error level.
+        /// failure (int.Parse, double.Parse, DateTime.ParseExact) jumps to the catch, which puts
+        /// every field back to its old value, traces the error at error level and returns false.
         /// </summary>
-        private void CreateRecordFromControls()
+        private bool CreateRecordFromControls()
         {
+            clJobRecord lOldValues = new clJobRecord();
+            lOldValues.Update(_record);
             try
             {
                 if (_maintenanceMode)
@@ -649,10 +650,13 @@ namespace MetroTrack.View.Maintenance
                     if ((_record != null) && (_record.CustomFields != null) && (clConfig.GetInstance().CustomFieldsJob.GetDefinedFieldsIndexes()[i] < _record.CustomFields.Length))
                         _record.CustomFields[clConfig.GetInstance().CustomFieldsJob.GetDefinedFieldsIndexes()[i]] = _customFieldsValues[i].Text;
                 }            
+                return true;
             }         
             catch (Exception ex)
             {
                 clExtendedTrace.GetInstance().TraceMessage(ex.ToString(), EXTENDED_TRACE_LEVEL.EXTENDED_TRACE_LEVEL_ERROR);
+                _record.Update(lOldValues);
+                return false;
             }
         }
 
@@ -813,9 +817,10 @@ namespace MetroTrack.View.Maintenance
 
         private void btnOK_Click(object sender, EventArgs e)
         {
-            // btnOK carries DialogResult.OK, so the form closes after this returns even when a
-            // parse throws. CreateRecordFromControls catches the error and only traces it.
-            CreateRecordFromControls();
+            // The dialog closes with OK only when the record was built; otherwise it stays open
+            // and the record keeps its old values.
+            if (CreateRecordFromControls())
+                this.DialogResult = DialogResult.OK;
         }
 
         /// <summary>
@@ -856,8 +861,8 @@ namespace MetroTrack.View.Maintenance
         #region Windows Form Designer generated code
 
         /// <summary>
-        /// Most sizes and positions here are overwritten by SetupGraphics. btnOK's DialogResult
-        /// closes the form after its Click handler. CancelButton maps Escape to btnCancel.
+        /// Most sizes and positions here are overwritten by SetupGraphics. btnOK_Click sets
+        /// DialogResult.OK only when the record was built. CancelButton maps Escape to btnCancel.
         /// </summary>
         private void InitializeComponent()
         {
@@ -1480,7 +1485,6 @@ namespace MetroTrack.View.Maintenance
             // 
             // btnOK
             // 
-            this.btnOK.DialogResult = DialogResult.OK;
             this.btnOK.Image = global::MetroTrack.Properties.Resources.ICON_OK;
             this.btnOK.Location = new Point(10, 538);
             this.btnOK.Name = "btnOK";
