@@ -10,6 +10,7 @@ namespace MetroTrack.View
     public partial class ucThreeState : UserControl
     {
         THREE_STATE _currentValue;
+        bool _clearingButtons;
 
         public ucThreeState()
         {
@@ -81,9 +82,13 @@ namespace MetroTrack.View
                     rdbtnNo.Checked = true;
                     break;
 
-                // UNKNOWN leaves the buttons as they are, so it does not clear an earlier yes or
-                // no.
+                // UNKNOWN clears both buttons, which resets an earlier yes or no.
                 case THREE_STATE.THREE_STATE_UNKNOWN :
+                    _clearingButtons = true;
+                    rdbtnYes.Checked = false;
+                    rdbtnNo.Checked = false;
+                    _clearingButtons = false;
+                    RefreshCurrentValue();
                     break;
 
             }
@@ -104,12 +109,14 @@ namespace MetroTrack.View
         {
             // The two handlers set each other. The chain stops because setting Checked to its
             // current value raises no event.
+            if (_clearingButtons) return;
             rdbtnNo.Checked = !rdbtnYes.Checked;
             RefreshCurrentValue();
         }
 
         private void rdbtnNo_CheckedChanged(object sender, EventArgs e)
         {
+            if (_clearingButtons) return;
             rdbtnYes.Checked = !rdbtnNo.Checked;
             RefreshCurrentValue();
         }
