@@ -301,14 +301,14 @@ namespace MetroTrack
         }
         private void dlgSearch_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyData == Keys.Return)
+            if (e.KeyData == Keys.Return && btnOK.Enabled)
                 BtnOKPressed();
             else if (e.KeyData == Keys.Escape)
                 BtnCancelPressed();
         }
         private void txtboxSearchString_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyData == Keys.Return)
+            if (e.KeyData == Keys.Return && btnOK.Enabled)
                 BtnOKPressed();
             else if (e.KeyData == Keys.Escape)
                 BtnCancelPressed();
@@ -361,8 +361,8 @@ namespace MetroTrack
             }
             else
             {
-                btnOK.Enabled = true;
-                errorProvider1.Clear();
+                btnOK.Enabled = Int32.TryParse(txtboxNumberOfGaugesInHoleExpectedValue.Text, out num);
+                errorProvider1.SetError(txtboxTestNumberValue, String.Empty);
             }
         }
         private void txtboxNumberOfGaugesInHoleExpectedValue_TextChanged(object sender, EventArgs e)
@@ -377,8 +377,8 @@ namespace MetroTrack
             }
             else
             {
-                btnOK.Enabled = true;
-                errorProvider1.Clear();
+                btnOK.Enabled = Int32.TryParse(txtboxTestNumberValue.Text, out num);
+                errorProvider1.SetError(txtboxNumberOfGaugesInHoleExpectedValue, String.Empty);
             }
         }
         #endregion
