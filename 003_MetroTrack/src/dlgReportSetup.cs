@@ -158,7 +158,7 @@ namespace MetroTrack
             else if (cmbBoxSelectedPrinterName.Items.Count > 0)
                 cmbBoxSelectedPrinterName.SelectedIndex = 0;
 
-            _temporaryPageSettings = clConfig.GetInstance().ReportConfig.ReportPagesSettings;
+            _temporaryPageSettings = (System.Drawing.Printing.PageSettings) clConfig.GetInstance().ReportConfig.ReportPagesSettings.Clone();
 
             //
             // Font
