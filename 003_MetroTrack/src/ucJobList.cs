@@ -218,7 +218,7 @@ namespace MetroTrack
             // throws, as under Mono without xdg-open), an error box is shown.
             if ((this.dataGridView1.Columns[e.ColumnIndex].Tag as clColumn ).MeasureType == REPORT_COLUMN_MEASURE_TYPE.REPORT_COLUMN_MEASURE_TYPE_LINK)
             {
-                string pathFile = this.dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString();
+                string pathFile = Convert.ToString(this.dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
                 bool lOpened = false;
                 if (System.IO.File.Exists(pathFile))
                     try { System.Diagnostics.Process.Start(this.dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString()); lOpened = true; }
