@@ -178,7 +178,7 @@ namespace MetroToolBox.UploaderApplication
 				//Fermeture du port COM
 				mSerialCommunication.Close(false);
 
-				if (!lIsOk) return ERROR_CODE.ERROR_UNKNOWN;
+				if (!lIsOk || pReference.CancellationPending) return ERROR_CODE.ERROR_UNKNOWN;
 			}
 			catch (Exception)
 			{
@@ -270,7 +270,7 @@ namespace MetroToolBox.UploaderApplication
 				//Fermeture du port COM
 				mSerialCommunication.Close(false);
 
-				if (!lIsOk) return ERROR_CODE.ERROR_UNKNOWN;
+				if (!lIsOk || pReference.CancellationPending) return ERROR_CODE.ERROR_UNKNOWN;
 			}
 			catch (Exception)
 			{
@@ -400,7 +400,7 @@ namespace MetroToolBox.UploaderApplication
 				//Fermeture du port COM
 				mSerialCommunication.Close(false);
 
-				if (!lIsOk) return ERROR_CODE.ERROR_UNKNOWN;
+				if (!lIsOk || pReference.CancellationPending) return ERROR_CODE.ERROR_UNKNOWN;
 			}
 			catch (Exception)
 			{
@@ -497,7 +497,7 @@ namespace MetroToolBox.UploaderApplication
 			//Fermeture du port COM
 			mSerialCommunication.Close(false);
 
-			if (!lIsOk) return ERROR_CODE.ERROR_UNKNOWN;
+			if (!lIsOk || pReference.CancellationPending) return ERROR_CODE.ERROR_UNKNOWN;
 
 			return ERROR_CODE.ERROR_NO_ERROR;
 		}
