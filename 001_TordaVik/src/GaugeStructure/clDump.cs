@@ -264,7 +264,7 @@ namespace TordaVik.GaugeStructure
 
             try
             {
-                lFileStream = new FileStream(mFilefullPath, FileMode.Open);
+                lFileStream = new FileStream(mFilefullPath, FileMode.Open, FileAccess.Read);
                 lBinaryReader = new BinaryReader(lFileStream);
                 
                 lBinaryReader.BaseStream.Seek(mDumpHeader.HeaderLength, SeekOrigin.Begin);
@@ -307,7 +307,7 @@ namespace TordaVik.GaugeStructure
 
             try
             {
-                lFileStream = new FileStream(pDumpFileFullPath, FileMode.Open);
+                lFileStream = new FileStream(pDumpFileFullPath, FileMode.Open, FileAccess.Read);
                 lBinaryReader = new BinaryReader(lFileStream);
             
                 mDumpHeader = clDataParser.GetInstance().ParseDumpHeader(lBinaryReader);

@@ -29,7 +29,7 @@ namespace TordaVik.Hex
 
             try
             {
-                oFileStream = new System.IO.FileStream(pFileFullPath, System.IO.FileMode.Open);
+                oFileStream = new System.IO.FileStream(pFileFullPath, System.IO.FileMode.Open, System.IO.FileAccess.Read);
                 oReader = new System.IO.BinaryReader(oFileStream);
                 // The whole file is read at once, so a file over int.MaxValue bytes cannot be
                 // handled here.
