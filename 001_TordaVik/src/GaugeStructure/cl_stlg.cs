@@ -555,8 +555,8 @@ namespace TordaVik.GaugeStructure
         }
 
         /// <summary>
-        /// Any failure in the parts below shows up only as a false result. The three table loops
-        /// sit outside a try, so a short stream there throws out of this method.
+        /// Any failure in the parts below shows up only as a false result, a short stream in the
+        /// three table loops included.
         /// </summary>
         internal override bool ParseFromReader(BinaryReader pReader)
         {
@@ -564,19 +564,26 @@ namespace TordaVik.GaugeStructure
 
             lError = this.ParseFromReader1_p(pReader);
 
-            for (int p = 0; p < clConst.xConsumptionTableSizeHT; p++)
+            try
             {
-                this.bgfConsumptionFindChearps[p] = pReader.ReadSingle();
-            }
+                for (int p = 0; p < clConst.xConsumptionTableSizeHT; p++)
+                {
+                    this.bgfConsumptionFindChearps[p] = pReader.ReadSingle();
+                }
 
-            for (int p = 0; p < clConst.xConsumptionTableSizeHT; p++)
-            {
-                this.bgfConsumptionStandby[p] = pReader.ReadSingle();
-            }
+                for (int p = 0; p < clConst.xConsumptionTableSizeHT; p++)
+                {
+                    this.bgfConsumptionStandby[p] = pReader.ReadSingle();
+                }
 
-            for (int p = 0; p < clConst.xConsumptionTableSizeHT; p++)
+                for (int p = 0; p < clConst.xConsumptionTableSizeHT; p++)
+                {
+                    this.bgfConsumptionEmitOMAP[p] = pReader.ReadSingle();
+                }
+            }
+            catch (Exception)
             {
-                this.bgfConsumptionEmitOMAP[p] = pReader.ReadSingle();
+                lError = false;
             }
 
             // A non-short-circuit & is used so every later section is still read after an earlier
