@@ -42,9 +42,11 @@ namespace TordaVik.GaugeStructure
 
         internal override bool ParseFromReader(BinaryReader pReader)
         {
-            // Same pattern as the MUM block: the result is combined with &=, but parsing continues
-            // past a failed part.
+            // The result is combined with &=. A header failure stops parsing; later parts are
+            // read even when one of them failed.
             bool lResult = this.ParseFromReader_p(pReader);
+            if (!lResult)
+                return false;
 
             for (int i = 0; i < clConst.xConsumptionTableSize; i++)
             {

@@ -30,8 +30,10 @@ namespace TordaVik.GaugeStructure
         internal override bool ParseFromReader(BinaryReader pReader)
         {
             // Unlike the other blocks, the float reads below are outside any try, so a short
-            // stream throws from here instead of returning false.
+            // stream throws from here instead of returning false. A header failure stops parsing.
             bool lRslt = this.ParseFromReader_p(pReader);
+            if (!lRslt)
+                return false;
 
             for (int i = 0; i < clConst.xConsumptionTableSize; i++)
             {

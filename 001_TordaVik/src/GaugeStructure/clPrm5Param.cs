@@ -40,9 +40,11 @@ namespace TordaVik.GaugeStructure
 		internal override bool ParseFromReader(BinaryReader pReader)
 		{
 			bool bRes = ParseFromReader_p(pReader);
+			// A header failure stops parsing; the tables, coefficients and windows are not read.
+			if (!bRes)
+				return false;
 			
-			// If the header failed, these reads still run and may throw, because they sit outside
-			// any try in this method.
+			// These reads sit outside any try in this method, so a truncated record throws.
 			for (int i = 0; i < clConst.xConsumptionTableSize; i++)
 				bgfConsumptionAcquisition[i] = pReader.ReadSingle();
 			for (int i = 0; i < clConst.xConsumptionTableSize; i++)

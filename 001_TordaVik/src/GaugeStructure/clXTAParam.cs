@@ -121,9 +121,10 @@ namespace TordaVik.GaugeStructure
 						bool lRetVal;
 
 			// Field order is the flash layout: header, acquisition consumption table, standby
-			// consumption table, coefficients, then windows. A header failure is reported but
-			// reading continues at the current stream position.
+			// consumption table, coefficients, then windows. A header failure stops parsing.
 			lRetVal = this.ParseFromReader_p( pReader );
+			if ( !lRetVal )
+				return false;
 
 			// These loops run outside any try block, so a short stream throws out of
 			// ParseFromReader instead of returning false.
