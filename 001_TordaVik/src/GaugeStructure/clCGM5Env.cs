@@ -24,6 +24,7 @@ namespace TordaVik.GaugeStructure
         internal clCGM5Env()
             : base()
         {
+            mSensorRecord4 = new clSensorEnvRecord();
             // The consumption tables are sized here so GetConsumptionCoeffSize and
             // CalcEnvironmentChecksum see the right length even before a block has been parsed.
             bgfConsumptionTemperature = new float[clConst.xConsumptionTableSizeHT];
@@ -333,9 +334,11 @@ namespace TordaVik.GaugeStructure
                 pWriter.Write(this.lAutoControlHigh);
                 pWriter.Write((this.bAutoControlOn) ? (byte)1 : (byte)0);
                 pWriter.Write(this.lStopTemperature);
-                // ToCharArray(0, 12) throws if the name is shorter than 12 chars, and that makes
-                // Write return false. After Reset the name is 12 NULs, so this call succeeds.
-                char[] vNameToWrite2 = mSensorRecord4.zsName.ToCharArray(0, 12);
+                // The name is cut or zero-padded to exactly 12 chars. After Reset the name is 12
+                // NULs.
+                char[] vNameToWrite2 = new char[12];
+                char[] vNameFrom2 = (mSensorRecord4.zsName ?? String.Empty).ToCharArray();
+                Array.Copy(vNameFrom2, 0, vNameToWrite2, 0, Math.Min(vNameToWrite2.Length, vNameFrom2.Length));
                 pWriter.Write(vNameToWrite2);
                 pWriter.Write(mSensorRecord4.uCoefficientTable);
                 pWriter.Write((mSensorRecord4.bOffOn) ? (byte)1 : (byte)0);

@@ -28,6 +28,7 @@ namespace TordaVik.GaugeStructure
 
         internal clXTAEnv()
         {
+            mSensorRecord4                  = new clSensorEnvRecord();
             bgfConsumptionTemperature       = new float[clConst.xConsumptionTableSizeHT];
             bgfConsumptionAcquisition       = new float[clConst.xConsumptionTableSizeHT];
             bgfConsumptionStandby           = new float[clConst.xConsumptionTableSizeHT];
@@ -342,9 +343,10 @@ namespace TordaVik.GaugeStructure
                 pWriter.Write(bAutoControlOn ? (byte)1 : (byte)0);                      // utci
                 pWriter.Write(lStopTemperature);                                        // ui32
 
-                // ToCharArray(0, 12) throws if the name is shorter than 12 characters. The write
-                // then fails and returns false.
-                char[] mSensorName              = mSensorRecord4.zsName.ToCharArray(0, 12);
+                // The name is cut or zero-padded to exactly 12 characters.
+                char[] mSensorName              = new char[12];
+                char[] mSensorNameFrom          = (mSensorRecord4.zsName ?? String.Empty).ToCharArray();
+                Array.Copy(mSensorNameFrom, 0, mSensorName, 0, Math.Min(mSensorName.Length, mSensorNameFrom.Length));
                 pWriter.Write(mSensorName);
                 pWriter.Write(mSensorRecord4.uCoefficientTable);                        // ui8
                 pWriter.Write(mSensorRecord4.bOffOn ? (byte)1 : (byte)0);               // utci
