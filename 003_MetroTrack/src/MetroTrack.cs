@@ -276,6 +276,7 @@ namespace MetroTrack
          {
             lTabMaxXSize = (int)Math.Max(lTabMaxXSize, Math.Ceiling(lGraphics.MeasureString(lTitle, clGraphicalSettings.GetInstance().FontTextSmall).Width));
          }
+         lGraphics.Dispose();
 
          _tabControl.ItemSize = new Size(lTabMaxXSize, MIN_TAB_TEXT_HEIGHT);
 
@@ -784,6 +785,7 @@ namespace MetroTrack
          Graphics lGraphics = this.CreateGraphics();
          Size lTabTextSize = _tabControl.ItemSize;
          lTabTextSize.Width = Math.Max(MIN_TAB_TEXT_WIDTH, (int)Math.Ceiling(lGraphics.MeasureString(lJobPageTitle, clGraphicalSettings.GetInstance().FontTextSmall).Width));
+         lGraphics.Dispose();
          _tabControl.ItemSize = lTabTextSize;
       }
       #endregion

@@ -89,6 +89,7 @@ namespace TordaVik.UC
                         totalStringSize.Height = g.MeasureString(pTabPagesCaption[i], _font).Height;
                 }
             }
+            g.Dispose();
         }
 
         /// <summary>

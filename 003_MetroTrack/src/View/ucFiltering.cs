@@ -175,7 +175,6 @@ namespace MetroTrack.View
             dtgridFilters.Width = this.ClientRectangle.Width;
             dtgridFilters.Height = this.ClientRectangle.Height - _cmbAddFilter.Height - clAppearance.VERTICAL_SPACE;
 
-            Graphics g = this.CreateGraphics();
             this._columnAction.Width = 25;
             // Width 506 gives name (506 - 25) / 2 = 240 and value 506 - 25 - 240 = 241, so any odd
             // pixel goes to the value column.

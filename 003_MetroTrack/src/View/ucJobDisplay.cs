@@ -79,6 +79,7 @@ namespace MetroTrack.View
             // measured at 87.3 wide gets 88 plus twice HORIZONTAL_BIG_SPACE.
             Graphics g = this.CreateGraphics();
             SizeF measure = g.MeasureString(lblNbJobDisplayedInfo.Text, clGraphicalSettings.GetInstance().FontTextSmall);
+            g.Dispose();
             lblNbJobDisplayedInfo.Size = new System.Drawing.Size(
                 (int)(Math.Ceiling(measure.Width) + 2 * clAppearance.HORIZONTAL_BIG_SPACE), (int)(Math.Ceiling(measure.Height) + 2 * clAppearance.VERTICAL_BIG_SPACE));
 
