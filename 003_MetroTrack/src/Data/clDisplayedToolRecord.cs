@@ -191,8 +191,8 @@ namespace MetroTrack.Data
         }
 
         /// <summary>
-        /// Errors are traced and swallowed, so a partly built row can be returned with CustomFields
-        /// still null.
+        /// Errors are traced and swallowed, so a partly built row can be returned, and CustomFields
+        /// may hold no values.
         /// </summary>
         public clDisplayedToolRecord(clToolRecord pRecord)
         {
@@ -269,6 +269,8 @@ namespace MetroTrack.Data
             {
                 clExtendedTrace.GetInstance().TraceMessage("Error building clDisplayedToolRecord",
                     EXTENDED_TRACE_LEVEL.TRACE_ERROR, 0);
+                if (CustomFields == null)
+                    CustomFields = new string[clConfig.GetInstance().CustomFieldsTool.NumberOfCustomFields];
             }
         }
     }
