@@ -339,8 +339,8 @@ namespace TordaVik.GaugeCommunication
 
         /// <summary>
         /// Reads a frame whose first byte is its total length, the length byte included: first byte
-        /// 5 means 4 more bytes. A later timeout is not reported; only a missing or bad first byte
-        /// gives false.
+        /// 5 means 4 more bytes. A missing or bad first byte gives false, and so does a frame whose
+        /// rest does not fully arrive.
         /// </summary>
         public bool ReceiveSlave(ref byte[] p_data, ulong pTimeOut)
         {
@@ -404,6 +404,9 @@ namespace TordaVik.GaugeCommunication
             {
 
             }
+
+            if (j < numberOfBytes + 1)
+                lRetVal = false;
 
             return lRetVal;
         }
