@@ -669,6 +669,9 @@ namespace MetroTrack.View.Maintenance
         /// (display a message box to the user with the error message)</returns>
         private bool CreateRecordFromControls()
         {
+            // A parse failure puts every field back to its old value.
+            Data.clToolRecord lOldValues = new Data.clToolRecord();
+            lOldValues.Update(_record);
             try
             {
                 // Clears the errors from a previous attempt.
@@ -753,6 +756,7 @@ namespace MetroTrack.View.Maintenance
             catch (Exception e)
             {
                 clExtendedTrace.GetInstance().TraceMessage("Error creating tool record : " + e.ToString());
+                _record.Update(lOldValues);
                 return (false);
             }
         }
