@@ -168,7 +168,10 @@ namespace TordaVik.ASIC
                     _operationInProgress = true;
                     // Runs one command at a time. The result goes into shared fields that
                     // SendCommand reads once _operationInProgress falls back to false.
-                    _commandStatus = SendCommand_Callback(_commandToSend.Dequeue(), out _commandAnswer, _commandTimeOut);
+                    clCommand lCommand;
+                    lock (_commandToSend)
+                        lCommand = _commandToSend.Dequeue();
+                    _commandStatus = SendCommand_Callback(lCommand, out _commandAnswer, _commandTimeOut);
                     _operationInProgress = false;
                 }
                 else
@@ -194,7 +197,8 @@ namespace TordaVik.ASIC
             // The timeout is stored in a shared field, so the most recent caller's value is the
             // one used for the queued command.
             _commandTimeOut = pReadTimeOut;
-            _commandToSend.Enqueue(pCommandToSend);
+            lock (_commandToSend)
+                _commandToSend.Enqueue(pCommandToSend);
             
             // This is set before waiting, so the loop blocks even before the worker has dequeued.
             // The worker sets it false once the command is done.
@@ -256,7 +260,8 @@ namespace TordaVik.ASIC
             if (!_operationInProgress)
                 return;
 
-            _commandToSend.Clear();
+            lock (_commandToSend)
+                _commandToSend.Clear();
             _communication.Abort();
         }
 
