@@ -145,6 +145,9 @@ namespace Tests.MetroTrack
         {
             return f =>
             {
+                // The dialog lists its folder on a thread of its own, which fails the whole run when
+                // the dialog has gone before the list is shown: the list is given time to show.
+                Pump(500);
                 Label lLabel = f.Controls.OfType<Label>().First(l => l.Text.StartsWith("File name"));
                 f.Controls.OfType<ComboBox>().OrderBy(c => Math.Abs(c.Top - lLabel.Top)).First().Text = pFileName;
                 f.Controls.OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save").PerformClick();
