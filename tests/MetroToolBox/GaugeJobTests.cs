@@ -144,6 +144,11 @@ namespace Tests.MetroToolBox
                 Assert.Equal(lBattery.DataBlock, lStored);
                 Assert.Equal(12345u, BitConverter.ToUInt32(lStored, 24));
                 Assert.Equal(75000000u, BitConverter.ToUInt32(lStored, 32));
+
+                // Cancelled before the blocks go out: the upload says so instead of success.
+                BackgroundWorker lCancelled = Worker();
+                lCancelled.CancelAsync();
+                Assert.Equal(ERROR_CODE.ERROR_CANCEL, lCommunication.SendBlocks(lBattery.DataBlock, "230400", lCancelled));
             }
         }
     }

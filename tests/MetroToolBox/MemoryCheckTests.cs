@@ -69,6 +69,15 @@ namespace Tests.MetroToolBox
             byte[] lRepaired = File.ReadAllBytes(lRepairedPath);
             for (int i = 0; i < 3 * TestDump.COPY_SIZE; i++)
                 Assert.Equal(lBytes[TestDump.DATA_START + i % TestDump.COPY_SIZE], lRepaired[TestDump.DATA_START + i]);
+
+            // Three areas, all from copy 0: a copy does not split evenly in three, and the last
+            // area takes the rest.
+            File.Delete(lRepairedPath);
+            lSelections[0] = new int[] { 0, 0, 0 };
+            Assert.True(RunJob(lModel, "RepairDumpFileCallBack", new object[] { lSelections, lSavePath }));
+            lRepaired = File.ReadAllBytes(lRepairedPath);
+            for (int i = 0; i < 3 * TestDump.COPY_SIZE; i++)
+                Assert.Equal(lBytes[TestDump.DATA_START + i % TestDump.COPY_SIZE], lRepaired[TestDump.DATA_START + i]);
             File.Delete(lDumpPath);
             File.Delete(lRepairedPath);
         }

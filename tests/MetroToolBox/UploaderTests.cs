@@ -53,6 +53,12 @@ namespace Tests.MetroToolBox
             lModel.LoadFile(lPath);
             Assert.Equal(MODEL_STATE.MODEL_STATE_DATA_LOADED, lModel.GetModelState());
             Assert.Equal(3, BlockCount(lModel));
+
+            // A record whose length byte makes a frame of no size is refused instead of read forever.
+            lFile[0x14] = 0xFB;
+            File.WriteAllBytes(lPath, lFile);
+            Assert.True(System.Threading.Tasks.Task.Run(() => lModel.LoadFile(lPath)).Wait(5000));
+            Assert.Equal(MODEL_STATE.MODEL_STATE_NO_DATA, lModel.GetModelState());
             File.Delete(lPath);
         }
     }

@@ -1,7 +1,9 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using MetroTrack;
 using MetroTrack.Config;
@@ -75,6 +77,34 @@ namespace Tests.MetroTrack
                 clConfig.GetInstance().BackupConfig.Enabled = false;
                 clConfig.GetInstance().EtirhWarningValue = 300;
                 clConfig.GetInstance().EtirhErrorValue = 600;
+                clConfig.GetInstance().Save();
+            }
+        }
+
+        /// <summary>
+        /// Settings saved under one culture load under another; the settings after the last
+        /// backup's date are kept.
+        /// </summary>
+        [Fact]
+        public void SettingsSavedUnderOneCultureLoadUnderAnother()
+        {
+            CultureInfo lCulture = Thread.CurrentThread.CurrentCulture;
+            string lPrinter = clConfig.GetInstance().ReportConfig.PrinterName;
+            try
+            {
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+                clConfig.GetInstance().BackupConfig.LastBackup = new DateTime(2026, 1, 13, 15, 0, 0);
+                clConfig.GetInstance().ReportConfig.PrinterName = "P1";
+                clConfig.GetInstance().Save();
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("fr-FR");
+                clConfig.GetInstance().ReportConfig.PrinterName = "x";
+                Assert.True(clConfig.GetInstance().Load());
+                Assert.Equal("P1", clConfig.GetInstance().ReportConfig.PrinterName);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = lCulture;
+                clConfig.GetInstance().ReportConfig.PrinterName = lPrinter;
                 clConfig.GetInstance().Save();
             }
         }

@@ -93,5 +93,37 @@ namespace Tests.MetroTrack
                 Assert.Equal(GAUGE_STATUS.GAUGE_STATUS_STAND_BY, Field<IModel>(lWindow, "mModel").GetToolFromSN(1001).GaugeStatus);
             });
         }
+
+        /// <summary>
+        /// A job number that does not parse keeps OK off, whatever valid number is typed after it,
+        /// and Enter then sends nothing.
+        /// </summary>
+        [Fact]
+        public void ANumberThatDoesNotParseKeepsSendingOff()
+        {
+            clMainWindowHarness.Run(NewDatabase(), lWindow =>
+            {
+                WaitForList(lWindow);
+                bool lEnabled = true;
+                Exception lError = null;
+                Click(lWindow, "btnSendGauge", f =>
+                {
+                    Field<ComboBox>(f, "cmbboxNewStatus").SelectedIndex = 0;
+                    Field<TextBox>(f, "txtboxTestNumberValue").Text = "x";
+                    Field<TextBox>(f, "txtboxNumberOfGaugesInHoleExpectedValue").Text = "2";
+                    lEnabled = Field<Button>(f, "btnOK").Enabled;
+                    try
+                    {
+                        f.GetType().GetMethod("txtboxSearchString_KeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                            .Invoke(f, new object[] { null, new KeyEventArgs(Keys.Return) });
+                    }
+                    catch (Exception lEx) { lError = lEx; }
+                    f.Close();
+                });
+                Assert.False(lEnabled);
+                Assert.Null(lError);
+                Assert.Equal(GAUGE_STATUS.GAUGE_STATUS_STAND_BY, Field<IModel>(lWindow, "mModel").GetToolFromSN(1001).GaugeStatus);
+            });
+        }
     }
 }

@@ -71,11 +71,21 @@ namespace Tests.MetroTrack
 
                     // Edit job 1001_1 and its start battery; its data file link opens it, or says why not.
                     string lMessage = null;
+                    bool lOpenAfterBadValue = false;
+                    string lTypeAfterBadValue = null;
                     SelectJob(lWindow, "1001_1");
                     Click(lWindow, "btnEditJob",
                         f =>
                         {
+                            // A value that does not parse keeps the window open and the job as it was.
+                            string lMaxTemperature = Field<TextBox>(f, "txtboxMaxTemperatureValue").Text;
                             Field<TextBox>(f, "txtboxJobTypeValue").Text = "Build-up";
+                            Field<TextBox>(f, "txtboxMaxTemperatureValue").Text = "abc";
+                            Field<Button>(f, "btnOK").PerformClick();
+                            clMainWindowHarness.Pump(100);
+                            lOpenAfterBadValue = f.Visible;
+                            lTypeAfterBadValue = lModel.GetJobFromIDR("1001_1").JobType;
+                            Field<TextBox>(f, "txtboxMaxTemperatureValue").Text = lMaxTemperature;
                             Field<Button>(f, "btnEditStart").PerformClick();
                             Field<LinkLabel>(f, "lnklblFileName").GetType().GetMethod("OnLinkClicked", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
                                 .Invoke(Field<LinkLabel>(f, "lnklblFileName"), new object[] { new LinkLabelLinkClickedEventArgs(null) });
@@ -83,6 +93,8 @@ namespace Tests.MetroTrack
                         },
                         f => { Field<TextBox>(f, "txtboxSNValue").Text = "77"; Field<TextBox>(f, "txtboxRemainingValue").Text = "40"; Field<Button>(f, "btnOK").PerformClick(); },
                         f => { lMessage = f.Text; f.Close(); });
+                    Assert.True(lOpenAfterBadValue);
+                    Assert.NotEqual("Build-up", lTypeAfterBadValue);
                     clJobRecord lJob = lModel.GetJobFromIDR("1001_1");
                     Assert.Equal("Build-up", lJob.JobType);
                     Assert.Equal(77, lJob.BatteryRecordStart.SN);

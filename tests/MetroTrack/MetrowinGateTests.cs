@@ -225,6 +225,15 @@ namespace Tests.MetroTrack
             clJobRecord lRead1 = DecodeJob(lRevision1);
             Assert.Equal("W7", lRead1.WellRecord);
             Assert.NotEqual("J1", lRead1.JobNumber);
+
+            // An empty job number keeps the notes after it in their own fields.
+            lJob.JobNumber = string.Empty;
+            lBlock = new clJobRecordBlock();
+            lBlock.FromJobRecord(lJob);
+            lStream = new MemoryStream();
+            lBlock.Write(new BinaryWriter(lStream));
+            clJobRecord lReadEmpty = DecodeJob(lStream.ToArray());
+            Assert.Equal(new[] { string.Empty, "PT", "OK" }, new[] { lReadEmpty.JobNumber, lReadEmpty.P_T, lReadEmpty.Result });
         }
 
         private static clJobRecord DecodeJob(byte[] pBytes)
@@ -244,6 +253,23 @@ namespace Tests.MetroTrack
                 AddRecord(lModel, "5_1234", new DateTime(2024, 2, 1), 5);
                 AddRecord(lModel, "5_999", new DateTime(2019, 6, 1), 7);
                 Assert.Equal(15, lModel.GetToolFromSN(5).Etirh);
+            }
+            finally { lModel.CleanUp(); }
+        }
+
+        /// <summary>
+        /// An import keeps the user's yes to overwrite one known job; a new job after it is still
+        /// added.
+        /// </summary>
+        [Fact]
+        public void AYesToOverwriteAKnownJobStillAddsTheNextNewJob()
+        {
+            clModel lModel = new clModel(clMainWindowHarness.NewFolder(), null);
+            try
+            {
+                lModel.SetOverwriteFlag(DIALOG_RESULT.DIALOG_RESULT_YES);
+                AddRecord(lModel, "5_1", new DateTime(2024, 1, 1), 10);
+                Assert.True(lModel.IsIDRAlreadyPresent("5_1"));
             }
             finally { lModel.CleanUp(); }
         }

@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using MetroTrack.Data;
 using MetroTrack.Interfaces;
@@ -26,6 +27,28 @@ namespace Tests.MetroTrack
             lReloaded.SearchFromString("999");
             Assert.Empty(lReloaded.GetCurrentSearchResult());
             lReloaded.CleanUp();
+        }
+
+        /// <summary>
+        /// A save that fails keeps the last good file as the backup and leaves the records to be
+        /// saved again.
+        /// </summary>
+        [Fact]
+        public void AFailedSaveKeepsTheLastGoodFileAndIsTriedAgain()
+        {
+            string lFolder = clMainWindowHarness.NewFolder();
+            clModel lModel = new clModel(lFolder, null);
+            var lDal = ((IModelMaintenance)lModel).GetAccessLayerObject();
+            lDal.AddElement(new clJobRecord { Idr = "A" });
+            Assert.True(lDal.Save());
+            byte[] lGood = File.ReadAllBytes(Path.Combine(lFolder, "Jobs.mtt"));
+
+            // A job without an OID cannot be written.
+            lDal.AddElement(new clJobRecord { Idr = "B", Oid = null });
+            Assert.False(lDal.Save());
+            Assert.False(lDal.Save());
+            Assert.Equal(lGood, File.ReadAllBytes(Path.Combine(lFolder, "Jobs.~mtt")));
+            lModel.CleanUp();
         }
     }
 }

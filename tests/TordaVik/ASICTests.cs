@@ -169,6 +169,24 @@ namespace Tests.TordaVik
             Assert.Equal(lExpected.ToArray(), lTest.GetCommand().GetBytes());
         }
 
+        /// <summary>
+        /// The GPIO configuration dialog puts GPIO n in slot n of each value: one bit for enable
+        /// and direction, two for the pin configuration.
+        /// </summary>
+        [Fact]
+        public void GpioConfigurationPutsEachPinInItsOwnSlot()
+        {
+            clASICTest lTest = clTestFactory.GetInstance().GetTest(COMMAND_FUNCTIONALITY.COMMAND_FUNCTIONALITY_GPIO).First(t => t.Parameter is clParameterGPIO_ConfigurationTest);
+            RunSta(() => lTest.Parameter.BuildParameters(), f =>
+            {
+                DataGridView lGrid = Descendants(f).OfType<DataGridView>().Single();
+                lGrid.Rows[0].Cells[1].Value = 1u; lGrid.Rows[0].Cells[2].Value = 1u; lGrid.Rows[0].Cells[3].Value = 2u;
+                lGrid.Rows[12].Cells[1].Value = 1u; lGrid.Rows[12].Cells[3].Value = 1u;
+                f.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+            });
+            Assert.Equal(new uint[] { 0x1001, 0x1, 0x1000002 }, lTest.Parameter.Values);
+        }
+
         [Fact]
         public void SimulatedTestRunsAndItsResultShowsBitByBit()
         {
