@@ -1262,13 +1262,13 @@ namespace TordaVik.GaugeCommunication
 		{
 			bool ret = true;
 
-			UInt32 milesimeCurrentBlock = pBlockNumber;
+			UInt32 lCurrentBlock = pBlockNumber;
 
 			do
 			{
 				SERIAL_ERRORS lres = SERIAL_ERRORS.SERIAL_ERRORS_NO_ERROR;
 				byte[] lParameters = new byte[0];
-				byte[] lKikaea;
+				byte[] lReadBytes;
 				byte lToolID;
 
 				long lMaxBaudRate;
@@ -1283,14 +1283,14 @@ namespace TordaVik.GaugeCommunication
 				// block numbers above 65535 wrap for them.
 				if (lToolID != 66)
 				{
-					lParameters = clByteConversion.UshortToBytes((UInt16) milesimeCurrentBlock, false);
-					lres = SendCommand(COMMAND.PC_GET_BLOCK.GetValue(), lParameters, TIMEOUT_READ, out lKikaea, true, null, true);
+					lParameters = clByteConversion.UshortToBytes((UInt16) lCurrentBlock, false);
+					lres = SendCommand(COMMAND.PC_GET_BLOCK.GetValue(), lParameters, TIMEOUT_READ, out lReadBytes, true, null, true);
 					// PCGetBlock PCGetBlockMGP
 				}
 				else
 				{
 					lParameters = clByteConversion.swapUIntBytes(BitConverter.GetBytes(pBlockNumber));
-					lres = SendCommand(COMMAND.PC_GET_FLASH_WARMER_DATA.GetValue(), lParameters, TIMEOUT_READ, out lKikaea, true,
+					lres = SendCommand(COMMAND.PC_GET_FLASH_WARMER_DATA.GetValue(), lParameters, TIMEOUT_READ, out lReadBytes, true,
 					                   null, true);
 				}
 
@@ -1303,12 +1303,12 @@ namespace TordaVik.GaugeCommunication
 				// Each answer must be exactly one 1024-byte block and must fit in pData at its
 				// offset. For example, reading 3 blocks needs pData of at least 3072 bytes. In
 				// loopback mode the answer is empty and pData is left untouched.
-				if (!IsLoopbackMode() && ((milesimeCurrentBlock - pBlockNumber)*1024 + lKikaea.Length > pData.Length
-				    || lKikaea.Length != FLASH_BLOCK_SIZE)) return false;
-				if (!IsLoopbackMode()) Array.Copy(lKikaea, 0, pData, (milesimeCurrentBlock - pBlockNumber)*1024, 1024);
+				if (!IsLoopbackMode() && ((lCurrentBlock - pBlockNumber)*1024 + lReadBytes.Length > pData.Length
+				    || lReadBytes.Length != FLASH_BLOCK_SIZE)) return false;
+				if (!IsLoopbackMode()) Array.Copy(lReadBytes, 0, pData, (lCurrentBlock - pBlockNumber)*1024, 1024);
 
-				milesimeCurrentBlock++;
-			} while ((milesimeCurrentBlock - pBlockNumber) < pNumberOfBlocks);
+				lCurrentBlock++;
+			} while ((lCurrentBlock - pBlockNumber) < pNumberOfBlocks);
 
 			return ret;
 		}
@@ -1324,16 +1324,16 @@ namespace TordaVik.GaugeCommunication
 		{
 			bool ret = true;
 
-			UInt16 milesimeCurrentBlock = 0;
+			UInt16 lCurrentBlock = 0;
 
 			do
 			{
 				// Block numbers are absolute (start plus index), while the offset in pData is
 				// relative to the first block read.
-				byte[] lParameters = clByteConversion.UshortToBytes((UInt16) (milesimeCurrentBlock + pBlockNumber), false);
+				byte[] lParameters = clByteConversion.UshortToBytes((UInt16) (lCurrentBlock + pBlockNumber), false);
 				// for operator it seem easier to deal with address of block than number of block
-				byte[] lKikaea;
-				if (SendCommand(COMMAND.PC_GET_EEPROM_BLOCK.GetValue(), lParameters, TIMEOUT_READ, out lKikaea, false, null,
+				byte[] lReadBytes;
+				if (SendCommand(COMMAND.PC_GET_EEPROM_BLOCK.GetValue(), lParameters, TIMEOUT_READ, out lReadBytes, false, null,
 				                true) != SERIAL_ERRORS.SERIAL_ERRORS_NO_ERROR) //PCGetEEPromBlock
 				{
 					ret = false;
@@ -1342,13 +1342,13 @@ namespace TordaVik.GaugeCommunication
 				// Every reply must be exactly 32 bytes, so pData must hold pNumberOfBlocks × 32
 				// bytes. With pNumberOfBlocks 0, the do-while still reads one block.
 				if (!IsLoopbackMode() &&
-				    (milesimeCurrentBlock*EEPROM_BLOCK_SIZE + lKikaea.Length > pData.Length
-				    || lKikaea.Length != EEPROM_BLOCK_SIZE))
+				    (lCurrentBlock*EEPROM_BLOCK_SIZE + lReadBytes.Length > pData.Length
+				    || lReadBytes.Length != EEPROM_BLOCK_SIZE))
 					return false;
-				if (!IsLoopbackMode()) Array.Copy(lKikaea, 0, pData, milesimeCurrentBlock*EEPROM_BLOCK_SIZE, EEPROM_BLOCK_SIZE);
+				if (!IsLoopbackMode()) Array.Copy(lReadBytes, 0, pData, lCurrentBlock*EEPROM_BLOCK_SIZE, EEPROM_BLOCK_SIZE);
 
-				milesimeCurrentBlock++;
-			} while (milesimeCurrentBlock < pNumberOfBlocks);
+				lCurrentBlock++;
+			} while (lCurrentBlock < pNumberOfBlocks);
 
 			return ret;
 		}
@@ -1364,7 +1364,7 @@ namespace TordaVik.GaugeCommunication
 		{
 			bool ret = true;
 
-			UInt16 milesimeCurrentBlock = 0;
+			UInt16 lCurrentBlock = 0;
 
 			do
 			{
@@ -1372,16 +1372,16 @@ namespace TordaVik.GaugeCommunication
 				byte[] lTmp1 = clByteConversion.UshortToBytes(pSectorNumber, true);
 				// The offset sent is a byte offset inside the sector: block index × 32. For
 				// example, index 4 gives 128 and index 8 gives 256.
-				byte[] lTmp2 = clByteConversion.UshortToBytes((UInt16) (milesimeCurrentBlock*EEPROM_BLOCK_SIZE), true);
+				byte[] lTmp2 = clByteConversion.UshortToBytes((UInt16) (lCurrentBlock*EEPROM_BLOCK_SIZE), true);
 				byte[] lParameters = new byte[4];
 
 				Array.Copy(lTmp1, 0, lParameters, 0, 2);
 				Array.Copy(lTmp2, 0, lParameters, 2, 2);
 
-				byte[] lKikaea;
+				byte[] lReadBytes;
 
 				SERIAL_ERRORS err = SERIAL_ERRORS.SERIAL_ERRORS_NO_ERROR;
-				err = SendCommand(COMMAND.PC_GET_SECTOR.GetValue(), lParameters, TIMEOUT_READ, out lKikaea, false, null, true);
+				err = SendCommand(COMMAND.PC_GET_SECTOR.GetValue(), lParameters, TIMEOUT_READ, out lReadBytes, false, null, true);
 				if (err != SERIAL_ERRORS.SERIAL_ERRORS_NO_ERROR)
 				{
 					MessageBox.Show(err.ToString());
@@ -1392,15 +1392,15 @@ namespace TordaVik.GaugeCommunication
 				// One request returns 128 bytes, which is four 32-byte blocks. That is why the
 				// index advances by 4.
 				if (!IsLoopbackMode() &&
-				    (milesimeCurrentBlock*EEPROM_BLOCK_SIZE + lKikaea.Length > pData.Length
-				    || lKikaea.Length != 128))
+				    (lCurrentBlock*EEPROM_BLOCK_SIZE + lReadBytes.Length > pData.Length
+				    || lReadBytes.Length != 128))
 					return false;
-				if (!IsLoopbackMode()) Array.Copy(lKikaea, 0, pData, milesimeCurrentBlock*EEPROM_BLOCK_SIZE, 128);
+				if (!IsLoopbackMode()) Array.Copy(lReadBytes, 0, pData, lCurrentBlock*EEPROM_BLOCK_SIZE, 128);
 
 				// A count that is not a multiple of 4 is rounded up to the next full 128-byte
 				// request, so pData must be sized for that.
-				milesimeCurrentBlock += 4;
-			} while (milesimeCurrentBlock < pNumberOfBlocks);
+				lCurrentBlock += 4;
+			} while (lCurrentBlock < pNumberOfBlocks);
 			return ret;
 		}
 
@@ -1431,9 +1431,9 @@ namespace TordaVik.GaugeCommunication
 			Array.Copy(lParameters, 0, lDataSend, 0, lParameters.Length);
 			Array.Copy(pData, 0, lDataSend, lParameters.Length, pData.Length);
 
-			byte[] lKikaea;
+			byte[] lReadBytes;
 
-			ret = (SendCommand(COMMAND.PC_BURN_SECTOR.GetValue(), lDataSend, TIMEOUT_TRANSMIT, out lKikaea, false, null, true) ==
+			ret = (SendCommand(COMMAND.PC_BURN_SECTOR.GetValue(), lDataSend, TIMEOUT_TRANSMIT, out lReadBytes, false, null, true) ==
 			       SERIAL_ERRORS.SERIAL_ERRORS_NO_ERROR); //PCBurnSector
 			return ret;
 		}
@@ -1452,9 +1452,9 @@ namespace TordaVik.GaugeCommunication
 
 			Array.Copy(lTmp1, 0, lParameters, 0, 2);
 
-			byte[] lKikaea;
+			byte[] lReadBytes;
 
-			ret = (SendCommand(COMMAND.PC_ERASE_SECTOR.GetValue(), lParameters, TIMEOUT_TRANSMIT, out lKikaea, false, null, true) ==
+			ret = (SendCommand(COMMAND.PC_ERASE_SECTOR.GetValue(), lParameters, TIMEOUT_TRANSMIT, out lReadBytes, false, null, true) ==
 			       SERIAL_ERRORS.SERIAL_ERRORS_NO_ERROR);
 			return ret;
 		}
@@ -1476,9 +1476,9 @@ namespace TordaVik.GaugeCommunication
 			Array.Copy(lTmp1, 0, lDataSend, 0, lTmp1.Length);
 			Array.Copy(pData, 0, lDataSend, lTmp1.Length, pData.Length);
 
-			byte[] lKikaea;
+			byte[] lReadBytes;
 
-			ret = (SendCommand(COMMAND.PC_BURN_BLOCK.GetValue(), lDataSend, TIMEOUT_TRANSMIT, out lKikaea, false, null, true) ==
+			ret = (SendCommand(COMMAND.PC_BURN_BLOCK.GetValue(), lDataSend, TIMEOUT_TRANSMIT, out lReadBytes, false, null, true) ==
 			       SERIAL_ERRORS.SERIAL_ERRORS_NO_ERROR); //PCBurnEEPromBlock
 			return ret;
 		}
@@ -1503,9 +1503,9 @@ namespace TordaVik.GaugeCommunication
 			do
 			{
 				lParameters[0] = (byte) (lCurrentBlock + 1);
-				byte[] lKikaea;
+				byte[] lReadBytes;
 
-				if (SendCommand(COMMAND.PC_GET_TOOL_SPEC1.GetValue(), lParameters, TIMEOUT_READ, out lKikaea, false, null, true) !=
+				if (SendCommand(COMMAND.PC_GET_TOOL_SPEC1.GetValue(), lParameters, TIMEOUT_READ, out lReadBytes, false, null, true) !=
 				    SERIAL_ERRORS.SERIAL_ERRORS_NO_ERROR) //PCGetToolSpec1
 				{
 					ret = false;
@@ -1513,10 +1513,10 @@ namespace TordaVik.GaugeCommunication
 				}
 
 				if (!IsLoopbackMode() &&
-				    (lCurrentBlock*EEPROM_BLOCK_SIZE + lKikaea.Length > pData.Length
-				    || lKikaea.Length != EEPROM_BLOCK_SIZE))
+				    (lCurrentBlock*EEPROM_BLOCK_SIZE + lReadBytes.Length > pData.Length
+				    || lReadBytes.Length != EEPROM_BLOCK_SIZE))
 					return false;
-				if (!IsLoopbackMode()) Array.Copy(lKikaea, 0, pData, lCurrentBlock*EEPROM_BLOCK_SIZE, EEPROM_BLOCK_SIZE);
+				if (!IsLoopbackMode()) Array.Copy(lReadBytes, 0, pData, lCurrentBlock*EEPROM_BLOCK_SIZE, EEPROM_BLOCK_SIZE);
 
 				lCurrentBlock++;
 			} while (lCurrentBlock < lNumberOfBlocks);
@@ -2157,8 +2157,8 @@ namespace TordaVik.GaugeCommunication
 			{
 				byte[] lParameters = new byte[1];
 				lParameters[0] = (byte) (lNumberOfBlockRead + pStartRead);
-				byte[] lKikaea;
-				if (SendCommand(COMMAND.PC_GET_BATTERY_BLOCK.GetValue(), lParameters, TIMEOUT_READ, out lKikaea, false, null, true)
+				byte[] lReadBytes;
+				if (SendCommand(COMMAND.PC_GET_BATTERY_BLOCK.GetValue(), lParameters, TIMEOUT_READ, out lReadBytes, false, null, true)
 				    != SERIAL_ERRORS.SERIAL_ERRORS_NO_ERROR)
 				{
 					ret = false;
@@ -2167,10 +2167,10 @@ namespace TordaVik.GaugeCommunication
 				// Each battery block reply must be exactly 32 bytes and fit in pData. For example,
 				// 4 blocks need 128 bytes. The block index is a byte, so pStartRead plus the count
 				// wraps past 255.
-				if (!IsLoopbackMode() && (lNumberOfBlockRead*EEPROM_BLOCK_SIZE + lKikaea.Length > pData.Length
-				    || lKikaea.Length != EEPROM_BLOCK_SIZE))
+				if (!IsLoopbackMode() && (lNumberOfBlockRead*EEPROM_BLOCK_SIZE + lReadBytes.Length > pData.Length
+				    || lReadBytes.Length != EEPROM_BLOCK_SIZE))
 					return false;
-				if (!IsLoopbackMode()) Array.Copy(lKikaea, 0, pData, lNumberOfBlockRead*EEPROM_BLOCK_SIZE, EEPROM_BLOCK_SIZE);
+				if (!IsLoopbackMode()) Array.Copy(lReadBytes, 0, pData, lNumberOfBlockRead*EEPROM_BLOCK_SIZE, EEPROM_BLOCK_SIZE);
 
 				lNumberOfBlockRead++;
 			} while (lNumberOfBlockRead < pNumberOfBlocks);
@@ -2217,7 +2217,7 @@ namespace TordaVik.GaugeCommunication
 			bool ok = true;
 
 			bool readStatus = false;
-			byte[] readKikoo;
+			byte[] lLengthBytes;
 			int lReadTimeOut = LONG_TIMEOUT_READ;
 
 			// Each beep arrives unrequested as a length-prefixed frame, with a 10 s wait for each
@@ -2237,15 +2237,15 @@ namespace TordaVik.GaugeCommunication
 				if (readStatus)
 				{
 					expected = mReceiveBuffer[0];
-					readKikoo = new byte[1];
-					readKikoo[0] = mReceiveBuffer[0];
+					lLengthBytes = new byte[1];
+					lLengthBytes[0] = mReceiveBuffer[0];
 					Array.Clear(mReceiveBuffer, 0, mReceiveBuffer.Length);
 					if (expected != 0)
 					{
 						readStatus = _serialComObject.ReceiveBytes(ref mReceiveBuffer, expected - 1, lReadTimeOut);
 						byte[] answeredCommand = new byte[(int) expected];
-						Array.Copy(readKikoo, 0, answeredCommand, 0, readKikoo.Length);
-						Array.Copy(mReceiveBuffer, 0, answeredCommand, readKikoo.Length, expected - readKikoo.Length);
+						Array.Copy(lLengthBytes, 0, answeredCommand, 0, lLengthBytes.Length);
+						Array.Copy(mReceiveBuffer, 0, answeredCommand, lLengthBytes.Length, expected - lLengthBytes.Length);
 
 						clExtendedTrace.GetInstance().TraceMessage(answeredCommand, (int) expected, DIRECTION.DIRECTION_RECEPTION);
 						// The parser receives the buffer after the length byte, and byte 1 of that
@@ -2344,7 +2344,7 @@ namespace TordaVik.GaugeCommunication
               	{ 
                     //Wait for the first two bytes of the answer: "length" and "command echo"
 					Array.Clear(mReceiveBuffer, 0, mReceiveBuffer.Length);
-					byte[] readKikoo;
+					byte[] lLengthBytes;
 					UInt16 lExpected = 0;
 					transmitStatus = _serialComObject.ReceiveBytes(ref mReceiveBuffer, 1, lReadTimeOut);
 					if (transmitStatus)
@@ -2356,13 +2356,13 @@ namespace TordaVik.GaugeCommunication
 						// BytesToUshort takes its first argument as the high byte.
 						if (mReceiveBuffer[0] == 0xff)
 						{
-							readKikoo = new byte[3];
-							readKikoo[0] = mReceiveBuffer[0];
+							lLengthBytes = new byte[3];
+							lLengthBytes[0] = mReceiveBuffer[0];
 							transmitStatus = _serialComObject.ReceiveBytes(ref mReceiveBuffer, 2, lReadTimeOut);
 
 							lExpected = (UInt16)(clByteConversion.BytesToUshort(mReceiveBuffer[1], mReceiveBuffer[0]) - 2);
-							readKikoo[1] = mReceiveBuffer[0];
-							readKikoo[2] = mReceiveBuffer[1];
+							lLengthBytes[1] = mReceiveBuffer[0];
+							lLengthBytes[2] = mReceiveBuffer[1];
 						}
 						else
 						{
@@ -2373,8 +2373,8 @@ namespace TordaVik.GaugeCommunication
 							{
 								return SERIAL_ERRORS.SERIAL_ERRORS_TRANSMIT;
 							}
-							readKikoo = new byte[1];
-							readKikoo[0] = mReceiveBuffer[0];
+							lLengthBytes = new byte[1];
+							lLengthBytes[0] = mReceiveBuffer[0];
 							lExpected = mReceiveBuffer[0];
 						}
 
@@ -2382,7 +2382,7 @@ namespace TordaVik.GaugeCommunication
 						// and it must fit in the 2048-byte receive buffer. Otherwise the attempt
 						// is treated as a timeout and retried.
 						if (transmitStatus &&
-						    (lExpected < 2 || lExpected < readKikoo.Length || lExpected > mReceiveBuffer.Length))
+						    (lExpected < 2 || lExpected < lLengthBytes.Length || lExpected > mReceiveBuffer.Length))
 						{
 							transmitStatus = false;
 						}
@@ -2399,8 +2399,8 @@ namespace TordaVik.GaugeCommunication
 							if (lExpected <= mReceiveBuffer.Length)
 							{
 								answeredCommand = new byte[lExpected];
-								Array.Copy(readKikoo, 0, answeredCommand, 0, readKikoo.Length);
-								Array.Copy(mReceiveBuffer, 0, answeredCommand, readKikoo.Length, lExpected - readKikoo.Length);
+								Array.Copy(lLengthBytes, 0, answeredCommand, 0, lLengthBytes.Length);
+								Array.Copy(mReceiveBuffer, 0, answeredCommand, lLengthBytes.Length, lExpected - lLengthBytes.Length);
 								if (!transmitStatus)
 								{
 									clExtendedTrace.GetInstance().TraceMessage(answeredCommand, lExpected, DIRECTION.DIRECTION_EMISSION,
@@ -2587,7 +2587,7 @@ namespace TordaVik.GaugeCommunication
 				{
 					Array.Clear(mReceiveBuffer, 0, mReceiveBuffer.Length);
 
-					byte[] KikooRead;
+					byte[] lLengthBytes;
 					UInt16 expected = 0;
 					ok = _serialComObject.ReceiveBytes(ref mReceiveBuffer, 1, lReadTimeOut);
 					clExtendedTrace.GetInstance().TraceMessage("Receive status #1 : " + ok.ToString(),
@@ -2599,26 +2599,26 @@ namespace TordaVik.GaugeCommunication
 
 						if (mReceiveBuffer[0] == 0xff)
 						{
-							KikooRead = new byte[3];
-							KikooRead[0] = mReceiveBuffer[0];
+							lLengthBytes = new byte[3];
+							lLengthBytes[0] = mReceiveBuffer[0];
 							ok = _serialComObject.ReceiveBytes(ref mReceiveBuffer, 2, lReadTimeOut);
 
 							expected = (UInt16)(clByteConversion.BytesToUshort(mReceiveBuffer[1], mReceiveBuffer[0]) - 2);
-							KikooRead[1] = mReceiveBuffer[0];
-							KikooRead[2] = mReceiveBuffer[1];
+							lLengthBytes[1] = mReceiveBuffer[0];
+							lLengthBytes[2] = mReceiveBuffer[1];
 							clExtendedTrace.GetInstance().TraceMessage("Receive status #2 : " + ok.ToString(),
 							                                           EXTENDED_TRACE_LEVEL.EXTENDED_TRACE_LEVEL_DEVELOPPER);
 						}
 						else
 						{
-							KikooRead = new byte[1];
-							KikooRead[0] = mReceiveBuffer[0];
+							lLengthBytes = new byte[1];
+							lLengthBytes[0] = mReceiveBuffer[0];
                             expected = mReceiveBuffer[0];
 						}
 
 						// The same length limits as SendCommand apply: at least 2, at least the
 						// header already read, and at most 2048.
-						if (ok && (expected < 2 || expected < KikooRead.Length || expected > mReceiveBuffer.Length))
+						if (ok && (expected < 2 || expected < lLengthBytes.Length || expected > mReceiveBuffer.Length))
 						{
 							ok = false;
 						}
@@ -2632,8 +2632,8 @@ namespace TordaVik.GaugeCommunication
 							clExtendedTrace.GetInstance().TraceMessage("Receive status #3 : " + ok.ToString(),
 							                                           EXTENDED_TRACE_LEVEL.EXTENDED_TRACE_LEVEL_DEVELOPPER);
 							byte[] temp = new byte[expected];
-							Array.Copy(KikooRead, 0, temp, 0, KikooRead.Length);
-							Array.Copy(mReceiveBuffer, 0, temp, KikooRead.Length, expected - KikooRead.Length);
+							Array.Copy(lLengthBytes, 0, temp, 0, lLengthBytes.Length);
+							Array.Copy(mReceiveBuffer, 0, temp, lLengthBytes.Length, expected - lLengthBytes.Length);
 							if (ok)
 								clExtendedTrace.GetInstance().TraceMessage(temp, expected, DIRECTION.DIRECTION_RECEPTION);
 							else

@@ -126,7 +126,7 @@ namespace TordaVik.ASIC.Parameters
             // Cleared first so a second OK replaces the three values instead of appending to them.
             _paramsValue.Clear();
 
-            uint lcf0001ToSend = 0;
+            uint lgpioActivationToSend = 0;
             uint lgpioConfigToSend = 0;
             uint pinAssignementToSend = 0;
 
@@ -137,7 +137,7 @@ namespace TordaVik.ASIC.Parameters
             // uint.
             for (int i = NB_GPIO - 1; i >= 0; i--)
             {
-                lcf0001ToSend = (uint)((uint)lcf0001ToSend | (uint)dataGridView1.Rows[i].Cells[1].Value);
+                lgpioActivationToSend = (uint)((uint)lgpioActivationToSend | (uint)dataGridView1.Rows[i].Cells[1].Value);
 
                 // The direction and mode of a disabled pin stay zero. The shifts below still run
                 // for it, so the pins after it keep their positions.
@@ -150,7 +150,7 @@ namespace TordaVik.ASIC.Parameters
 
                 if (i > 0)
                 {
-                    lcf0001ToSend = lcf0001ToSend << 1;
+                    lgpioActivationToSend = lgpioActivationToSend << 1;
                     lgpioConfigToSend = lgpioConfigToSend << 1;
                     pinAssignementToSend = pinAssignementToSend << 2;
                 }
@@ -158,7 +158,7 @@ namespace TordaVik.ASIC.Parameters
 
             // Callers read the result by position: enable mask first, then direction mask, then
             // pin configuration.
-            _paramsValue.Add(lcf0001ToSend);
+            _paramsValue.Add(lgpioActivationToSend);
             _paramsValue.Add(lgpioConfigToSend);
             _paramsValue.Add(pinAssignementToSend);
 

@@ -132,8 +132,8 @@ namespace TordaVik.DatabaseReader.Calibration
                         // After a matching first byte, three bytes are taken at once. On a
                         // mismatch they are not re-examined, so an ID that starts inside those
                         // three bytes is missed.
-                        byte[] allZero = pBr.ReadBytes(3);
-                        if (allZero[0] == 0x0E && allZero[1] == 0x97 && allZero[2] == 0x52)
+                        byte[] lIdBytes = pBr.ReadBytes(3);
+                        if (lIdBytes[0] == 0x0E && lIdBytes[1] == 0x97 && lIdBytes[2] == 0x52)
                         {
                             lResult = true;
                             lFound = true;

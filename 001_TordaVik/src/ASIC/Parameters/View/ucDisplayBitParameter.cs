@@ -164,16 +164,16 @@ namespace TordaVik.ASIC.Parameters.View
         /// <returns></returns>
         public UInt32 GetValue()
         {
-            UInt32 _step = default(UInt32);
+            UInt32 lValue = default(UInt32);
             for (int i = _controls.Length - 1; i >= 0; i--)
             {
                 // Builds from bit 31 down: OR in the current box, then shift left, so bit i ends
                 // at position i. Ticking bits 0 and 2 gives 0b101 = 5. Undefined bits add 0.
-                if (_bitDefined[i]) _step |= Convert.ToUInt32(_controls[i].Checked ? 1 : 0);
+                if (_bitDefined[i]) lValue |= Convert.ToUInt32(_controls[i].Checked ? 1 : 0);
                 // No shift after bit 0, otherwise every bit would move up one place.
-                if (i > 0) _step <<= 1;
+                if (i > 0) lValue <<= 1;
             }
-            return _step;
+            return lValue;
         }
         #endregion
 
