@@ -567,7 +567,7 @@ namespace TordaVik.GaugeStructure
             if (lRetour)
                 lRetour = this._serialCommunication.SelectBaudRate(this._spec.FastBaudRate.ToString());
             if(lRetour)
-                lRetour = this._serialCommunication.ReadBlockData((UInt16)this._spec.DataStart, lwNbBlocks, ref lData);
+                lRetour = this._serialCommunication.ReadBlockData(this._spec.DataStart, lwNbBlocks, ref lData);
             this._serialCommunication.Close(true);
 
             if (lRetour)
@@ -696,7 +696,7 @@ namespace TordaVik.GaugeStructure
             {
                 // read syst
                 lRawStruct = new Byte[(((this._spec.SystemEnd - this._spec.SystemStart) + 1) * this._spec.SetupTransferSize)];
-                lRetour = this._serialCommunication.ReadEEProm((ushort)this._spec.SystemStart, (ushort)(this._spec.SystemEnd - this._spec.SystemStart + 1), ref lRawStruct);
+                lRetour = this._serialCommunication.ReadEEProm(this._spec.SystemStart, (ushort)(this._spec.SystemEnd - this._spec.SystemStart + 1), ref lRawStruct);
 
                 if (lRetour)
                     this._syst = clDataParser.GetInstance().ParseToolSyst(lRawStruct, this._spec.ToolType);
@@ -705,7 +705,7 @@ namespace TordaVik.GaugeStructure
             {
                  //read mark table
                 lRawStruct = new Byte[(((this._spec.MarktableEnd - this._spec.MarktableStart) + 1) * this._spec.SetupTransferSize)];
-                lRetour = this._serialCommunication.ReadEEProm((ushort)this._spec.MarktableStart, (ushort)(this._spec.MarktableEnd - this._spec.MarktableStart + 1), ref lRawStruct);
+                lRetour = this._serialCommunication.ReadEEProm(this._spec.MarktableStart, (ushort)(this._spec.MarktableEnd - this._spec.MarktableStart + 1), ref lRawStruct);
 
                 if (lRetour)
                 {
@@ -717,7 +717,7 @@ namespace TordaVik.GaugeStructure
             {
                  //read param
                 lRawStruct = new Byte[(((this._spec.ParamEnd - this._spec.ParamStart) + 1) * this._spec.SetupTransferSize)];
-                lRetour = this._serialCommunication.ReadEEProm((ushort)this._spec.ParamStart, (ushort)(this._spec.ParamEnd - this._spec.ParamStart + 1), ref lRawStruct);
+                lRetour = this._serialCommunication.ReadEEProm(this._spec.ParamStart, (ushort)(this._spec.ParamEnd - this._spec.ParamStart + 1), ref lRawStruct);
 
                 if (lRetour)
                     this._param = clDataParser.GetInstance().ParseToolParam(lRawStruct, this._spec.ToolType);
@@ -726,7 +726,7 @@ namespace TordaVik.GaugeStructure
             {
                 // read stat
                 lRawStruct = new Byte[(((this._spec.StatisticsEnd - this._spec.StatisticsStart) + 1) * this._spec.SetupTransferSize)];
-                lRetour = this._serialCommunication.ReadEEProm((ushort)this._spec.StatisticsStart, (ushort)(this._spec.StatisticsEnd - this._spec.StatisticsStart + 1), ref lRawStruct);
+                lRetour = this._serialCommunication.ReadEEProm(this._spec.StatisticsStart, (ushort)(this._spec.StatisticsEnd - this._spec.StatisticsStart + 1), ref lRawStruct);
 
                 if (lRetour)
                     this._stat = clDataParser.GetInstance().ParseToolStat(lRawStruct, this._spec.ToolType);
@@ -753,7 +753,7 @@ namespace TordaVik.GaugeStructure
                 }
 
                 // read env
-                lRetour = this._serialCommunication.ReadEEProm((ushort)this._spec.EnvironStart, (ushort)((lRawStruct.Length / this._spec.SetupTransferSize)), ref lRawStruct);
+                lRetour = this._serialCommunication.ReadEEProm(this._spec.EnvironStart, (ushort)((lRawStruct.Length / this._spec.SetupTransferSize)), ref lRawStruct);
                 if (lRetour)
                     this._env = clDataParser.GetInstance().ParseToolEnv(lRawStruct, this._spec.ToolType);
                 // A signature of 0xFFFF is taken as an unwritten environ block and its checksum is
@@ -799,14 +799,14 @@ namespace TordaVik.GaugeStructure
                 Byte[] lWriteStruct = new Byte[(((this._spec.SystemEnd - this._spec.SystemStart) + 1) * this._spec.SetupTransferSize)];
 
                 MemoryStream lWriteMemoryStream = new MemoryStream(lWriteStruct);
-                BinaryWriter lWriteBinReader = new BinaryWriter(lWriteMemoryStream);
+                BinaryWriter lWriteBinWriter = new BinaryWriter(lWriteMemoryStream);
 
-                this._syst.Write(lWriteBinReader);
+                this._syst.Write(lWriteBinWriter);
 
-                lWriteBinReader.Close();
+                lWriteBinWriter.Close();
                 lWriteMemoryStream.Close();
 
-                lRetour = this._serialCommunication.SetEEPROMBlock((ushort)this._spec.SystemStart, (uint)(this._spec.SystemEnd - this._spec.SystemStart + 1), lWriteStruct);
+                lRetour = this._serialCommunication.SetEEPROMBlock(this._spec.SystemStart, (uint)(this._spec.SystemEnd - this._spec.SystemStart + 1), lWriteStruct);
              }
             // System is always written; param, stat, mark table and env are written only when
             // present, and any failed write stops the remaining ones.
@@ -816,14 +816,14 @@ namespace TordaVik.GaugeStructure
                 Byte[] lWriteStruct = new Byte[(((this._spec.ParamEnd - this._spec.ParamStart) + 1) * this._spec.SetupTransferSize)];
 
                 MemoryStream lWriteMemoryStream = new MemoryStream(lWriteStruct);
-                BinaryWriter lWriteBinReader = new BinaryWriter(lWriteMemoryStream);
+                BinaryWriter lWriteBinWriter = new BinaryWriter(lWriteMemoryStream);
 
-                this._param.Write(lWriteBinReader);
+                this._param.Write(lWriteBinWriter);
 
-                lWriteBinReader.Close();
+                lWriteBinWriter.Close();
                 lWriteMemoryStream.Close();
 
-                lRetour = this._serialCommunication.SetEEPROMBlock((ushort)this._spec.ParamStart, (uint)(this._spec.ParamEnd - this._spec.ParamStart + 1), lWriteStruct);
+                lRetour = this._serialCommunication.SetEEPROMBlock(this._spec.ParamStart, (uint)(this._spec.ParamEnd - this._spec.ParamStart + 1), lWriteStruct);
             }
             if (lRetour && this._stat != null)
             {
@@ -831,14 +831,14 @@ namespace TordaVik.GaugeStructure
                 Byte[] lWriteStruct = new Byte[(((this._spec.StatisticsEnd - this._spec.StatisticsStart) + 1) * this._spec.SetupTransferSize)];
 
                 MemoryStream lWriteMemoryStream = new MemoryStream(lWriteStruct);
-                BinaryWriter lWriteBinReader = new BinaryWriter(lWriteMemoryStream);
+                BinaryWriter lWriteBinWriter = new BinaryWriter(lWriteMemoryStream);
 
-                this._stat.Write(lWriteBinReader);
+                this._stat.Write(lWriteBinWriter);
 
-                lWriteBinReader.Close();
+                lWriteBinWriter.Close();
                 lWriteMemoryStream.Close();
 
-                lRetour = this._serialCommunication.SetEEPROMBlock((ushort)this._spec.StatisticsStart, (uint)(this._spec.StatisticsEnd - this._spec.StatisticsStart + 1), lWriteStruct);
+                lRetour = this._serialCommunication.SetEEPROMBlock(this._spec.StatisticsStart, (uint)(this._spec.StatisticsEnd - this._spec.StatisticsStart + 1), lWriteStruct);
             }
             if (lRetour && this._markerTable != null)
             {
@@ -846,14 +846,14 @@ namespace TordaVik.GaugeStructure
                 Byte[] lWriteStruct = new Byte[(((this._spec.MarktableEnd - this._spec.MarktableStart) + 1) * this._spec.SetupTransferSize)];
 
                 MemoryStream lWriteMemoryStream = new MemoryStream(lWriteStruct);
-                BinaryWriter lWriteBinReader = new BinaryWriter(lWriteMemoryStream);
+                BinaryWriter lWriteBinWriter = new BinaryWriter(lWriteMemoryStream);
 
-                this._markerTable.Write(lWriteBinReader);
+                this._markerTable.Write(lWriteBinWriter);
 
-                lWriteBinReader.Close();
+                lWriteBinWriter.Close();
                 lWriteMemoryStream.Close();
 
-                lRetour = this._serialCommunication.SetEEPROMBlock((ushort)this._spec.MarktableStart, (uint)(this._spec.MarktableEnd - this._spec.MarktableStart + 1), lWriteStruct);
+                lRetour = this._serialCommunication.SetEEPROMBlock(this._spec.MarktableStart, (uint)(this._spec.MarktableEnd - this._spec.MarktableStart + 1), lWriteStruct);
             }
             if (lRetour && this._env != null)
             {
@@ -861,11 +861,11 @@ namespace TordaVik.GaugeStructure
                 Byte[] lWriteStruct = new Byte[(((this._spec.EnvironEnd - this._spec.EnvironStart) + 1) * this._spec.SetupTransferSize)];
 
                 MemoryStream lWriteMemoryStream = new MemoryStream(lWriteStruct);
-                BinaryWriter lWriteBinReader = new BinaryWriter(lWriteMemoryStream);
+                BinaryWriter lWriteBinWriter = new BinaryWriter(lWriteMemoryStream);
 
-                this._env.Write(lWriteBinReader);
+                this._env.Write(lWriteBinWriter);
 
-                lWriteBinReader.Close();
+                lWriteBinWriter.Close();
                 lWriteMemoryStream.Close();
 
                 //calc checksum and write it
@@ -877,7 +877,7 @@ namespace TordaVik.GaugeStructure
                 lWriteStruct[lWriteStruct.Length - 2 - this._env.GetConsumptionCoeffSize()] = checksumBytes[0];
                 lWriteStruct[lWriteStruct.Length - 1 - this._env.GetConsumptionCoeffSize()] = checksumBytes[1];
 
-                lRetour = this._serialCommunication.SetEEPROMBlock((ushort)this._spec.EnvironStart, (uint)(this._spec.EnvironEnd - this._spec.EnvironStart + 1), lWriteStruct);
+                lRetour = this._serialCommunication.SetEEPROMBlock(this._spec.EnvironStart, (uint)(this._spec.EnvironEnd - this._spec.EnvironStart + 1), lWriteStruct);
             }
             this._serialCommunication.Close(true);
             return lRetour;
@@ -910,7 +910,7 @@ namespace TordaVik.GaugeStructure
             {
                 // read env
                 lRawStruct = new Byte[(((this._spec.EnvironEnd - this._spec.EnvironStart) + 1) * this._spec.SetupTransferSize)];
-                lRetour = this._serialCommunication.ReadEEProm((ushort)this._spec.EnvironStart, (ushort)(this._spec.EnvironEnd - this._spec.EnvironStart + 1), ref lRawStruct);
+                lRetour = this._serialCommunication.ReadEEProm(this._spec.EnvironStart, (ushort)(this._spec.EnvironEnd - this._spec.EnvironStart + 1), ref lRawStruct);
 
                 if (lRetour)
                     this._env = clDataParser.GetInstance().ParseToolEnv(lRawStruct, this._spec.ToolType);
@@ -954,7 +954,7 @@ namespace TordaVik.GaugeStructure
             {
                 // read param
                 lRawStruct = new Byte[(((this._spec.ParamEnd - this._spec.ParamStart) + 1) * this._spec.SetupTransferSize)];
-                lRetour = this._serialCommunication.ReadEEProm((ushort)this._spec.ParamStart, (ushort)(this._spec.ParamEnd - this._spec.ParamStart + 1), ref lRawStruct);
+                lRetour = this._serialCommunication.ReadEEProm(this._spec.ParamStart, (ushort)(this._spec.ParamEnd - this._spec.ParamStart + 1), ref lRawStruct);
 
                 if (lRetour)
                     this._param = clDataParser.GetInstance().ParseToolParam(lRawStruct, this._spec.ToolType);
@@ -1000,11 +1000,11 @@ namespace TordaVik.GaugeStructure
                 Byte[] lWriteStruct = new Byte[(((this._spec.EnvironEnd - this._spec.EnvironStart) + 1) * this._spec.SetupTransferSize)];
 
                 MemoryStream lWriteMemoryStream = new MemoryStream(lWriteStruct);
-                BinaryWriter lWriteBinReader = new BinaryWriter(lWriteMemoryStream);
+                BinaryWriter lWriteBinWriter = new BinaryWriter(lWriteMemoryStream);
 
-                this._env.Write(lWriteBinReader);
+                this._env.Write(lWriteBinWriter);
 
-                lWriteBinReader.Close();
+                lWriteBinWriter.Close();
                 lWriteMemoryStream.Close();
 
                 //calc checksum and write it
@@ -1013,7 +1013,7 @@ namespace TordaVik.GaugeStructure
                 lWriteStruct[lWriteStruct.Length - 2 - this._env.GetConsumptionCoeffSize()] = checksumBytes[0];
                 lWriteStruct[lWriteStruct.Length - 1 - this._env.GetConsumptionCoeffSize()] = checksumBytes[1];
 
-                lRetour = this._serialCommunication.SetEEPROMBlock((ushort)this._spec.EnvironStart, (uint)(this._spec.EnvironEnd - this._spec.EnvironStart + 1), lWriteStruct);
+                lRetour = this._serialCommunication.SetEEPROMBlock(this._spec.EnvironStart, (uint)(this._spec.EnvironEnd - this._spec.EnvironStart + 1), lWriteStruct);
             }
             this._serialCommunication.Close(true);
             return lRetour;
@@ -1051,14 +1051,14 @@ namespace TordaVik.GaugeStructure
                 Byte[] lWriteStruct = new Byte[(((this._spec.ParamEnd - this._spec.ParamStart) + 1) * this._spec.SetupTransferSize)];
 
                 MemoryStream lWriteMemoryStream = new MemoryStream(lWriteStruct);
-                BinaryWriter lWriteBinReader = new BinaryWriter(lWriteMemoryStream);
+                BinaryWriter lWriteBinWriter = new BinaryWriter(lWriteMemoryStream);
 
-                this._param.Write(lWriteBinReader);
+                this._param.Write(lWriteBinWriter);
 
-                lWriteBinReader.Close();
+                lWriteBinWriter.Close();
                 lWriteMemoryStream.Close();
 
-                lRetour = this._serialCommunication.SetEEPROMBlock((ushort)this._spec.ParamStart, (uint)(this._spec.ParamEnd - this._spec.ParamStart + 1), lWriteStruct);
+                lRetour = this._serialCommunication.SetEEPROMBlock(this._spec.ParamStart, (uint)(this._spec.ParamEnd - this._spec.ParamStart + 1), lWriteStruct);
             }
             this._serialCommunication.Close(true);
             return lRetour;

@@ -47,10 +47,10 @@ namespace TordaVik.GaugeStructure
                 uMarkType = pReader.ReadByte();
                 // The spare byte must still be consumed so that the following fields line up.
                 byte spare = pReader.ReadByte();
-                mDataPointer = (uint)pReader.ReadUInt32();
-                mCptrRecordedMeasure = (uint)pReader.ReadUInt32();
-                mCptrSkippedMeasure = (uint)pReader.ReadUInt32();
-                mStartTime = (uint)pReader.ReadUInt32();
+                mDataPointer = pReader.ReadUInt32();
+                mCptrRecordedMeasure = pReader.ReadUInt32();
+                mCptrSkippedMeasure = pReader.ReadUInt32();
+                mStartTime = pReader.ReadUInt32();
                 // The marker's success depends on the battery backup block parsing as well.
                 return _batteryBackup.ParseFromReader(pReader);
             }
@@ -137,9 +137,7 @@ namespace TordaVik.GaugeStructure
                 Int3 mInt3 = clByteConversion.LongintToInt3(mDataPointer);
                 pWriter.Write(mInt3.data);
                 pWriter.Write(uCptrJob);
-                // The count is widened to long to match the LongintToInt3 parameter.
-                long holder = mMesureCompte;
-                mInt3 = clByteConversion.LongintToInt3(holder);
+                mInt3 = clByteConversion.LongintToInt3(mMesureCompte);
                 pWriter.Write(mInt3.data);
                 return true;
             }
@@ -272,8 +270,8 @@ namespace TordaVik.GaugeStructure
             {
                 // Layout: a 32-bit data pointer, a 32-bit measure count, then a 1-byte job
                 // counter.
-                mDataPointer = (uint)pReader.ReadUInt32();
-                mMesureCompte = (uint)pReader.ReadUInt32();
+                mDataPointer = pReader.ReadUInt32();
+                mMesureCompte = pReader.ReadUInt32();
                 uCptrJob = pReader.ReadByte();
                 return true;
             }

@@ -403,7 +403,7 @@ namespace TordaVik.GaugeStructure
                             // Same scheme over 24 bits: 0xC00005 gives sensor 2, count 5.
                             if ((AlRawdata & 0x800000) != 0)
                             {
-                                pDataPoint.SensorNumber = (sbyte)(((AlRawdata & (int)0x400000) >> 22) + 1);
+                                pDataPoint.SensorNumber = (sbyte)(((AlRawdata & 0x400000) >> 22) + 1);
                                 pDataPoint.Count = AlRawdata & 0x3FFFFF;
                             }
                             else

@@ -17,10 +17,10 @@ namespace TordaVik.GaugeStructure
                 case teToolType.TL_SAS:
                     // Each measure takes 3 pointer units. SAS tools first skip 128, e.g. pointer
                     // 428 gives 100. A pointer below 128 wraps around as unsigned.
-                    lReturnValue = (UInt32)((pDataPointer - 128) / 3);
+                    lReturnValue = (pDataPointer - 128) / 3;
                     break;
                 default:
-                    lReturnValue = (UInt32)(pDataPointer / 3);
+                    lReturnValue = pDataPointer / 3;
                     break;
             }
 

@@ -199,7 +199,7 @@ namespace TordaVik.GaugeStructure
             if (AeSensorType < 0 || (int)AeSensorType >= GaeSensorMeasureType.Length)
                 return teMeasureType.M_NONE;
 
-            return (teMeasureType)GaeSensorMeasureType[(int)AeSensorType];
+            return GaeSensorMeasureType[(int)AeSensorType];
         }
 
         /// <summary>

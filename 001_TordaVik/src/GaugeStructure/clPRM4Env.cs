@@ -78,29 +78,29 @@ namespace TordaVik.GaugeStructure
                 clCoefficientMatrix.Clear();
                 for (int i = 0; i < clConst.xPrm4CoefficientMatrix; ++i)
                 {
-                    clCoefficientMatrixRecord envly = new clCoefficientMatrixRecord();
+                    clCoefficientMatrixRecord matrix = new clCoefficientMatrixRecord();
                     for (int l = 0; l < 5; ++l)
                     {
                         for (int m = 0; m < 5; ++m)
                         {
-                            envly.afCo[l][m] = pReader.ReadDouble();
+                            matrix.afCo[l][m] = pReader.ReadDouble();
                         }
                     }
-                    envly.fM = pReader.ReadDouble();
-                    envly.ctF0 = pReader.ReadInt32();
-                    envly.fMCorrection = pReader.ReadDouble();
-                    envly.ctF0Correction = pReader.ReadInt32();
-                    envly.ctCountMin = pReader.ReadInt32();
-                    envly.ctCountMax = pReader.ReadInt32();
-                    envly.ctCountMinCorrection = pReader.ReadInt32();
-                    envly.ctCountMaxCorrection = pReader.ReadInt32();
-                    envly.cOrder = pReader.ReadSByte();
-                    envly.cOrderCorrection = pReader.ReadSByte();
-                    envly.bUnsuccessfullCalibration = pReader.ReadByte() == 1;
+                    matrix.fM = pReader.ReadDouble();
+                    matrix.ctF0 = pReader.ReadInt32();
+                    matrix.fMCorrection = pReader.ReadDouble();
+                    matrix.ctF0Correction = pReader.ReadInt32();
+                    matrix.ctCountMin = pReader.ReadInt32();
+                    matrix.ctCountMax = pReader.ReadInt32();
+                    matrix.ctCountMinCorrection = pReader.ReadInt32();
+                    matrix.ctCountMaxCorrection = pReader.ReadInt32();
+                    matrix.cOrder = pReader.ReadSByte();
+                    matrix.cOrderCorrection = pReader.ReadSByte();
+                    matrix.bUnsuccessfullCalibration = pReader.ReadByte() == 1;
                     // Sixteen reserved bytes pad each matrix record; GetCalibrationCoeffSize
                     // counts them too.
                     pReader.ReadBytes(16);
-                    clCoefficientMatrix.Add(envly);
+                    clCoefficientMatrix.Add(matrix);
                 }
                 daLastCalibration = clDate.GetDateTimeFromDays(pReader.ReadUInt16());
                 pReader.ReadBytes(4);

@@ -95,7 +95,7 @@ namespace TordaVik.GaugeStructure
 //Index of last data handled
 				pWriter.Write( this.mDataPointer );
 //Type of marker consistency in memory, in relation to tool state/
-				pWriter.Write( (byte) this.uMarkType );
+				pWriter.Write( this.uMarkType );
 //Number of registered measurements.
 				pWriter.Write( this.mCptrRecordedMeasure );
 //Number of inhibited measurements.

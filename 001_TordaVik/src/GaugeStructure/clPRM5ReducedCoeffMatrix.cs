@@ -126,10 +126,10 @@ namespace TordaVik.GaugeStructure
 				double TPmes;
 				
 				TPmes = afTpCo[0]
-					+ afTpCo[1] * (double)t
-					+ afTpCo[2] * (double)(Math.Pow(t, 2))
-					+ afTpCo[3] * (double)(Math.Pow(t, 3))
-					+ afTpCo[4] * (double)(Math.Pow(t, 4));
+					+ afTpCo[1] * t
+					+ afTpCo[2] * Math.Pow(t, 2)
+					+ afTpCo[3] * Math.Pow(t, 3)
+					+ afTpCo[4] * Math.Pow(t, 4);
 				pValue = (float)TPmes;
 			}
 			catch(Exception ex)

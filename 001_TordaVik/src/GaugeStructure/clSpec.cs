@@ -331,7 +331,7 @@ namespace TordaVik.GaugeStructure
 				// count, so the following offsets shift by those fields.
 				if (uHardwareVersion >= 0x2A)
 				{
-					wDataSize			= (UInt32)(pBr.ReadUInt32() / 1024);//To keep only the number of Kb
+					wDataSize			= pBr.ReadUInt32() / 1024;//To keep only the number of Kb
 				}
 				else
 				{

@@ -266,9 +266,9 @@ namespace TordaVik.GaugeStructure
                 {
                     clSensorEnvRecord mSensorRecord = clSensorEnv[idx];
                     char[] charArray                = new char[12];
-                    char[] toolName                 = mSensorRecord.zsName.ToCharArray();
-                    int length                      = Math.Min(charArray.Length, toolName.Length);
-                    Array.Copy(toolName, 0, charArray, 0, length);
+                    char[] sensorName               = mSensorRecord.zsName.ToCharArray();
+                    int length                      = Math.Min(charArray.Length, sensorName.Length);
+                    Array.Copy(sensorName, 0, charArray, 0, length);
                     pWriter.Write(charArray);                                           // utci
                     pWriter.Write(mSensorRecord.uCoefficientTable);                     // ui8
                     pWriter.Write(mSensorRecord.bOffOn ? (byte)1 : (byte)0);            // utci
@@ -737,7 +737,7 @@ namespace TordaVik.GaugeStructure
                 // sum kept on the gauge.
                 wChecksum               += pEnvBytes[i];
             }
-            return (ushort)wChecksum ; 
+            return wChecksum ; 
         }
     }
 

@@ -71,9 +71,9 @@ namespace TordaVik.GaugeStructure
         /// </summary>
         internal override bool ParseFromReader(BinaryReader pReader)
         {
-            bool lError;
+            bool lResult;
             //récupe des parameteres généraux
-            lError = this.ParseFromReader_p(pReader);
+            lResult = this.ParseFromReader_p(pReader);
 
             //boucle sur les capteurs
 
@@ -87,7 +87,7 @@ namespace TordaVik.GaugeStructure
                 sTempCoeff[t].ParseFromReader(pReader);
             }
 
-            return lError;
+            return lResult;
         }
 
         /// <summary>
@@ -96,9 +96,9 @@ namespace TordaVik.GaugeStructure
         /// </summary>
         internal override bool Write(BinaryWriter pWriter)
         {
-            bool lError;
+            bool lResult;
 
-            lError = this.Write_p(pWriter);
+            lResult = this.Write_p(pWriter);
 
             for (int p = 0; p < sPresCoeff.Length; p++)
             {
@@ -110,7 +110,7 @@ namespace TordaVik.GaugeStructure
                 sTempCoeff[t].Write(pWriter);
             }
 
-            return lError;
+            return lResult;
         }
 
         internal override bool Update(clEnv pEnv)
@@ -245,7 +245,7 @@ namespace TordaVik.GaugeStructure
 
         internal bool ParseFromReader(BinaryReader pReader)
         {
-            var lError = true;
+            var lResult = true;
             try
             {
                 for (int i = 0; i < afCo.Length; i++)
@@ -262,15 +262,15 @@ namespace TordaVik.GaugeStructure
             }
             catch (Exception ex)
             {
-                lError = false;
+                lResult = false;
             }
 
-            return lError;
+            return lResult;
         }
 
         internal bool Write(BinaryWriter pWriter)
         {
-            var lError = true;
+            var lResult = true;
 
             try
             {
@@ -285,10 +285,10 @@ namespace TordaVik.GaugeStructure
             }
             catch (Exception ex)
             {
-                lError = false;
+                lResult = false;
             }
 
-            return lError;
+            return lResult;
         }
     }
 
@@ -343,7 +343,7 @@ namespace TordaVik.GaugeStructure
 
         internal bool ParseFromReader(BinaryReader pReader)
         {
-            bool lError = true;
+            bool lResult = true;
             try
             {
                 //récupe des parameteres liés aux polynomes de degré 1
@@ -369,15 +369,15 @@ namespace TordaVik.GaugeStructure
             }
             catch (Exception ex)
             {
-                lError = false;
+                lResult = false;
             }
 
-            return lError;
+            return lResult;
         }
 
         internal bool Write(BinaryWriter pWriter)
         {
-            bool lError = true;
+            bool lResult = true;
 
             try
             {
@@ -400,10 +400,10 @@ namespace TordaVik.GaugeStructure
             }
             catch (Exception ex)
             {
-                lError = false;
+                lResult = false;
             }
 
-            return lError;
+            return lResult;
         }
     }
 
@@ -560,9 +560,9 @@ namespace TordaVik.GaugeStructure
         /// </summary>
         internal override bool ParseFromReader(BinaryReader pReader)
         {
-            bool lError;
+            bool lResult;
 
-            lError = this.ParseFromReader1_p(pReader);
+            lResult = this.ParseFromReader1_p(pReader);
 
             try
             {
@@ -583,25 +583,25 @@ namespace TordaVik.GaugeStructure
             }
             catch (Exception)
             {
-                lError = false;
+                lResult = false;
             }
 
             // A non-short-circuit & is used so every later section is still read after an earlier
             // one fails. This keeps the reader advancing through the whole block, and the result
             // is true only when every part succeeded.
-            lError = lError & sCoeff.ParseFromReader(pReader);
-            lError = lError & sMarkBlock.ParseFromReader(pReader);
+            lResult = lResult & sCoeff.ParseFromReader(pReader);
+            lResult = lResult & sMarkBlock.ParseFromReader(pReader);
 
-            lError = lError & this.ParseFromReader2_p(pReader);
+            lResult = lResult & this.ParseFromReader2_p(pReader);
 
-            return lError;
+            return lResult;
         }
 
         internal override bool Write(BinaryWriter pWriter)
         {
-            bool lError;
+            bool lResult;
 
-            lError = this.Write1_p(pWriter);
+            lResult = this.Write1_p(pWriter);
 
             for (int p = 0; p < clConst.xConsumptionTableSizeHT; p++)
             {
@@ -620,12 +620,12 @@ namespace TordaVik.GaugeStructure
 
             // The non-short-circuit & makes every section write, so the output keeps the full
             // block length even if an earlier part reports failure.
-            lError = lError & sCoeff.Write(pWriter);
-            lError = lError & sMarkBlock.Write(pWriter);
+            lResult = lResult & sCoeff.Write(pWriter);
+            lResult = lResult & sMarkBlock.Write(pWriter);
 
-            lError = lError & this.Write2_p(pWriter);
+            lResult = lResult & this.Write2_p(pWriter);
 
-            return lError;
+            return lResult;
         }
 
         internal override bool Update(clEnv pEnv)
@@ -917,7 +917,7 @@ namespace TordaVik.GaugeStructure
         /// </summary>
         internal bool ParseFromReader(BinaryReader pReader)
         {
-            var lError = true;
+            var lResult = true;
             try
             {
                 this.uOrder = pReader.ReadByte();
@@ -931,15 +931,15 @@ namespace TordaVik.GaugeStructure
             }
             catch (Exception ex)
             {
-                lError = false;
+                lResult = false;
             }
 
-            return lError;
+            return lResult;
         }
 
         internal bool Write(BinaryWriter pWriter)
         {
-            var lError = true;
+            var lResult = true;
 
             try
             {
@@ -954,10 +954,10 @@ namespace TordaVik.GaugeStructure
             }
             catch (Exception ex)
             {
-                lError = false;
+                lResult = false;
             }
 
-            return lError;
+            return lResult;
         }
 
         /// <summary>
@@ -976,7 +976,7 @@ namespace TordaVik.GaugeStructure
         /// </summary>
         public bool CountToTemperatureMeasure(uint pCount, out float pValue)
         {
-            var lError = true;
+            var lResult = true;
             pValue = 0;
 
             try
@@ -996,10 +996,10 @@ namespace TordaVik.GaugeStructure
             }
             catch (Exception ex)
             {
-                lError = false;
+                lResult = false;
             }
 
-            return lError;
+            return lResult;
         }
     }
     #endregion
