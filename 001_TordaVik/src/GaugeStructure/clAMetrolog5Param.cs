@@ -142,17 +142,17 @@ namespace TordaVik.GaugeStructure
 
                 // Window type 1 is set for every mode, so the first window has a type even when
                 // the switch below matches no case.
-                this.aDingoWindow[0].uDingoWindowType = 0x0001;
+                this.aDingoWindow[0].uDingoWindowType = (byte)eWindowType.WT_NORMAL;
 
                 switch (pProg.ProgrammingMode)
                 {
                     case eProgramMode.PG_CONVENTIONAL:
-                        this.aDingoWindow[0].uDingoWindowType = 0x0001;
+                        this.aDingoWindow[0].uDingoWindowType = (byte)eWindowType.WT_NORMAL;
 
                         if (!pProg.Multishot)
-                            this.aDingoWindow[0].uDingoWindowType |= 0x0080;
+                            this.aDingoWindow[0].uDingoWindowType |= (byte)eWindowType.WT_SINGLESHOT;
                         if (pProg.UseHighSamplingRate)
-                            this.aDingoWindow[0].uDingoWindowType |= 0x0040;
+                            this.aDingoWindow[0].uDingoWindowType |= (byte)eWindowType.WT_HIGHFREQUENCY;
 
                         this.aDingoWindow[0].mDelay = pProg.Delay;
                         this.aDingoWindow[0].wSamplingRate = pProg.SamplingRate;

@@ -607,27 +607,27 @@ namespace TordaVik.GaugeStructure
             pList.Clear();
 
             // PG_ADVANCED
-            if ((pReadBytes[0] & 4) != 0)
+            if ((pReadBytes[0] & (int)eProgramMode.PG_ADVANCED) != 0)
             {
                 pList.Add(eProgramMode.PG_ADVANCED);
             }
             // PG_AUTOMATIC
-            if ((pReadBytes[0] & 2) != 0)
+            if ((pReadBytes[0] & (int)eProgramMode.PG_AUTOMATIC) != 0)
             {
                 pList.Add(eProgramMode.PG_AUTOMATIC);
             }
             // PG_REALTIME
-            if ((pReadBytes[0] & 8) != 0)
+            if ((pReadBytes[0] & (int)eProgramMode.PG_REALTIME) != 0)
             {
                 pList.Add(eProgramMode.PG_REALTIME);
             }
             // PG_CONVENTIONAL
-            if ((pReadBytes[0] & 1) != 0)
+            if ((pReadBytes[0] & (int)eProgramMode.PG_CONVENTIONAL) != 0)
             {
                 pList.Add(eProgramMode.PG_CONVENTIONAL);
             }
             // PG_MULTIWELL
-            if ((pReadBytes[0] & 16) != 0)
+            if ((pReadBytes[0] & (int)eProgramMode.PG_MULTIWELL) != 0)
             {
                 pList.Add(eProgramMode.PG_MULTIWELL);
             }

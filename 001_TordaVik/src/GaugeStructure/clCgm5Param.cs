@@ -327,17 +327,17 @@ namespace TordaVik.GaugeStructure
 /*************************************************************
 * Premiere fenetre ( s'il y en a une )
 *************************************************************/
-				this.aDingoWindow[0].uDingoWindowType = 1;
+				this.aDingoWindow[0].uDingoWindowType = (byte)eWindowType.WT_NORMAL;
 				// Only conventional mode configures window 0 fully; other modes get type 1 with
 				// their previous delay, rate and count.
 				switch( pProg.ProgrammingMode )
 				{
 					case eProgramMode.PG_CONVENTIONAL:
-						this.aDingoWindow[0].uDingoWindowType = 1;
+						this.aDingoWindow[0].uDingoWindowType = (byte)eWindowType.WT_NORMAL;
 						if( !pProg.Multishot )
-							this.aDingoWindow[0].uDingoWindowType |= (byte) (  1 << 7 );
+							this.aDingoWindow[0].uDingoWindowType |= (byte)eWindowType.WT_SINGLESHOT;
 						if ( pProg.UseHighSamplingRate )
-							this.aDingoWindow[0].uDingoWindowType |= (byte) (  1 << 6 );
+							this.aDingoWindow[0].uDingoWindowType |= (byte)eWindowType.WT_HIGHFREQUENCY;
 
 						this.aDingoWindow[0].mDelay       = pProg.Delay;
 						this.aDingoWindow[0].wSamplingRate   = pProg.SamplingRate;

@@ -124,13 +124,13 @@ namespace TordaVik.GaugeStructure
 
                 // Window 0 type starts as 0x01; only conventional mode adds flags: 0x80 for single
                 // shot and 0x40 for high sampling rate, giving 0xC1 with both.
-                this.aDingoWindow[0].uDingoWindowType = 0x01;
+                this.aDingoWindow[0].uDingoWindowType = (byte)eWindowType.WT_NORMAL;
                 switch (pProg.ProgrammingMode)
                 {
                     case eProgramMode.PG_CONVENTIONAL:
-                        this.aDingoWindow[0].uDingoWindowType = 0x01;
-                        if (pProg.Multishot == false) this.aDingoWindow[0].uDingoWindowType |= 0x80;
-                        if (pProg.UseHighSamplingRate == true) this.aDingoWindow[0].uDingoWindowType |= 0x40;
+                        this.aDingoWindow[0].uDingoWindowType = (byte)eWindowType.WT_NORMAL;
+                        if (pProg.Multishot == false) this.aDingoWindow[0].uDingoWindowType |= (byte)eWindowType.WT_SINGLESHOT;
+                        if (pProg.UseHighSamplingRate == true) this.aDingoWindow[0].uDingoWindowType |= (byte)eWindowType.WT_HIGHFREQUENCY;
 
                         this.aDingoWindow[0].mDelay = pProg.Delay;
                         this.aDingoWindow[0].wSamplingRate = pProg.SamplingRate;

@@ -566,15 +566,15 @@ namespace TordaVik.GaugeStructure
         private void AddProgrammingModes(byte[] pReadBytes, List<eProgramMode> pList)
         {
             pList.Clear();
-            if ((pReadBytes[0] & 0x04) != 0)
+            if ((pReadBytes[0] & (int)eProgramMode.PG_ADVANCED) != 0)
                 pList.Add(eProgramMode.PG_ADVANCED);
-            if ((pReadBytes[0] & 0X02) != 0)
+            if ((pReadBytes[0] & (int)eProgramMode.PG_AUTOMATIC) != 0)
                 pList.Add(eProgramMode.PG_AUTOMATIC);
-            if ((pReadBytes[0] & 0X08) != 0)
+            if ((pReadBytes[0] & (int)eProgramMode.PG_REALTIME) != 0)
                 pList.Add(eProgramMode.PG_REALTIME);
-            if ((pReadBytes[0] & 0x01) != 0)
+            if ((pReadBytes[0] & (int)eProgramMode.PG_CONVENTIONAL) != 0)
                 pList.Add(eProgramMode.PG_CONVENTIONAL);
-            if ((pReadBytes[0] & 0x10) != 0)
+            if ((pReadBytes[0] & (int)eProgramMode.PG_MULTIWELL) != 0)
                 pList.Add(eProgramMode.PG_MULTIWELL);
         }
 

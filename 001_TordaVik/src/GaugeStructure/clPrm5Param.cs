@@ -125,19 +125,19 @@ namespace TordaVik.GaugeStructure
 				
 				// Window type 1 is set before the switch, so standby mode also leaves window 0
 				// typed as 1.
-				aDingoWindow[0].uDingoWindowType	= 1;
+				aDingoWindow[0].uDingoWindowType	= (byte)eWindowType.WT_NORMAL;
 				
 				switch (pProg.ProgrammingMode)
 				{
 					case eProgramMode.PG_STANDBY:
 						break;
 					case eProgramMode.PG_CONVENTIONAL:
-						aDingoWindow[0].uDingoWindowType	= 1;
+						aDingoWindow[0].uDingoWindowType	= (byte)eWindowType.WT_NORMAL;
 						
 						if (!pProg.Multishot)
-							aDingoWindow[0].uDingoWindowType	|= (1 << 7);
+							aDingoWindow[0].uDingoWindowType	|= (byte)eWindowType.WT_SINGLESHOT;
 						if (pProg.UseHighSamplingRate)
-							aDingoWindow[0].uDingoWindowType	|= (1 << 6);
+							aDingoWindow[0].uDingoWindowType	|= (byte)eWindowType.WT_HIGHFREQUENCY;
 						
 						aDingoWindow[0].mDelay				= pProg.Delay;
 						aDingoWindow[0].wSamplingRate		= pProg.SamplingRate;

@@ -352,20 +352,20 @@ namespace TordaVik.GaugeStructure
 				this.uAutoControlResult			= 0;
 
 				this.uDataRedundancyOn			= pProg.DataRedundancyOn ? (byte) 255 : (byte) 0;
-				this.aDingoWindow[0].uDingoWindowType = 1;
+				this.aDingoWindow[0].uDingoWindowType = (byte)eWindowType.WT_NORMAL;
 				// Only conventional and realtime modes set up window 0; advanced mode keeps the
 				// base type 1 from the line above plus whatever delay, rate and point count were
 				// already there.
 				switch( pProg.ProgrammingMode )
 				{
 					case eProgramMode.PG_CONVENTIONAL:
-						this.aDingoWindow[0].uDingoWindowType = 1;
+						this.aDingoWindow[0].uDingoWindowType = (byte)eWindowType.WT_NORMAL;
 									// Multi shot acquisition selected
 						if (!pProg.Multishot)
-						this.aDingoWindow[0].uDingoWindowType |= (byte)(1 << 7);
+						this.aDingoWindow[0].uDingoWindowType |= (byte)eWindowType.WT_SINGLESHOT;
 									// Use high speed acquisition
 						if (pProg.UseHighSamplingRate)
-							this.aDingoWindow[0].uDingoWindowType |= (byte) (  1 << 6 );
+							this.aDingoWindow[0].uDingoWindowType |= (byte)eWindowType.WT_HIGHFREQUENCY;
 
 						this.aDingoWindow[0].mDelay          = pProg.Delay;
 						this.aDingoWindow[0].wSamplingRate   = pProg.SamplingRate;
@@ -378,13 +378,13 @@ namespace TordaVik.GaugeStructure
 					case eProgramMode.PG_REALTIME:
 						// Realtime windows use type 4 instead of 1; bit 7 marks single-shot and
 						// bit 6 high sampling rate, as in the conventional case.
-						this.aDingoWindow[0].uDingoWindowType = 4;
+						this.aDingoWindow[0].uDingoWindowType = (byte)eWindowType.WT_REALTIME;
 									// Multi shot acquisition selected
 						if (!pProg.Multishot)
-						this.aDingoWindow[0].uDingoWindowType |= (byte)(1 << 7);
+						this.aDingoWindow[0].uDingoWindowType |= (byte)eWindowType.WT_SINGLESHOT;
 									// Use high speed acquisition
 						if (pProg.UseHighSamplingRate)
-							this.aDingoWindow[0].uDingoWindowType |= (byte) (  1 << 6 );
+							this.aDingoWindow[0].uDingoWindowType |= (byte)eWindowType.WT_HIGHFREQUENCY;
 
 						this.aDingoWindow[0].mDelay          = pProg.Delay;
 						this.aDingoWindow[0].wSamplingRate   = pProg.SamplingRate;
