@@ -232,7 +232,7 @@ namespace TordaVik.ASIC
                 pReceivedAnswer.Status = ANSWER_STATUS.ANSWER_STATUS_TEST_OK;
                 // Simulated answers are TEST_OK with four results set to 0xFFFFFFFF.
                 for (int i = 0; i < 4; i++)
-                    pReceivedAnswer.Results.Add((uint)0xffffffff);
+                    pReceivedAnswer.Results.Add(0xffffffff);
 
                 return true;
             }

@@ -93,7 +93,7 @@ namespace TordaVik.ASIC
             retVal[2] = (byte)_fonctionnality;
             retVal[3] = _testNumber;
             // The period is written in the machine's byte order into bytes 4..7.
-            Array.Copy(BitConverter.GetBytes((uint)_period), 0, retVal, 4, 4);
+            Array.Copy(BitConverter.GetBytes(_period), 0, retVal, 4, 4);
 
             return retVal;
         }

@@ -113,7 +113,7 @@ namespace TordaVik.ASIC
 					return false;
 				
 				//Flush Input Buffer
-				string tmp = _serialPort.ReadExisting();
+				_serialPort.ReadExisting();
 				
 				// sending trace
 				clExtendedTrace.GetInstance().TraceMessage(pDataToWrite, DIRECTION.DIRECTION_EMISSION);
@@ -152,7 +152,7 @@ namespace TordaVik.ASIC
                 _errorDetected = true;
             }
 			
-			string id = _serialPort.ReadExisting();
+			_serialPort.ReadExisting();
 
             _errorDetected = false;
         }

@@ -970,7 +970,7 @@ namespace TordaVik.GaugeCommunication
 
 				// Each 3-byte raw value is copied into a zeroed 4-byte buffer and read as
 				// little-endian on this platform. For example, bytes 10 20 30 (hex) give 0x302010.
-				pRawPressure = (UInt32) (BitConverter.ToUInt32(bRawPressure, 0));
+				pRawPressure = BitConverter.ToUInt32(bRawPressure, 0);
 				indexRead += 3;
 
 				/* Temperature */
@@ -1105,7 +1105,7 @@ namespace TordaVik.GaugeCommunication
 
 				Array.Copy(mRealTimeData, indexRead, bRawPressure, 0, 3);
 
-				pRawPressure = (UInt32) (BitConverter.ToUInt32(bRawPressure, 0));
+				pRawPressure = BitConverter.ToUInt32(bRawPressure, 0);
 				indexRead += 3;
 
 				/* Raw Temperature */
@@ -2842,7 +2842,7 @@ namespace TordaVik.GaugeCommunication
 
 			// The checksum goes in last because it is computed over the whole array, including the
 			// length and the parameters already in place. Byte 1 is still zero at that point.
-			pCommandArray[1] = (byte) (clMisc.ComputeChecksum(pCommandArray)); //CKS
+			pCommandArray[1] = clMisc.ComputeChecksum(pCommandArray); //CKS
 		}
 
 		/// <summary>

@@ -272,7 +272,7 @@ namespace TordaVik.GaugeCommunication
             {
 
                 while ((!GetAbort()) && ((DateTime.Now - now).TotalMilliseconds < pTimeOut)
-                                     && ((j < (int)pNumberOfBytes)))
+                                     && ((j < pNumberOfBytes)))
                 {
                     try
                     {

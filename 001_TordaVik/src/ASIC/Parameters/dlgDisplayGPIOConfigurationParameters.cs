@@ -137,15 +137,15 @@ namespace TordaVik.ASIC.Parameters
             // uint.
             for (int i = NB_GPIO - 1; i >= 0; i--)
             {
-                lgpioActivationToSend = (uint)((uint)lgpioActivationToSend | (uint)dataGridView1.Rows[i].Cells[1].Value);
+                lgpioActivationToSend = lgpioActivationToSend | (uint)dataGridView1.Rows[i].Cells[1].Value;
 
                 // The direction and mode of a disabled pin stay zero. The shifts below still run
                 // for it, so the pins after it keep their positions.
                 if ((uint)dataGridView1.Rows[i].Cells[1].Value != 0u)
                 {
-                    lgpioConfigToSend = (uint)((uint)lgpioConfigToSend | (uint)dataGridView1.Rows[i].Cells[2].Value);
+                    lgpioConfigToSend = lgpioConfigToSend | (uint)dataGridView1.Rows[i].Cells[2].Value;
 
-                    pinAssignementToSend = (uint)((uint)pinAssignementToSend | (uint)dataGridView1.Rows[i].Cells[3].Value);
+                    pinAssignementToSend = pinAssignementToSend | (uint)dataGridView1.Rows[i].Cells[3].Value;
                 }
 
                 if (i > 0)

@@ -194,8 +194,8 @@ namespace TordaVik.BatteryDataFileReader.Batteries
                 offsetUsageDate2 = offset;
 
                 //Calculate new LUT (Percentage Used)
-                UInt64 lutUsed = (UInt64)((UInt64)initialCapacity * ((100 - pPercentageUsed) / 100.0));
-                UInt64 lutUsed2 = (UInt64)((UInt64)sum1 * ((100 - pPercentageUsed) / 100.0));
+                UInt64 lutUsed = (UInt64)(initialCapacity * ((100 - pPercentageUsed) / 100.0));
+                UInt64 lutUsed2 = (UInt64)(sum1 * ((100 - pPercentageUsed) / 100.0));
 
                 //Get bytes of lut_used
                 Byte[] lut_used = clByteConversion.UlongToBytes(lutUsed, true);

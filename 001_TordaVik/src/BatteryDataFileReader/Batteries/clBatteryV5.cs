@@ -86,7 +86,7 @@ namespace TordaVik.BatteryDataFileReader.Batteries
 
                 // Each entry is 4 bytes. It starts at offset 64, just after the first copy's
                 // 64-byte header.
-                mLUT[pos] = clByteConversion.BytesToInteger((Byte[])value, true);
+                mLUT[pos] = clByteConversion.BytesToInteger(value, true);
 
                 index += value.Length;
             }
@@ -317,7 +317,7 @@ namespace TordaVik.BatteryDataFileReader.Batteries
 
                 // The maths is done in double and then truncated. For example, capacity 1000 at
                 // 25% gives 1000 × 0.75 = 750.
-                UInt64 lutUsed = (UInt64)((UInt64)minCapacity * ((100 - pPercentageUsed) / 100.0));
+                UInt64 lutUsed = (UInt64)(minCapacity * ((100 - pPercentageUsed) / 100.0));
 
                 //Get bytes of lut_used
                 Byte[] lut_used = clByteConversion.UlongToBytes(lutUsed, true);
