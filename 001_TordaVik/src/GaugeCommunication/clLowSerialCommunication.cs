@@ -1,6 +1,7 @@
 using TordaVik.GaugeStructure.Mapping;
 namespace TordaVik.GaugeCommunication
 {
+	using TordaVik.Debugger;
 	using TordaVik.GaugeStructure;
 	using TordaVik.Utils;
 	using System;
@@ -64,7 +65,7 @@ namespace TordaVik.GaugeCommunication
 			// Serial mode passes debug flag 0x20 to the port object as well. TCP mode uses
 			// SHORT_TIMEOUT_READ for its own reads.
 			if (pUseSerial)
-				_serialComObject = new clSerialCommunicationObject((pDebugMode & 0x00000020) != 0);
+				_serialComObject = new clSerialCommunicationObject((pDebugMode & (uint)DEBUG.SIMULATION_ON) != 0);
 			else
 				_serialComObject = new clTCPSerialCommunicationObject(pIPAddress, pIPPort, SHORT_TIMEOUT_READ, false);
 			mObservers = new ArrayList();
@@ -1303,9 +1304,9 @@ namespace TordaVik.GaugeCommunication
 				// Each answer must be exactly one 1024-byte block and must fit in pData at its
 				// offset. For example, reading 3 blocks needs pData of at least 3072 bytes. In
 				// loopback mode the answer is empty and pData is left untouched.
-				if (!IsLoopbackMode() && ((lCurrentBlock - pBlockNumber)*1024 + lReadBytes.Length > pData.Length
+				if (!IsLoopbackMode() && ((lCurrentBlock - pBlockNumber)*FLASH_BLOCK_SIZE + lReadBytes.Length > pData.Length
 				    || lReadBytes.Length != FLASH_BLOCK_SIZE)) return false;
-				if (!IsLoopbackMode()) Array.Copy(lReadBytes, 0, pData, (lCurrentBlock - pBlockNumber)*1024, 1024);
+				if (!IsLoopbackMode()) Array.Copy(lReadBytes, 0, pData, (lCurrentBlock - pBlockNumber)*FLASH_BLOCK_SIZE, FLASH_BLOCK_SIZE);
 
 				lCurrentBlock++;
 			} while ((lCurrentBlock - pBlockNumber) < pNumberOfBlocks);
@@ -2186,7 +2187,7 @@ namespace TordaVik.GaugeCommunication
 		/// </returns>
 		private bool IsLoopbackMode()
 		{
-			return (mDebugMode & 0x00000080) != 0;
+			return (mDebugMode & (uint)DEBUG.LOOPBACK) != 0;
 		}
 
 		/// <summary>
@@ -2291,7 +2292,7 @@ namespace TordaVik.GaugeCommunication
 			// Debug flag 0x20 is the same bit the serial object receives in the constructor. With
 			// it set, nothing is sent and success is reported with an empty pData, so callers that
 			// index into pData must not run in this mode.
-			if ((mDebugMode & 0x00000020) != 0) // just print frame mode so disable send
+			if ((mDebugMode & (uint)DEBUG.SIMULATION_ON) != 0) // just print frame mode so disable send
 				return mLastError;
 
 			// The frame is built once, before the loop, so every retry resends identical bytes.
@@ -2516,7 +2517,7 @@ namespace TordaVik.GaugeCommunication
 
 				// This pause runs after every failed attempt, including the last one, so a command
 				// that always fails takes at least one second per retry.
-				Thread.Sleep(1000);
+				Thread.Sleep(WAIT_BEFORE_RETRY);
 				ClearInputBuffer();
 
 				mRetryNumber++;
@@ -2653,7 +2654,7 @@ namespace TordaVik.GaugeCommunication
 						clExtendedTrace.GetInstance().TraceMessage("Error TimeOut", EXTENDED_TRACE_LEVEL.EXTENDED_TRACE_LEVEL_ERROR);
 				}
 
-				Thread.Sleep(1000);
+				Thread.Sleep(WAIT_BEFORE_RETRY);
 				ClearInputBuffer();
 
 				retry++;
