@@ -157,11 +157,12 @@ namespace TordaVik.GaugeCommunication
 
         /// <summary>
         /// Writes to flash with the same long-block call as SetEEPROMBlock; only the first argument
-        /// differs, 0x15 here and 0x03 there. Address swapping is off in this overload.
+        /// differs, CMD_SET_FLASH_BLOCK here and CMD_SETBLOCK there. Address swapping is off in this
+        /// overload.
         /// </summary>
         public bool SetFlashBlock(uint pStartBlock, uint pNumberOfBlock, byte[] pDataToSend)
         {		
-		    return mCommunicationLowLevel.SetToolLongBlock(0x15, pStartBlock, pNumberOfBlock, pDataToSend, false);
+		    return mCommunicationLowLevel.SetToolLongBlock((byte)TOOL_CMD.CMD_SET_FLASH_BLOCK, pStartBlock, pNumberOfBlock, pDataToSend, false);
         }
 
         /// <summary>
@@ -170,15 +171,15 @@ namespace TordaVik.GaugeCommunication
         /// </summary>
         public bool SetFlashBlock(uint pStartBlock, uint pNumberOfBlock, byte[] pDataToSend, bool pSwappAddress)
         {		
-		    return mCommunicationLowLevel.SetToolLongBlock(0x15, pStartBlock, pNumberOfBlock, pDataToSend, pSwappAddress);
+		    return mCommunicationLowLevel.SetToolLongBlock((byte)TOOL_CMD.CMD_SET_FLASH_BLOCK, pStartBlock, pNumberOfBlock, pDataToSend, pSwappAddress);
         }
 
         /// <summary>
-        /// Same long-block call with 0x03 as the first argument and no address swap.
+        /// Same long-block call with CMD_SETBLOCK as the first argument and no address swap.
         /// </summary>
         public bool SetEEPROMBlock(uint pStartBlock, uint pNumberOfBlock, byte[] pDataToSend)
         {		
-		    return mCommunicationLowLevel.SetToolLongBlock(0x03, pStartBlock, pNumberOfBlock, pDataToSend, false);
+		    return mCommunicationLowLevel.SetToolLongBlock((byte)TOOL_CMD.CMD_SETBLOCK, pStartBlock, pNumberOfBlock, pDataToSend, false);
         }
 
         /// <summary>
