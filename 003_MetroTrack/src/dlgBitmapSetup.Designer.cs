@@ -24,7 +24,7 @@ namespace MetroTrack
             this.rdButtonRight = new System.Windows.Forms.RadioButton();
             this.rdbuttonLeft = new System.Windows.Forms.RadioButton();
             this.grpBoxOptions = new TordaVik.UC.ExtendedGroupBox();
-            this.chkBoxBeepRatio = new System.Windows.Forms.CheckBox();
+            this.chkBoxKeepRatio = new System.Windows.Forms.CheckBox();
             this.grpBoxExample = new TordaVik.UC.ExtendedGroupBox();
             this.pboxBitmap = new System.Windows.Forms.PictureBox();
             this.grpboxPath.SuspendLayout();
@@ -124,7 +124,7 @@ namespace MetroTrack
             // 
             // grpBoxOptions
             // 
-            this.grpBoxOptions.Controls.Add(this.chkBoxBeepRatio);
+            this.grpBoxOptions.Controls.Add(this.chkBoxKeepRatio);
             this.grpBoxOptions.Location = new System.Drawing.Point(123, 118);
             this.grpBoxOptions.Name = "grpBoxOptions";
             this.grpBoxOptions.Size = new System.Drawing.Size(229, 100);
@@ -132,16 +132,16 @@ namespace MetroTrack
             this.grpBoxOptions.TabStop = false;
             this.grpBoxOptions.Text = "groupBox1";
             // 
-            // chkBoxBeepRatio
+            // chkBoxKeepRatio
             // 
-            this.chkBoxBeepRatio.AutoSize = true;
-            this.chkBoxBeepRatio.Location = new System.Drawing.Point(6, 31);
-            this.chkBoxBeepRatio.Name = "chkBoxBeepRatio";
-            this.chkBoxBeepRatio.Size = new System.Drawing.Size(80, 17);
-            this.chkBoxBeepRatio.TabIndex = 0;
-            this.chkBoxBeepRatio.Text = "checkBox1";
-            this.chkBoxBeepRatio.UseVisualStyleBackColor = true;
-            this.chkBoxBeepRatio.CheckedChanged += new System.EventHandler(this.chkBoxBeepRatio_CheckedChanged);
+            this.chkBoxKeepRatio.AutoSize = true;
+            this.chkBoxKeepRatio.Location = new System.Drawing.Point(6, 31);
+            this.chkBoxKeepRatio.Name = "chkBoxKeepRatio";
+            this.chkBoxKeepRatio.Size = new System.Drawing.Size(80, 17);
+            this.chkBoxKeepRatio.TabIndex = 0;
+            this.chkBoxKeepRatio.Text = "checkBox1";
+            this.chkBoxKeepRatio.UseVisualStyleBackColor = true;
+            this.chkBoxKeepRatio.CheckedChanged += new System.EventHandler(this.chkBoxKeepRatio_CheckedChanged);
             // 
             // grpBoxExample
             // 
@@ -202,7 +202,7 @@ namespace MetroTrack
         private TordaVik.UC.ExtendedGroupBox grpBoxExample;
         private System.Windows.Forms.RadioButton rdButtonRight;
         private System.Windows.Forms.RadioButton rdbuttonLeft;
-        private System.Windows.Forms.CheckBox chkBoxBeepRatio;
+        private System.Windows.Forms.CheckBox chkBoxKeepRatio;
         private System.Windows.Forms.PictureBox pboxBitmap;
     }
 }

@@ -70,7 +70,7 @@ namespace MetroTrack
 
             rdbuttonLeft.Text = clLanguageManager.GetInstance().GetString("LEFT_TEXT");
             rdButtonRight.Text = clLanguageManager.GetInstance().GetString("RIGHT_TEXT");
-            chkBoxBeepRatio.Text = clLanguageManager.GetInstance().GetString("DLG_BITMAP_SETUP_KEEP_ASPECT_TEXT");
+            chkBoxKeepRatio.Text = clLanguageManager.GetInstance().GetString("DLG_BITMAP_SETUP_KEEP_ASPECT_TEXT");
         }
 
         private void UpdateControlsFromObject()
@@ -92,7 +92,7 @@ namespace MetroTrack
             txtBoxBitmapPath.Text = clConfig.GetInstance().ReportConfig.BitmapPath;
             // CheckedChanged fires only when the value differs from the current one (false after
             // InitializeComponent), so the explicit call below covers the unchanged case.
-            chkBoxBeepRatio.Checked = clConfig.GetInstance().ReportConfig.KeepAspectRatio;
+            chkBoxKeepRatio.Checked = clConfig.GetInstance().ReportConfig.KeepAspectRatio;
 
             UpdatePictureBox();
         }
@@ -106,7 +106,7 @@ namespace MetroTrack
                 clConfig.GetInstance().ReportConfig.BitmapPosition = global::MetroTrack.Config.BITMAP_POSITION.BITMAP_POSITION_RIGHT;
 
             clConfig.GetInstance().ReportConfig.BitmapPath = txtBoxBitmapPath.Text;
-            clConfig.GetInstance().ReportConfig.KeepAspectRatio = chkBoxBeepRatio.Checked;
+            clConfig.GetInstance().ReportConfig.KeepAspectRatio = chkBoxKeepRatio.Checked;
         }
 
         private void UpdatePictureBox()
@@ -119,7 +119,7 @@ namespace MetroTrack
                 // Keeping the ratio draws the image at its own size from the top-left corner,
                 // clipped by the box; otherwise it is stretched to fill the box, ignoring
                 // proportions.
-                if (chkBoxBeepRatio.Checked)
+                if (chkBoxKeepRatio.Checked)
                     pboxBitmap.SizeMode = PictureBoxSizeMode.Normal;
                 else
                     pboxBitmap.SizeMode = PictureBoxSizeMode.StretchImage;
@@ -155,7 +155,7 @@ namespace MetroTrack
             }
         }
 
-        private void chkBoxBeepRatio_CheckedChanged(object sender, EventArgs e)
+        private void chkBoxKeepRatio_CheckedChanged(object sender, EventArgs e)
         {
             UpdatePictureBox();
         }

@@ -331,7 +331,7 @@ namespace MetroTrack
             this.Text = "dlgChangeStatus";
             this.Load += new System.EventHandler(this.dlgChangeStatus_Load);
             this.SizeChanged += new System.EventHandler(this.dlgChangeStatus_SizeChanged);
-            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.dlgSearch_KeyDown);
+            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.dlgChangeStatus_KeyDown);
             ((System.ComponentModel.ISupportInitialize)(this.errorProvider1)).EndInit();
             this.panelJob.ResumeLayout(false);
             this.panelJob.PerformLayout();

@@ -299,7 +299,7 @@ namespace MetroTrack
         {
             BtnOKPressed();
         }
-        private void dlgSearch_KeyDown(object sender, KeyEventArgs e)
+        private void dlgChangeStatus_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyData == Keys.Return && btnOK.Enabled)
                 BtnOKPressed();

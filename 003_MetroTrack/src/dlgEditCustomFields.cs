@@ -151,11 +151,11 @@ namespace MetroTrack
             // The tool grid's rows stand in for both tabs, since both hold the same number of
             // rows. For example, with 5 rows of 25 px plus the 30 px tab header and 30 px column
             // header, the content needs 185 px plus margins.
-            int gameHeight = TAB_HEADER_HEIGTH + dtgridviewTool.ColumnHeadersHeight + _tabControl.Margin.Vertical;
+            int contentHeight = TAB_HEADER_HEIGTH + dtgridviewTool.ColumnHeadersHeight + _tabControl.Margin.Vertical;
             foreach (DataGridViewRow r in dtgridviewTool.Rows)
-                gameHeight += r.Height;
-            gameHeight += dtgridviewTool.Margin.Vertical;
-            _tabControl.Height = System.Math.Min(tmpHeight, gameHeight);
+                contentHeight += r.Height;
+            contentHeight += dtgridviewTool.Margin.Vertical;
+            _tabControl.Height = System.Math.Min(tmpHeight, contentHeight);
 
             btnOK.Location = new System.Drawing.Point(clAppearance.HORIZONTAL_SPACE, this.ClientRectangle.Height - btnOK.Height - clAppearance.VERTICAL_SPACE);
             btnCancel.Location = new System.Drawing.Point(this.ClientRectangle.Width - btnCancel.Width - clAppearance.HORIZONTAL_SPACE, btnOK.Top);

@@ -395,7 +395,7 @@ namespace MetroTrack.Model
         // Keeps one tool per job with this OID, namely the first tool linked to the job's IDR.
         // Jobs with no visible tool are dropped, and a tool can appear more than once if it ran
         // several jobs under the OID.
-        return lJobRecords.Cast<clJobRecord>()
+        return lJobRecords
             .Where((mJobRecord) => GetToolRecordsFromJobIDR(mJobRecord.Idr, pShowDeleted).Count > 0)
             .Select((mJobRecord) => GetToolRecordsFromJobIDR(mJobRecord.Idr, pShowDeleted)[0]).ToList();
     }
@@ -441,18 +441,18 @@ namespace MetroTrack.Model
       if (pShowDeleted == false)
       {
         // Need to filter OIDs from undeleted gauges
-        IEnumerable<string> lListOfOIDQuery       = (from mJobRecord in (from clJobRecord mJobRecord in lJobRecords
+        IEnumerable<string> lListOfOIDQuery       = (from mOid in (from mJobRecord in lJobRecords
                                                      select mJobRecord.Oid)
                                                                                              .Distinct()
-                                                    select mJobRecord);
+                                                    select mOid);
         return new ArrayList(lListOfOIDQuery.Where((mOid) => GetToolRecordsFromOID(mOid, pShowDeleted, true).Count > 0).ToList());
       }
       else
       {
-         return new ArrayList((from mJobRecord in (from clJobRecord mJobRecord in lJobRecords
+         return new ArrayList((from mOid in (from mJobRecord in lJobRecords
                                                      select mJobRecord.Oid)
                                                                                             .Distinct()
-                                                    select mJobRecord).ToList());
+                                                    select mOid).ToList());
     
           }
     }
@@ -587,7 +587,7 @@ namespace MetroTrack.Model
     public ArrayList GetUsedWells()
     {
       List<clJobRecord> lListOfJobRecord          = _dataAccessLayer.RequestData(clJobFilterFactory.GetInstance().GetAllRecords());
-      return new ArrayList(lListOfJobRecord.Cast<clJobRecord>()
+      return new ArrayList(lListOfJobRecord
                                                       .Where((mJobRecord) => mJobRecord.WellRecord != string.Empty)
                                                       .Select((mJobRecord) => mJobRecord.WellRecord)
                                                       .Distinct().ToList());
@@ -596,7 +596,7 @@ namespace MetroTrack.Model
     public ArrayList GetWellNames(bool pShowDeleted)
     {
       List<clWellRecord> lListOfRecords           = _dataAccessLayer.RequestData(clWellFilterFactory.GetInstance().GetFilterAll());
-      return new ArrayList(lListOfRecords.Cast<clWellRecord>()
+      return new ArrayList(lListOfRecords
                                                       .Select((mWellRecord) => mWellRecord.Name)
                                                       .Distinct().ToList());
     }
@@ -641,7 +641,7 @@ namespace MetroTrack.Model
       }
       else
       {
-          return new ArrayList(lListOfRecords.Cast<clCustomerRecord>().Select((mCustomerRecord) => mCustomerRecord.Name).Distinct().ToList());
+          return new ArrayList(lListOfRecords.Select((mCustomerRecord) => mCustomerRecord.Name).Distinct().ToList());
       }
     }
 
@@ -652,8 +652,8 @@ namespace MetroTrack.Model
     {
       if (pCustomerRecord.Name == string.Empty)
         return false;
-      ArrayList lListOfWellNames                  = GetCustomerNames(true, false);
-      if (lListOfWellNames.IndexOf(pCustomerRecord.Name) < 0)
+      ArrayList lListOfCustomerNames              = GetCustomerNames(true, false);
+      if (lListOfCustomerNames.IndexOf(pCustomerRecord.Name) < 0)
       {
         return _dataAccessLayer.AddElement(pCustomerRecord);
       }
@@ -694,7 +694,7 @@ namespace MetroTrack.Model
     public ArrayList GetOperators()
     {
       List<clOperatorRecord> lListOfOperatorRecords = _dataAccessLayer.RequestData(clOperatorFilterFactory.GetInstance().GetFilterAll());
-      return new ArrayList(lListOfOperatorRecords.Cast<clOperatorRecord>()
+      return new ArrayList(lListOfOperatorRecords
                                                       .Select((mOperatorRecord) => mOperatorRecord.Name)
                                                       .Distinct().ToList());
     }

@@ -141,7 +141,7 @@ namespace MetroTrack.View
             SetupGraphics();
 
             // Create the TCP client and connect it to the server
-            _TCPClient = clMetrowinTCPProxy.GetInstance().GetClient("127.0.0.1", 4000);
+            _TCPClient = clMetrowinTCPProxy.GetInstance().GetClient("127.0.0.1", clMetrowinTCPProxy.SOCKET_PORT_DATA);
 
             // Création objet outil
             mToolRecord = new clToolRecord();
@@ -434,7 +434,7 @@ namespace MetroTrack.View
         /// <summary>
         /// This handler is wired to btnBatteryStop and edits the stop battery record.
         /// </summary>
-        private void button1_Click(object sender, EventArgs e)
+        private void btnBatteryStop_Click(object sender, EventArgs e)
         {
             dlgEditBattery lBattery = new dlgEditBattery(mJobRecord.BatteryRecordStop, true);
             lBattery.ShowDialog();
@@ -850,7 +850,7 @@ namespace MetroTrack.View
             this.btnBatteryStop.TabIndex = 25;
             this.btnBatteryStop.Text = "Edit";
             this.btnBatteryStop.UseVisualStyleBackColor = true;
-            this.btnBatteryStop.Click += new System.EventHandler(this.button1_Click);
+            this.btnBatteryStop.Click += new System.EventHandler(this.btnBatteryStop_Click);
             // 
             // lblAcquisitionDuration
             // 

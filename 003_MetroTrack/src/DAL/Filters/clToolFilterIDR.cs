@@ -56,7 +56,7 @@ namespace MetroTrack.DAL.Filters
             //If Deleted tools should not be displayed, they are filtered as well.
             if(!mShowDeletedRecords)
                 return
-                    (from clToolRecord mToolRecord in
+                    (from mToolRecord in
                         (
                             //From
                             from record in pDatabase.Cast<clToolRecord>()
@@ -70,14 +70,14 @@ namespace MetroTrack.DAL.Filters
                         
             else
                 return
-                    (from mCharacterSet_Record in
+                    (from mToolRecord in
                         (
                             from record in pDatabase.Cast<clToolRecord>()
                             where record.SerialNumber == mSN
                             select record
                         ).ToList<clToolRecord>()
-                    where mCharacterSet_Record.AssociatedJobs.IndexOf(mIDR) >= 0
-                    select mCharacterSet_Record).ToList<clToolRecord>();
+                    where mToolRecord.AssociatedJobs.IndexOf(mIDR) >= 0
+                    select mToolRecord).ToList<clToolRecord>();
 
         }
     }

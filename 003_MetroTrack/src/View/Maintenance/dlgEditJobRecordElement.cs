@@ -221,10 +221,10 @@ namespace MetroTrack.View.Maintenance
         /// </summary>
         private void SetupGraphics()
         {
-            // 220 is used as the width of every value box, not as a gap. 26 is the row step for
+            // 220 is the width of every value box. 26 is the row step for
             // custom fields.
             int vertfoScpacingBetweenControls = 26;
-            int horizontalSpacingBetweenLeftAndRight = 220;
+            int valueBoxWidth = 220;
 
             // Apply colors
             this.BackColor = clAppearance.BackColorLevel2;            
@@ -324,7 +324,7 @@ namespace MetroTrack.View.Maintenance
             _successfullGaugeUC.Location = new Point(leftMaxX + horizontalSpacingBetweenControls, _successfullGaugeUC.Top);
             _dataToCustomerUC.Location = new Point(leftMaxX + horizontalSpacingBetweenControls, _dataToCustomerUC.Top);
 
-            int columnsLeftTextBoxMaxWidth = horizontalSpacingBetweenLeftAndRight;
+            int columnsLeftTextBoxMaxWidth = valueBoxWidth;
             lnklblFileName.Width = columnsLeftTextBoxMaxWidth - btnBrowse.Width - horizontalSpacingBetweenControls;
             txtboxJobOIDValue.Width = columnsLeftTextBoxMaxWidth;
             txtboxTestNumberValue.Width = columnsLeftTextBoxMaxWidth;
@@ -353,7 +353,7 @@ namespace MetroTrack.View.Maintenance
                     rightMaxX = _rightControls[i].Right;
             }
 
-            int columnsRightTextBoxMaxWidth = horizontalSpacingBetweenLeftAndRight;
+            int columnsRightTextBoxMaxWidth = valueBoxWidth;
             txtboxProgrammingTypeValue.Width = columnsRightTextBoxMaxWidth;
             txtboxMinScanningRateValue.Width = columnsRightTextBoxMaxWidth;
             txtboxMaxScanningRateValue.Width = columnsRightTextBoxMaxWidth;

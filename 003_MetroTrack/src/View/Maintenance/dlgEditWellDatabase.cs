@@ -113,11 +113,11 @@ namespace MetroTrack.View.Maintenance
         private void btnAddItem_Click(object sender, EventArgs e)
         {
             // A null record makes the element dialog create a new record with default values.
-            dlgEditwellRecordElement dlgValve = new dlgEditwellRecordElement(null, _maintenanceObject);
-            if (dlgValve.ShowDialog() == DialogResult.OK)
+            dlgEditwellRecordElement lDialog = new dlgEditwellRecordElement(null, _maintenanceObject);
+            if (lDialog.ShowDialog() == DialogResult.OK)
             {
                 // Change, save, then reload, so the grid always shows what was stored.
-                _maintenanceObject.GetAccessLayerObject().AddElement(dlgValve.Record);
+                _maintenanceObject.GetAccessLayerObject().AddElement(lDialog.Record);
                 (_maintenanceObject as IModel).SaveDataBase();
                 if (!RefreshDataSource())
                     clErrorManager.GetInstance().SendError(-1 ,clLanguageManager.GetInstance().GetString("-1001"));
