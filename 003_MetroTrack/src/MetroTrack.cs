@@ -77,8 +77,8 @@ namespace MetroTrack
 
             // The port numbers given here come back as pSender in DataReceived, and its switch
             // cases must use the same values. 4000 carries records and 4001 carries configuration.
-            _metrowinProxyServerData = clMetrowinTCPProxy.GetInstance().GetServer(4000);
-            _metrowinProxyServerConfiguration = clMetrowinTCPProxy.GetInstance().GetServer(4001);
+            _metrowinProxyServerData = clMetrowinTCPProxy.GetInstance().GetServer(clMetrowinTCPProxy.SOCKET_PORT_DATA);
+            _metrowinProxyServerConfiguration = clMetrowinTCPProxy.GetInstance().GetServer(clMetrowinTCPProxy.SOCKET_PORT_CONFIG);
 
             // Observers are attached before Start, so the first message received on either port
             // already reaches DataReceived.
@@ -885,7 +885,7 @@ namespace MetroTrack
          // the same Log_dev.txt listener as the D key.
          if (e.Button == MouseButtons.Right && (Control.ModifierKeys & (Keys.Shift | Keys.Control)) == (Keys.Shift | Keys.Control))
          {
-            clDebugger.GetInstance().AddDebugMode((uint)((uint)DebuggingCode.DEBUG_MODE_LOG_YUKON_EXTENDED | (uint)DebuggingCode.DEBUG_MODE_LOG_TO_FILE | (uint)DebuggingCode.DEBUG_MODE_LOG_ACTIONS));
+            clDebugger.GetInstance().AddDebugMode((uint)DebuggingCode.DEBUG_MODE_LOG_YUKON_EXTENDED | (uint)DebuggingCode.DEBUG_MODE_LOG_TO_FILE | (uint)DebuggingCode.DEBUG_MODE_LOG_ACTIONS);
             clExtendedTextWriterListener lExtendedWriter = new clExtendedTextWriterListener(Path.Combine(Application.StartupPath, "Log_dev.txt"), (EXTENDED_TRACE_LEVEL.DEVELOPPER_ERRORS), 10000, true);
             clExtendedTrace.GetInstance().AddListener(lExtendedWriter);
          }
@@ -948,7 +948,7 @@ namespace MetroTrack
       {
          switch (pSender)
          {
-            case 4000:  // Data from Metrowin
+            case clMetrowinTCPProxy.SOCKET_PORT_DATA:  // Data from Metrowin
                clExtendedTrace.GetInstance().TraceMessage("Message from Metrowin received. Nb bytes : " + pDataReceived.Length.ToString(), EXTENDED_TRACE_LEVEL.DEVELOPPER_ERRORS, 0);
 
                bool lAdded = false;
@@ -965,7 +965,7 @@ namespace MetroTrack
                else
                   lAcknowledgeMessage[0] = 0;
                return lAcknowledgeMessage;
-            case 4001:  // Config message from Metrowin
+            case clMetrowinTCPProxy.SOCKET_PORT_CONFIG:  // Config message from Metrowin
                clExtendedTrace.GetInstance().TraceMessage("Config message from Metrowin received. Nb bytes : " + pDataReceived.Length.ToString(), EXTENDED_TRACE_LEVEL.DEVELOPPER_ERRORS, 0);
 
                if (mControler != null)

@@ -217,7 +217,7 @@ namespace Tests.MetroTrack
 
             clJobRecord lRead = DecodeJob(lBytes);
             Assert.Equal(new object[] { "7_100", lJob.StartDate, lJob.StopDate, 3600.0, 1800.0, 2.0, "W7", "J1", "PT", "OK" },
-                new object[] { lRead.Idr, lRead.StartDate, lRead.StopDate, (double)lRead.AcquisitionTime, (double)lRead.TimeInHole, lRead.Etirh, lRead.WellRecord, lRead.JobNumber, lRead.P_T, lRead.Result });
+                new object[] { lRead.Idr, lRead.StartDate, lRead.StopDate, lRead.AcquisitionTime, lRead.TimeInHole, lRead.Etirh, lRead.WellRecord, lRead.JobNumber, lRead.P_T, lRead.Result });
 
             // Revision 1 ends after the well name.
             byte[] lRevision1 = lBytes.Take(lBytes.Length - 256).ToArray();

@@ -256,7 +256,7 @@ namespace MetroTrack.Controler
 
                 // Files that vanished since they were listed are dropped here, and a file written
                 // exactly at the cutoff is excluded.
-                var mNewFiles = from mFilePath in pFilesToCheck.Cast<string>()
+                var mNewFiles = from mFilePath in pFilesToCheck
                                 where File.Exists(mFilePath) && (File.GetLastWriteTime(mFilePath) > mImportDateDialog.ImportDateTime)
                                 select mFilePath;
 

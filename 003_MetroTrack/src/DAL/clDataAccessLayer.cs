@@ -44,19 +44,19 @@ namespace MetroTrack.DAL
             mDatabaseCollection = new ArrayList();
             // The number passed here is the database ID that Import switches on and Export
             // matches, so it must stay equal to the matching case in Import.
-            mToolDatabase = new clDatabase<clToolRecord>(1147294831, Path.Combine(pDatabaseFolder, "Tools.mtt"));
+            mToolDatabase = new clDatabase<clToolRecord>(clDALDefines.TOOL_DATABASE_ID, Path.Combine(pDatabaseFolder, "Tools.mtt"));
             mDatabaseCollection.Add(mToolDatabase);
 
-            mJobDatabase = new clDatabase<clJobRecord>(1147292271, Path.Combine(pDatabaseFolder, "Jobs.mtt"));
+            mJobDatabase = new clDatabase<clJobRecord>(clDALDefines.JOB_DATABASE_ID, Path.Combine(pDatabaseFolder, "Jobs.mtt"));
             mDatabaseCollection.Add(mJobDatabase);
 
-            mWellDatabase = new clDatabase<clWellRecord>(1147295589, Path.Combine(pDatabaseFolder, "Wells.mtt"));
+            mWellDatabase = new clDatabase<clWellRecord>(clDALDefines.WELL_DATABASE_ID, Path.Combine(pDatabaseFolder, "Wells.mtt"));
             mDatabaseCollection.Add(mWellDatabase);
 
-            mCustomerDatabase = new clDatabase<clCustomerRecord>(1147290485, Path.Combine(pDatabaseFolder, "Customers.mtt"));
+            mCustomerDatabase = new clDatabase<clCustomerRecord>(clDALDefines.CUSTOMER_DATABASE_ID, Path.Combine(pDatabaseFolder, "Customers.mtt"));
             mDatabaseCollection.Add(mCustomerDatabase);
 
-            mOperatorsDatabase = new clDatabase<clOperatorRecord>(1147293552, Path.Combine(pDatabaseFolder, "Operators.mtt"));
+            mOperatorsDatabase = new clDatabase<clOperatorRecord>(clDALDefines.OPERATOR_DATABASE_ID, Path.Combine(pDatabaseFolder, "Operators.mtt"));
             mDatabaseCollection.Add(mOperatorsDatabase);
 
             if (!InitializeDatabases())
@@ -169,23 +169,23 @@ namespace MetroTrack.DAL
             bool result = true;
             switch (pDatabaseID)
             {
-                case 1147290485:
+                case clDALDefines.CUSTOMER_DATABASE_ID:
                     result = mCustomerDatabase.Import(pFileFullPath);
                     break;
 
-                case 1147295589:
+                case clDALDefines.WELL_DATABASE_ID:
                     result = mWellDatabase.Import(pFileFullPath);
                     break;
 
-                case 1147294831:
+                case clDALDefines.TOOL_DATABASE_ID:
                     result = mToolDatabase.Import(pFileFullPath);
                     break;
 
-                case 1147292271:
+                case clDALDefines.JOB_DATABASE_ID:
                     result = mJobDatabase.Import(pFileFullPath);
                     break;
 
-                case 1147293552:
+                case clDALDefines.OPERATOR_DATABASE_ID:
                     result = mOperatorsDatabase.Import(pFileFullPath);
                     break;
 

@@ -431,8 +431,7 @@ namespace MetroTrack.Data
                 // read as unsigned 64-bit.
                 if (mReadObjectVersion < 7)
                 {
-                    long lValue = pStream.ReadInt64();
-                    TotalRecordingTime = (uint) lValue;
+                    TotalRecordingTime = (uint)pStream.ReadInt64();
                 }
                 else
                     TotalRecordingTime = pStream.ReadUInt64();
@@ -493,7 +492,7 @@ namespace MetroTrack.Data
         {
             // Version is stored times 100 and shown with two decimals in invariant culture: 123
             // becomes "1.23", giving for example "Type V1.23".
-            String sVersion = (Version / (double)100.0).ToString("F2", CultureInfo.InvariantCulture);
+            String sVersion = (Version / 100.0).ToString("F2", CultureInfo.InvariantCulture);
             return Type + " V" + sVersion;
         }
 

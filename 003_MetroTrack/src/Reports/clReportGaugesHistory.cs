@@ -325,7 +325,7 @@ namespace MetroTrack.Reports
                 printingSettings.Graphics.FillRectangle(new SolidBrush(clReport.GetInstance().summaryColor), new Rectangle(printingSettings.MarginBounds.Left, pCurrentOffset, printingSettings.MarginBounds.Width, fontHeight));
                 printingSettings.Graphics.DrawString(aRecord, anHeaderFont, Brushes.Black, new Rectangle(printingSettings.MarginBounds.Left, pCurrentOffset, fontWidth, fontHeight));
                 // Spacing reuses the header gap so the column header sits clear of the band.
-                pCurrentOffset += (int)(fontHeight + clReport.GetInstance().spaceAfterHeader);
+                pCurrentOffset += fontHeight + clReport.GetInstance().spaceAfterHeader;
             }
         }
 

@@ -274,7 +274,7 @@ namespace MetroTrack.Data.MetrowinBlocks
                 return null;
 
             // Only the first match is returned when several units share a main unit.
-            List<clUnitRecord> mUnits = Units.Cast<clUnitRecord>().Where(mRecord => mRecord.MainUnit == pMainUnits).ToList();
+            List<clUnitRecord> mUnits = Units.Where(mRecord => mRecord.MainUnit == pMainUnits).ToList();
 
             if (mUnits.Count > 0)
                 return mUnits[0];

@@ -202,8 +202,8 @@ namespace MetroTrack.Data.MetrowinBlocks
             record.BatteryRecordStart = GetBatteryRecord(_batteryStart);
             record.BatteryRecordStop = GetBatteryRecord(_batteryStop);
             //Convert the duration from milliseconds to seconds.
-            record.AcquisitionTime = (Int64)(_acquisitionDuration / 1000);
-            record.TimeInHole = (Int64)(_inHoleDuration / 1000);
+            record.AcquisitionTime = _acquisitionDuration / 1000;
+            record.TimeInHole = _inHoleDuration / 1000;
             record.MaxTemperature = _maxTemperature;
             record.MinTemperature = _minTemperature;
             record.MaxPressure = _maxPressure;
@@ -299,11 +299,11 @@ namespace MetroTrack.Data.MetrowinBlocks
             // Compares against the strings of the current language, so a label saved under another
             // language falls back to 0.
             if (pProgrammingMode.CompareTo(clLanguageManager.GetInstance().GetString("PROGRAMMING_CONVENTIONAL_TEXT")) == 0)
-                lRet = 0;
+                lRet = (byte)teProgramMode.PG_CONVENTIONAL;
             if (pProgrammingMode.CompareTo(clLanguageManager.GetInstance().GetString("PROGRAMMING_ADVANCED_TEXT")) == 0)
-                lRet = 2;
+                lRet = (byte)teProgramMode.PG_ADVANCED;
             if (pProgrammingMode.CompareTo(clLanguageManager.GetInstance().GetString("PROGRAMMING_AUTOMATIC_TEXT")) == 0)
-                lRet = 1;
+                lRet = (byte)teProgramMode.PG_AUTOMATIC;
             return lRet;
         }
 
@@ -315,13 +315,13 @@ namespace MetroTrack.Data.MetrowinBlocks
             string mRet = string.Empty;
             switch (pProgrammingMode)
             {
-                case 0:
+                case (byte)teProgramMode.PG_CONVENTIONAL:
                     mRet = clLanguageManager.GetInstance().GetString("PROGRAMMING_CONVENTIONAL_TEXT");
                     break;
-                case 2:
+                case (byte)teProgramMode.PG_ADVANCED:
                     mRet = clLanguageManager.GetInstance().GetString("PROGRAMMING_ADVANCED_TEXT");
                     break;
-                case 1:
+                case (byte)teProgramMode.PG_AUTOMATIC:
                     mRet = clLanguageManager.GetInstance().GetString("PROGRAMMING_AUTOMATIC_TEXT");
                     break;
                 default:
