@@ -43,7 +43,7 @@ namespace MetroToolBox.BatteryRescue
             clBatteryDataFileReader.GetInstance().Initialize(Application.StartupPath);
 
             //Etat du super debugging mode
-            mIsSuperDebugMode = ((pDebugMode & 0x100) != 0);
+            mIsSuperDebugMode = ((pDebugMode & (uint)TordaVik.Debugger.DEBUG.SUPER_DEBUG) != 0);
             //Assigner le com port si en standalon
             mComPort = pComPort;
            
@@ -55,8 +55,7 @@ namespace MetroToolBox.BatteryRescue
                 // language is set before SetString reads any text.
                 dlgInputSettings inputSettings = new dlgInputSettings(!mIsSuperDebugMode, false);
                 inputSettings.ShowDialog();
-                string language = inputSettings.Language;
-                clLanguageManager.GetInstance().SetLanguage(language);
+                clLanguageManager.GetInstance().SetLanguage(inputSettings.Language);
                 // Outside the super debug mode the COM port comes from the settings dialog, since
                 // the port picker stays hidden.
                 if (!mIsSuperDebugMode)
@@ -98,8 +97,7 @@ namespace MetroToolBox.BatteryRescue
         {
             // With no port on the PC the list is empty, and setting index 0 below would throw in
             // the super debug mode.
-            object[] comPorts = SerialPort.GetPortNames();
-            cmbBoxComPort.Items.AddRange(comPorts);
+            cmbBoxComPort.Items.AddRange(SerialPort.GetPortNames());
 
             // A saved port that is no longer present leaves no selection, and Start would then
             // fail on the null SelectedItem.
@@ -178,9 +176,8 @@ namespace MetroToolBox.BatteryRescue
                 int fifthOY = 5;
                 int fifthOX = lblBatteryType.Location.X;
 
-                // Despite the name, this is the usable height: the client height minus a 5 px
-                // margin at top and bottom.
-                int TotalWidth = this.ClientSize.Height - (fifthOY * 2);
+                // The usable height: the client height minus a 5 px margin at top and bottom.
+                int TotalHeight = this.ClientSize.Height - (fifthOY * 2);
                 int TotSpace = (lblBatteryType.Height +
                                 cmbBoxBatteryName.Height +
                                 lblSerialNumberText.Height +
@@ -188,7 +185,7 @@ namespace MetroToolBox.BatteryRescue
                                 lblPercentage.Height +
                                 cmbBoxPercentageValue.Height +
                                 btnExit.Height);
-                int LeftOver = TotalWidth - TotSpace;
+                int LeftOver = TotalHeight - TotSpace;
                 // Three equal gaps split the free space between the four label/control groups, for
                 // example (218 - 199) / 3 = 6 px.
                 int gaps = LeftOver / 3;
@@ -266,7 +263,7 @@ namespace MetroToolBox.BatteryRescue
                     return 0;
                 }
                 else
-                    return int.Parse(cmbBoxPercentageValue.Text.ToString());
+                    return int.Parse(cmbBoxPercentageValue.Text);
             }
         }
         /// <summary>

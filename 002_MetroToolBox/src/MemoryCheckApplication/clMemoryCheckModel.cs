@@ -139,7 +139,7 @@ namespace MetroToolBox.MemoryCheckApplication
                 mTransfertSize = mCurrentDump.ParameterTransfertSize;
                 // Parameter memory takes its copy count from the dump. A count of 1 leaves nothing
                 // to compare, so the load is refused below.
-                mNumberOfMemory = (int)mCurrentDump.NumberOfParameterRedundantMemories;
+                mNumberOfMemory = mCurrentDump.NumberOfParameterRedundantMemories;
                 clMetroToolBoxDebugger.GetInstance().DbgDataPointer = 0;
 
                 if (!mCurrentDump.HasParameterRedundancy || mNumberOfMemory == 1)
@@ -283,7 +283,7 @@ namespace MetroToolBox.MemoryCheckApplication
             pDataBlockSize = mTransfertSize;
             pNumberOfSubMemory = GetNumberOfMemoryFromToolType(mCurrentDump.ToolType);
             // A data pointer is reported only for data memory; parameter memory reports 0.
-            pDataPointer = (uint)(eTypeOfMemory == MEMORY_TYPE.MEMORY_TYPE_DATA ? mCurrentDump.DataPointer : 0);
+            pDataPointer = eTypeOfMemory == MEMORY_TYPE.MEMORY_TYPE_DATA ? mCurrentDump.DataPointer : 0;
             pNumberOfParametersRedundancyMemories = mNumberOfMemory;
         }
 
@@ -602,8 +602,7 @@ namespace MetroToolBox.MemoryCheckApplication
                 // selection des memoires a comparer
                 for (int i = 0; i < lBinaryReaderArray.Length; ++i)
                 {
-                    BinaryReader lBinaryReader = lBinaryReaderArray[i];
-                    lBinaryReader.BaseStream.Seek(mMemoryStart + (i * lSingleMemorySize), SeekOrigin.Begin);
+                    lBinaryReaderArray[i].BaseStream.Seek(mMemoryStart + (i * lSingleMemorySize), SeekOrigin.Begin);
                 }
 
                 // le parcours des memoire demarre...

@@ -51,7 +51,7 @@ namespace MetroToolBox.MemoryCheckApplication
         public bool IsDevelopperMode()
         {
             // Developer mode is bit 9, value 512, and it also implies that debug is active.
-            return ((mDebugMode & (1 << 9)) != 0);
+            return ((mDebugMode & (uint)TordaVik.Debugger.DEBUG.DEVELOPPER) != 0);
         }
         #endregion
 

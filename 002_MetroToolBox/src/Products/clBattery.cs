@@ -20,17 +20,17 @@ namespace MetroToolBox.Products
 
     public int CalculateBatteryCapacity(int pExpectedTemperature)
     {
-      clAbstractBattery mBatteryDataFileReader = clBatteryDataFileReader.GetInstance().GetBattery(this.Name);
+      clAbstractBattery lBattery = clBatteryDataFileReader.GetInstance().GetBattery(this.Name);
       // An unknown battery name yields 0 instead of an exception.
-      if (mBatteryDataFileReader == null)
+      if (lBattery == null)
         return 0;
-      int[] mCapacityLUT = mBatteryDataFileReader.GetLUT();
+      int[] mCapacityLUT = lBattery.GetLUT();
       int temp = 0;
 
       // Below format version 5 the table has one entry per degree starting at -55, so 20 gives
       // index 75. From version 5 on, entries are 5 degrees apart starting at -50, and adding 50.5
       // before dividing maps 20 to index 14.
-      if (mBatteryDataFileReader.GetFormatVersion() < 5)
+      if (lBattery.GetFormatVersion() < 5)
         temp = pExpectedTemperature + 55;
       else
         temp = (int)((pExpectedTemperature + 50.5) / 5.0);
@@ -64,10 +64,10 @@ namespace MetroToolBox.Products
     /// <returns>Maximum temperature or 0 if the battery was not found in the data file.</returns>
     public int GetMaxTemperature()
     {
-      clAbstractBattery mBatteryDataFileReader = clBatteryDataFileReader.GetInstance().GetBattery(this.Name);
+      clAbstractBattery lBattery = clBatteryDataFileReader.GetInstance().GetBattery(this.Name);
       // An unknown battery name yields 0 instead of an exception.
-      if (mBatteryDataFileReader != null)
-        return (int)(mBatteryDataFileReader.MaxTemperature);
+      if (lBattery != null)
+        return (int)(lBattery.MaxTemperature);
       else
         return 0;
     }

@@ -47,11 +47,11 @@ namespace MetroToolBox.Products
             // time when it is positive. It is compared with pSampling, so both share one unit.
             if (0 >= pGateTime)
             {
-                lAlarmGate = (double)(mFlashDuration + mDefaultWarmup * 1000);
+                lAlarmGate = mFlashDuration + mDefaultWarmup * 1000;
             }
             else
             {
-                lAlarmGate = (double)(mFlashDuration + mDefaultWarmup * 1000) + pGateTime;
+                lAlarmGate = (mFlashDuration + mDefaultWarmup * 1000) + pGateTime;
             }
 
             double lMeanConsommation;
@@ -70,7 +70,7 @@ namespace MetroToolBox.Products
             }
 
             // For example, a storage of 1.9e6 with a mean of 1.9 gives 1e6 / 8640 ≈ 116.
-            return (int)System.Math.Round((double)(lStorage / (lMeanConsommation * 360 * 24)), 0);
+            return (int)System.Math.Round(lStorage / (lMeanConsommation * 360 * 24), 0);
 
         }
 

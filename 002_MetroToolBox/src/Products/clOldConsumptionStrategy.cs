@@ -47,7 +47,7 @@ namespace MetroToolBox.Products
                 }
             }
 
-            return (int)System.Math.Round((double)((lBatteryLeftMC) / (lMeanConsommation * 360 * 24)), 0);
+            return (int)System.Math.Round((lBatteryLeftMC) / (lMeanConsommation * 360 * 24), 0);
         }
 
     }

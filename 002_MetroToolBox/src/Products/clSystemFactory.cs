@@ -203,15 +203,15 @@ namespace MetroToolBox.Products
 
         public string[] GetDefinedRemainingPercentage()
         {
-            String[] lTemperaturePercentageArray = new String[20];
-           for (int lI=0;lI<lTemperaturePercentageArray.Length;lI++)
+            String[] lRemainingPercentageArray = new String[20];
+           for (int lI=0;lI<lRemainingPercentageArray.Length;lI++)
            {
                // Integer steps of 100/20 = 5, from 100 down to 5. Changing the length to a number
                // that does not divide 100 would give steps that no longer end at 100.
-               lTemperaturePercentageArray[lI] = (100/lTemperaturePercentageArray.Length*(lTemperaturePercentageArray.Length-lI)).ToString();
+               lRemainingPercentageArray[lI] = (100/lRemainingPercentageArray.Length*(lRemainingPercentageArray.Length-lI)).ToString();
              }
 
-            return lTemperaturePercentageArray;
+            return lRemainingPercentageArray;
         }
 
 

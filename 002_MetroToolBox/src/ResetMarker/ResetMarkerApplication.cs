@@ -170,7 +170,7 @@ namespace MetroToolBox.ResetMarker
                 // The length passed is the last valid offset minus the start of data memory. For
                 // example, start 0x1000 and end 0x3400 gives 0x2400. The repaired copy goes to the
                 // chosen file, not to the opened one.
-                mCurrentDump.ResetJobCount((UInt32)((UInt32)lEndAddress - (UInt32)mCurrentDump.DataMemoryStart), lFileDialog.FileName);
+                mCurrentDump.ResetJobCount(lEndAddress - (UInt32)mCurrentDump.DataMemoryStart, lFileDialog.FileName);
             }
         }
 

@@ -737,7 +737,7 @@ namespace MetroToolBox.UploaderApplication
 			Boolean lFileTypeCheckingNeeded = true;
 			// With debug mode exactly 0x100, the file-type check is skipped and the user's speed
 			// is kept. Otherwise the speed is forced to 115200.
-			if (mDebugMode == 0x100u) lFileTypeCheckingNeeded = false;
+			if (mDebugMode == (uint)TordaVik.Debugger.DEBUG.SUPER_DEBUG) lFileTypeCheckingNeeded = false;
 			else pBaudRate = "115200";
 
 			String lFileName = Path.GetFileNameWithoutExtension(mFileFullPath).ToUpper();
