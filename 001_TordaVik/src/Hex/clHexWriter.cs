@@ -136,7 +136,7 @@ namespace TordaVik.Hex
                     // checksum covers the real offset: 0, 16, 32...
                     cHexRecord.i16Address += cHexRecord.i8Length;   // L'adresse du bloc Hexa (Le  + Length est necessaire pour simuler la mise a jour d'une adresse)
                     cHexRecord.i8Length = HEX_RECORD_NB_OCTET;      // 16 octets, moins sur le dernier enregistrement (recalculé avant l'écriture)
-                    cHexRecord.i16Type = 0;   // Que de la donnée
+                    cHexRecord.i16Type = (Int16)DATA_TYPE.DATA_TYPE_RECORD;   // Que de la donnée
                     
 
                     // On parcours octet par octet pour remplir le tableau
@@ -278,7 +278,7 @@ namespace TordaVik.Hex
                 m_Stream.Seek(0, System.IO.SeekOrigin.Begin);
                 // create a byte array and copy the content of the stream into it
                 bChaine = new byte[m_Stream.Length];
-                iResult = m_Stream.Read(bChaine, 0, (int)bChaine.Length);
+                iResult = m_Stream.Read(bChaine, 0, bChaine.Length);
                 // convert from unicode to byte array
 
                 while (iResult < m_Stream.Length)

@@ -159,9 +159,9 @@ namespace TordaVik.Hex
 
         private byte[] ExtractArrayOfBytes(byte[] pInputArray, int pStartIndex, int pLength)
         {
-            byte[] adtaDataTypeAndFrameSize = new byte[pLength];
-            Array.Copy(pInputArray, pStartIndex, adtaDataTypeAndFrameSize, 0, pLength);
-            return adtaDataTypeAndFrameSize;
+            byte[] adtaExtracted = new byte[pLength];
+            Array.Copy(pInputArray, pStartIndex, adtaExtracted, 0, pLength);
+            return adtaExtracted;
         }
     }
 }

@@ -169,7 +169,7 @@ namespace TordaVik.PowerSupplyBox
         public bool GetCableInformation(out clCableIdentifier pCableInformation)
         {
             pCableInformation = new clCableIdentifier();
-            byte[] tempWriteBuffer;
+            byte[] tempReadBuffer;
             bool tempResult = true;
 
             try
@@ -177,7 +177,7 @@ namespace TordaVik.PowerSupplyBox
                 _tool.GetSerialObject().ClearInputBuffer();
 
                 lock (_lockObject)
-                    tempResult = (_tool.GetSerialObject()).GetCableIdentifier(out tempWriteBuffer);
+                    tempResult = (_tool.GetSerialObject()).GetCableIdentifier(out tempReadBuffer);
 
                 // A failed read only shows a dialog; decoding still runs, and a null buffer then
                 // throws and the method returns false.
@@ -185,7 +185,7 @@ namespace TordaVik.PowerSupplyBox
                     MessageBox.Show("Error getting values", "Error");
 
                 // Transform serial buffer into data struct
-                MemoryStream memStream = new MemoryStream(tempWriteBuffer);
+                MemoryStream memStream = new MemoryStream(tempReadBuffer);
                 BinaryReader binStream = new BinaryReader(memStream);
                 pCableInformation.Read(binStream);
                 binStream.Close();
@@ -203,7 +203,7 @@ namespace TordaVik.PowerSupplyBox
         public bool GetPhysicalReadings(out clPhysicalReadings pPhysicalReadings)
         {
             pPhysicalReadings = new clPhysicalReadings();
-            byte[] tempWriteBuffer;
+            byte[] tempReadBuffer;
             bool tempResult = true;
 
             try
@@ -211,13 +211,13 @@ namespace TordaVik.PowerSupplyBox
                 _tool.GetSerialObject().ClearInputBuffer();
 
                 lock (_lockObject)
-                    tempResult = (_tool.GetSerialObject()).GetPhysicalReadings(out tempWriteBuffer);
+                    tempResult = (_tool.GetSerialObject()).GetPhysicalReadings(out tempReadBuffer);
 
                 if (!tempResult)
                     MessageBox.Show("Error getting values", "Error");
 
                 // Transform serial buffer into data struct
-                MemoryStream memStream = new MemoryStream(tempWriteBuffer);
+                MemoryStream memStream = new MemoryStream(tempReadBuffer);
                 BinaryReader binStream = new BinaryReader(memStream);
                 pPhysicalReadings.Read(binStream);
                 binStream.Close();
@@ -234,7 +234,7 @@ namespace TordaVik.PowerSupplyBox
         public bool GetCableRAMInformation(out clCableRAMIdentifier pCableInformation)
         {
             pCableInformation = new clCableRAMIdentifier();
-            byte[] tempWriteBuffer;
+            byte[] tempReadBuffer;
             bool tempResult = true;
 
             try
@@ -242,13 +242,13 @@ namespace TordaVik.PowerSupplyBox
                 _tool.GetSerialObject().ClearInputBuffer();
 
                 lock (_lockObject)
-                    tempResult = (_tool.GetSerialObject()).GetIdentifier(out tempWriteBuffer);
+                    tempResult = (_tool.GetSerialObject()).GetIdentifier(out tempReadBuffer);
                 
                 if (!tempResult)
                     MessageBox.Show("Error getting values", "Error");
 
                 // Transform serial buffer into data struct
-                MemoryStream memStream = new MemoryStream(tempWriteBuffer);
+                MemoryStream memStream = new MemoryStream(tempReadBuffer);
                 BinaryReader binStream = new BinaryReader(memStream);
                 pCableInformation.Read(binStream);
                 binStream.Close();
@@ -265,7 +265,7 @@ namespace TordaVik.PowerSupplyBox
         public bool GetBeep(out clPowerSupplyBoxBeep pBeep)
         {
             pBeep = new clPowerSupplyBoxBeep();
-            byte[] tempWriteBuffer;
+            byte[] tempReadBuffer;
             bool tempResult = true;
 
             try
@@ -273,13 +273,13 @@ namespace TordaVik.PowerSupplyBox
                 _tool.GetSerialObject().ClearInputBuffer();
 
                 lock (_lockObject)
-                    tempResult = (_tool.GetSerialObject()).GetBeep(out tempWriteBuffer);
+                    tempResult = (_tool.GetSerialObject()).GetBeep(out tempReadBuffer);
 
                 if (!tempResult)
                     MessageBox.Show("Error getting beep values", "Error");
 
                 // Transform serial buffer into data struct
-                MemoryStream memStream = new MemoryStream(tempWriteBuffer);
+                MemoryStream memStream = new MemoryStream(tempReadBuffer);
                 BinaryReader binStream = new BinaryReader(memStream);
 
                 // Decoding is checked for beep settings only; a failed decode turns an otherwise

@@ -29,14 +29,14 @@ namespace TordaVik.ToolsFileReader
             {
                 // The catalogue must be named exactly Tools.ini inside the given folder; a missing
                 // file returns false before anything is read.
-                string earfile = Path.Combine(pFolderPath, "Tools.ini");
+                string lFileFullPath = Path.Combine(pFolderPath, "Tools.ini");
 
-                if (File.Exists(earfile) == false)
+                if (File.Exists(lFileFullPath) == false)
                     return false;
 
                 // clIniFile is a shared instance, so after this call it points at Tools.ini until
                 // some other reader initializes it again.
-                clIniFile.GetInstance().Initialize(earfile);
+                clIniFile.GetInstance().Initialize(lFileFullPath);
 
                 string[] sections = clIniFile.GetInstance().GetIniSections();
                 foreach (string section in sections)
@@ -106,10 +106,10 @@ namespace TordaVik.ToolsFileReader
             {
                 // ToolID is expected to start with the number followed by an underscore; if it has
                 // no underscore, IndexOf gives -1 and Substring throws.
-                string cheksum = tool.Id.Substring(0, tool.Id.IndexOf("_"));
+                string toolIdPrefix = tool.Id.Substring(0, tool.Id.IndexOf("_"));
                 // The match is on decimal text, so a byte of 7 matches the prefix "7" but not
                 // "07".
-                if (pToolID.ToString().CompareTo(cheksum) == 0)
+                if (pToolID.ToString().CompareTo(toolIdPrefix) == 0)
                 {
                     resul = tool;
                     break;

@@ -130,8 +130,8 @@ namespace TordaVik.UC
             _lblMessage.Location = new Point(2, 2);
             // The label width is the inner box less the arrow and a 2 px gap. For a control 100
             // wide, that is 98 − 15 − 2 = 81.
-            _lblMessage.Width = (int)topTextBoxRectangle.Width - (int)arrowRectangle.Width - 2;
-            _lblMessage.Height = (int)topTextBoxRectangle.Height - 2;
+            _lblMessage.Width = topTextBoxRectangle.Width - arrowRectangle.Width - 2;
+            _lblMessage.Height = topTextBoxRectangle.Height - 2;
 
             // Draw the rectangle with the border
             e.Graphics.DrawRectangle(new Pen(new SolidBrush(_borderColor), _borderWidth), topTextBoxRectangle);

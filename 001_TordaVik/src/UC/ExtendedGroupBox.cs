@@ -179,8 +179,8 @@ namespace TordaVik.UC
             {
                 // The gradient runs vertically from the border width to the inner bottom, from
                 // BackColor at the top to ShapeBackColor at the bottom.
-                LinearGradientBrush l = new LinearGradientBrush(new PointF((float)this.InnerSize().Left + (float)this.InnerSize().Width / 2, _borderWidth),
-                    new PointF((float)this.InnerSize().Left + (float)this.InnerSize().Width / 2, (float)this.InnerSize().Bottom), this.BackColor, _shapeBackColor);
+                LinearGradientBrush l = new LinearGradientBrush(new PointF(this.InnerSize().Left + this.InnerSize().Width / 2, _borderWidth),
+                    new PointF(this.InnerSize().Left + this.InnerSize().Width / 2, this.InnerSize().Bottom), this.BackColor, _shapeBackColor);
                 g.FillPath(l, backgroundShape);
             }
             else

@@ -65,8 +65,7 @@ namespace TordaVik.UC
         {
             // The timestamp is written in the format given to the constructor. Precision that the
             // format drops is lost when the string is read back.
-            string output = DateTimeStamp.ToString(_dtateTimeFormat) + COMMENT_SEPARATOR + Comment;
-            return output;
+            return DateTimeStamp.ToString(_dtateTimeFormat) + COMMENT_SEPARATOR + Comment;
         }
         #endregion
     }

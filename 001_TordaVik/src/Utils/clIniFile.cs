@@ -374,8 +374,7 @@ namespace TordaVik.Utils
                 // leak it.
                 Marshal.FreeCoTaskMem(ptr);
             }
-            string str = sections.ToString();
-            return str.Split('\0');
+            return sections.ToString().Split('\0');
         }
 
         private string SetDecimalSeparatorToDot(string pValueToConvert)
