@@ -337,8 +337,7 @@ namespace TordaVik.GaugeStructure
                 // The name is cut or zero-padded to exactly 12 chars. After Reset the name is 12
                 // NULs.
                 char[] vNameToWrite2 = new char[12];
-                char[] vNameFrom2 = (mSensorRecord4.zsName ?? String.Empty).ToCharArray();
-                Array.Copy(vNameFrom2, 0, vNameToWrite2, 0, Math.Min(vNameToWrite2.Length, vNameFrom2.Length));
+                TordaVik.Utils.clMisc.StringToArrayOfChar(ref vNameToWrite2, mSensorRecord4.zsName);
                 pWriter.Write(vNameToWrite2);
                 pWriter.Write(mSensorRecord4.uCoefficientTable);
                 pWriter.Write((mSensorRecord4.bOffOn) ? (byte)1 : (byte)0);

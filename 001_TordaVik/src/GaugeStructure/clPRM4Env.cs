@@ -309,8 +309,7 @@ namespace TordaVik.GaugeStructure
                 // The name is cut or zero-padded to exactly 12 chars like the main sensor records;
                 // after Reset the record has been replaced by a fresh one.
                 char[] sensor4 = new char[12];
-                char[] sensor4From = (mSensorRecord4.zsName ?? String.Empty).ToCharArray();
-                Array.Copy(sensor4From, 0, sensor4, 0, Math.Min(sensor4.Length, sensor4From.Length));
+                clMisc.StringToArrayOfChar(ref sensor4, mSensorRecord4.zsName);
                 pWriter.Write(sensor4);
                 pWriter.Write(mSensorRecord4.uCoefficientTable);
                 pWriter.Write(mSensorRecord4.bOffOn ? (byte)1 : (byte)0);

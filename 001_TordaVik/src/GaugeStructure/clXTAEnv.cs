@@ -345,8 +345,7 @@ namespace TordaVik.GaugeStructure
 
                 // The name is cut or zero-padded to exactly 12 characters.
                 char[] mSensorName              = new char[12];
-                char[] mSensorNameFrom          = (mSensorRecord4.zsName ?? String.Empty).ToCharArray();
-                Array.Copy(mSensorNameFrom, 0, mSensorName, 0, Math.Min(mSensorName.Length, mSensorNameFrom.Length));
+                clMisc.StringToArrayOfChar(ref mSensorName, mSensorRecord4.zsName);
                 pWriter.Write(mSensorName);
                 pWriter.Write(mSensorRecord4.uCoefficientTable);                        // ui8
                 pWriter.Write(mSensorRecord4.bOffOn ? (byte)1 : (byte)0);               // utci
