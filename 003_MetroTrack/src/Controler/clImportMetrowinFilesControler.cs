@@ -411,11 +411,6 @@ namespace MetroTrack.Controler
                     /// Wait 500 milliseconds between checks.
                     System.Threading.Thread.Sleep(500);
                 }
-
-                _addRecordManager.PushFilesFinished = false;
-                _addRecordManager.LastRecordFinished = false;
-                // Restores the manager to normal single-record mode after a completed batch.
-                _addRecordManager.AddRecordMethod = ADD_RECORD_METHOD.ADD_RECORD_METHOD_SINGLE;
             }
             catch (Exception e)
             {
