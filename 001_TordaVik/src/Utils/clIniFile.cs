@@ -331,12 +331,13 @@ namespace TordaVik.Utils
             string[] lAllSectionNames = this.GetIniSections();
             for (int i = 0; i < lAllSectionNames.Length; i++)
             {
-                // The match is case-sensitive and can occur anywhere in the name. The version is
-                // read from the 3 characters after the first 8, so "MetroWin1.5" gives 1.5. A
-                // matching name shorter than 11 characters makes Substring throw.
-                if (lAllSectionNames[i].IndexOf("MetroWin") >= 0)
+                // The match is case-sensitive and must start the name. The version is read from
+                // the 3 characters after the first 8, so "MetroWin1.5" gives 1.5; a name with no
+                // such version, such as "MetroWin", is skipped.
+                double tempMetroWinNumber;
+                if (lAllSectionNames[i].StartsWith("MetroWin") && lAllSectionNames[i].Length >= 11
+                    && Double.TryParse(SetDecimalSeparatorToCurrentCulture(lAllSectionNames[i].Substring(8, 3)), out tempMetroWinNumber))
                 {
-                    double tempMetroWinNumber = Double.Parse(SetDecimalSeparatorToCurrentCulture(lAllSectionNames[i].Substring(8, 3)));
                     // The comparison is strict, so only a number greater than 0 is selected, and
                     // the first of two equal numbers wins. If nothing qualifies, index 0 is
                     // returned, which may not be a MetroWin section at all.
