@@ -27,6 +27,16 @@ namespace Tests.MetroToolBox
             File.Delete(lOutPath);
         }
 
+        /// <summary>
+        /// A MUM (tool 60) has the DAD's marker layout and count, so its table holds the one job.
+        /// </summary>
+        [Fact]
+        public void AMumMarkTableIsSetToOneJob()
+        {
+            MemoryStream lStream = new MemoryStream();
+            Assert.True(clStructureFactory.GetInstance().GetMarkTable(60).SetMarkTableToOneJob(new BinaryWriter(lStream), 300));
+        }
+
         [Fact]
         public void ProgrammingResetWritesTheNewProgramming()
         {

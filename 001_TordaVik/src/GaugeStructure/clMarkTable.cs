@@ -124,6 +124,7 @@ namespace TordaVik.GaugeStructure
                         return clConst.xStlgMark;
                     }
                 case teToolType.TL_WOOS_DAD:
+                case teToolType.TL_WOOS_MUM:
                     {
                         return clConst.xDadMark;
                     }
