@@ -165,14 +165,18 @@ namespace TordaVik.ASIC
             {
                 if (_commandToSend.Count > 0)
                 {
-                    _operationInProgress = true;
                     // Runs one command at a time. The result goes into shared fields that
-                    // SendCommand reads once _operationInProgress falls back to false.
-                    clCommand lCommand;
+                    // SendCommand reads once _operationInProgress falls back to false. The
+                    // queue is checked again under its lock, since Abort may have emptied it.
+                    clCommand lCommand = null;
                     lock (_commandToSend)
-                        lCommand = _commandToSend.Dequeue();
-                    _commandStatus = SendCommand_Callback(lCommand, out _commandAnswer, _commandTimeOut);
-                    _operationInProgress = false;
+                        if (_commandToSend.Count > 0)
+                            lCommand = _commandToSend.Dequeue();
+                    if (lCommand != null)
+                    {
+                        _commandStatus = SendCommand_Callback(lCommand, out _commandAnswer, _commandTimeOut);
+                        _operationInProgress = false;
+                    }
                 }
                 else
                 {
@@ -194,15 +198,26 @@ namespace TordaVik.ASIC
         /// <returns>false if not successfull</returns>
         internal bool SendCommand(clCommand pCommandToSend, out clAnswer pReceivedAnswer, int pReadTimeOut)
         {
-            // The timeout is stored in a shared field, so the most recent caller's value is the
-            // one used for the queued command.
+            // A call made by an event handler while another call waits (DoEvents below runs such
+            // handlers) first lets the waiting command finish, and gives its answer back to it
+            // at the end.
+            while (_operationInProgress)
+            {
+                Thread.Sleep(1);
+                Application.DoEvents();
+            }
+            bool lWaitingStatus = _commandStatus;
+            clAnswer lWaitingAnswer = _commandAnswer;
+
+            // This is set before the command is queued, so the worker cannot finish it before the
+            // wait begins. The worker sets it false once the command is done.
+            _operationInProgress = true;        //Operation in progress - Stays TRUE until async is complete.
+            // The timeout is stored in a shared field; one command is queued at a time, so the
+            // worker takes it with this call's command.
             _commandTimeOut = pReadTimeOut;
             lock (_commandToSend)
                 _commandToSend.Enqueue(pCommandToSend);
             
-            // This is set before waiting, so the loop blocks even before the worker has dequeued.
-            // The worker sets it false once the command is done.
-            _operationInProgress = true;        //Operation in progress - Stays TRUE until async is complete.
             while (_operationInProgress) //Loop until operation is finished.
             {
                 Thread.Sleep(1);
@@ -212,7 +227,10 @@ namespace TordaVik.ASIC
             }
 
             pReceivedAnswer = _commandAnswer;
-            return(_commandStatus);
+            bool lStatus = _commandStatus;
+            _commandStatus = lWaitingStatus;
+            _commandAnswer = lWaitingAnswer;
+            return(lStatus);
         }
 
         /// <summary>
@@ -261,7 +279,18 @@ namespace TordaVik.ASIC
                 return;
 
             lock (_commandToSend)
-                _commandToSend.Clear();
+            {
+                // A command the worker has not taken yet is dropped, and its caller stops waiting
+                // with a failure; nothing is on the line to abort.
+                if (_commandToSend.Count > 0)
+                {
+                    _commandToSend.Clear();
+                    _commandAnswer = null;
+                    _commandStatus = false;
+                    _operationInProgress = false;
+                    return;
+                }
+            }
             _communication.Abort();
         }
 
