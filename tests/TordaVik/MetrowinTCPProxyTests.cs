@@ -48,6 +48,8 @@ namespace Tests.TordaVik
                     while (lRead < lAnswer.Length)
                         lRead += lStream.Read(lAnswer, lRead, lAnswer.Length - lRead);
                     Assert.Equal("ANSWER", Encoding.ASCII.GetString(lAnswer));
+                    // The server then closes the connection.
+                    Assert.Equal(0, lStream.Read(lAnswer, 0, 1));
                 }
             }
             finally

@@ -308,6 +308,9 @@ namespace TordaVik.MetrowinProxy.TCP
                                 clExtendedTrace.GetInstance().TraceMessage("Server. Error during connection process. Catch inside the loop", EXTENDED_TRACE_LEVEL.EXTENDED_TRACE_LEVEL_DEVELOPPER);
                             }
                         }
+                        // One message per connection: the client and its stream are closed once
+                        // it is answered.
+                        _client.Close();
                     }
                     else
                     {
