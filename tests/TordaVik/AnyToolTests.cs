@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
 using Tests.MetroToolBox;
 using TordaVik.GaugeCommunication;
@@ -91,7 +92,7 @@ namespace Tests.TordaVik
         {
             string lSettings = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             Directory.CreateDirectory(lSettings);
-            File.WriteAllText(Path.Combine(lSettings, "Settings.ini"), "[56]\nName=CGM5\nuStorageType=3\nwDefaultWarmup=30\n" +
+            File.WriteAllText(Path.Combine(lSettings, "Settings.ini"), "[56]\nName=CGM5\nuStorageType=3\nwDefaultWarmup=30\nuToolSubType=2\nwMemoryCapacity=512\n" +
                 "clSensorEnv[0].eSensorType=SS_COUNT_PRESSURE\nclSensorEnv[0].bOffOn=True\n" +
                 string.Concat(Enumerable.Range(0, 40).Select(i => "AcquisitionArray[" + i + "]=1.5\nStandbyArray[" + i + "]=0.25\n")));
             using (GaugeStandIn lGauge = new GaugeStandIn("--tool-id 56 --tcp 0"))
@@ -109,6 +110,9 @@ namespace Tests.TordaVik
                 clEnv lEnv = clDataParser.GetInstance().ParseToolEnv(lImage.Skip(56 * 32).Take(46 * 32).ToArray(), 56);
                 clParam lParam = clDataParser.GetInstance().ParseToolParam(lImage.Skip(32).Take(53 * 32).ToArray(), 56);
                 Assert.Equal(new object[] { 1234, (byte)3 }, new object[] { lEnv.lSerialNumber, lEnv.uStorageType });
+                // The sub-type and memory capacity are stored as their two copies.
+                Assert.Equal(new object[] { (byte)2, (ushort)512, (byte)2, (ushort)512 }, new[] { "uToolSubTypeCopy1", "wMemoryCapacityCopy1", "uToolSubTypeCopy2", "wMemoryCapacityCopy2" }
+                    .Select(n => typeof(clCGM5Env).GetField(n, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(lEnv)).ToArray());
                 Assert.Equal(new object[] { (byte)4, (byte)2, (int)clDate.GetSecondsFromDateTime(JOB_START), (ushort)30, (byte)0x8A },
                     new object[] { lParam.uRatioP, lParam.uRatioT, lParam.lProgrammingDatetime, lParam.wT_Ana, lParam.auChannel[0] });
                 lImage[56 * 32 + 10]++;

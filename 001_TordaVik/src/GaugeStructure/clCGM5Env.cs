@@ -523,6 +523,9 @@ namespace TordaVik.GaugeStructure
                 // The copies are zeroed here because Write regenerates them from lSerialNumber.
                 this.lSerialNumberCopy1 = 0;
                 this.lSerialNumberCopy2 = 0;
+                // The stored copies of the sub-type and memory capacity take the new values.
+                this.uToolSubTypeCopy1 = this.uToolSubTypeCopy2 = this.uToolSubType;
+                this.wMemoryCapacityCopy1 = this.wMemoryCapacityCopy2 = (UInt16)this.wMemoryCapacity;
                 this.szToolTypeName = new char[TOOL_NAME_LENGTH];
                 char[] vToolNameCopyFromToolXMl = pSettings.szToolName.ToCharArray();
                 Array.Copy(vToolNameCopyFromToolXMl, 0, this.szToolTypeName, 0, Math.Min(vToolNameCopyFromToolXMl.Length, szToolTypeName.Length));

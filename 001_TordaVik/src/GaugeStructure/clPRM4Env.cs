@@ -484,6 +484,9 @@ namespace TordaVik.GaugeStructure
                 // storing.
                 lSerialNumberCopy1 = 0;
                 lSerialNumberCopy2 = 0;
+                // The stored copies of the sub-type and memory capacity take the new values.
+                uToolSubTypeCopy1 = uToolSubTypeCopy2 = uToolSubType;
+                wMemoryCapacityCopy1 = wMemoryCapacityCopy2 = (UInt16)wMemoryCapacity;
                 szToolTypeName = new char[TOOL_NAME_LENGTH];
                 char[] lArray = pSettings.szToolName.ToCharArray();
                 Array.Copy(lArray, 0, szToolTypeName, 0, Math.Min(lArray.Length, szToolTypeName.Length));

@@ -563,6 +563,9 @@ namespace TordaVik.GaugeStructure
 
                 lSerialNumberCopy1              = 0;
                 lSerialNumberCopy2              = 0;
+                // The stored copies of the sub-type and memory capacity take the new values.
+                uToolSubTypeCopy1               = uToolSubTypeCopy2 = uToolSubType;
+                wMemoryCapacityCopy1            = wMemoryCapacityCopy2 = (UInt16)wMemoryCapacity;
 
                 // The name buffer is reset to zeros, so a shorter name is padded with zero bytes.
                 szToolTypeName                  = new char[TOOL_NAME_LENGTH];
