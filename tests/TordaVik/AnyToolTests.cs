@@ -123,6 +123,13 @@ namespace Tests.TordaVik
         }
 
         [Fact]
+        public void StatisticsCutShortAreRefused()
+        {
+            Assert.NotNull(clDataParser.GetInstance().ParseToolStat(new byte[64], 56));
+            Assert.Null(clDataParser.GetInstance().ParseToolStat(new byte[62], 56));
+        }
+
+        [Fact]
         public void StartedGaugeBeepsAndStopsOnRequest()
         {
             using (GaugeStandIn lGauge = new GaugeStandIn("--tool-id 56 --tcp 0"))

@@ -72,9 +72,9 @@ namespace TordaVik.GaugeStructure
 				this.fCircuitBoardLifeUsed	=   pReader.ReadSingle();
 //Calibration Data Redundancy
 				this.lDataRedundancyCorrectionCount	=   pReader.ReadInt32();
-				// A short stream yields a shorter filler array and no exception, and that shorter
-				// length is kept for the next write.
-				this.filler					=   pReader.ReadBytes( this.filler.Length );
+				// Read into the filler array, so its length stays for the next write; a short
+				// stream fails the parse.
+				lRetVal						=   ( pReader.Read( this.filler, 0, this.filler.Length ) == this.filler.Length );
 			}
 			catch (Exception e)
 			{
