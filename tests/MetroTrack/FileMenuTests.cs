@@ -98,6 +98,31 @@ namespace Tests.MetroTrack
         }
 
         /// <summary>
+        /// A measurement file already in the database is asked about, and No skips it.
+        /// </summary>
+        [Fact]
+        public void ANoToAFileAlreadyImportedSkipsIt()
+        {
+            string lFile = Path.Combine(clMainWindowHarness.NewFolder(), "run2.p3w");
+            File.WriteAllText(lFile, "x");
+            string lFolder = clMainWindowHarness.NewFolder();
+            clModel lModel = new clModel(lFolder, null);
+            ((IModelMaintenance)lModel).GetAccessLayerObject().AddElement(new clJobRecord { Idr = "7_1", FileName = lFile });
+            lModel.SaveDataBase();
+            lModel.CleanUp();
+            List<string> lMessages = new List<string>();
+            clMainWindowHarness.Run(lFolder, lWindow =>
+            {
+                clMainWindowHarness.Answers.Enqueue(clMainWindowHarness.FileDialog(lFile));
+                clMainWindowHarness.Answers.Enqueue(f => MetrowinGateTests.All(f).OfType<Button>().First(b => b.Text == clLanguageManager.GetInstance().GetString("NO_TEXT")).PerformClick());
+                clMainWindowHarness.Answers.Enqueue(m => { lMessages.Add(ConfigurationTests.Field<Label>(m, "lblText").Text); m.Close(); });
+                FileItem(lWindow, "MENU_FILE_IMPORT_METROWIN_RECORDS_TEXT").PerformClick();
+                for (int i = 0; i < 50 && lMessages.Count < 1; i++) clMainWindowHarness.Pump(200);
+            });
+            Assert.Equal(new[] { "0 " + clLanguageManager.GetInstance().GetString("LBL_IMPORT_FILE_OK_TEXT") }, lMessages);
+        }
+
+        /// <summary>
         /// Importing a record file merges each record into the one with the same key (serial
         /// number, well name...) and appends the others; a file that is no record file is refused.
         /// </summary>

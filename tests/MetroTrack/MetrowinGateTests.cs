@@ -72,7 +72,7 @@ namespace Tests.MetroTrack
             return (IModel)typeof(frmMetroTrack).GetField("mModel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(pWindow);
         }
 
-        private static IEnumerable<Control> All(Control pRoot)
+        internal static IEnumerable<Control> All(Control pRoot)
         {
             return pRoot.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
         }

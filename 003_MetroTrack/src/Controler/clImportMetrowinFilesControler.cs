@@ -341,7 +341,7 @@ namespace MetroTrack.Controler
                                 // The answer is stored on the model, so "yes to all" and "no to
                                 // all" carry over to the remaining files in this batch.
                                 _model.SetOverwriteFlag(mResultReplace);
-                                if (mResultReplace == DIALOG_RESULT.DIALOG_RESULT_NO_TO_ALL)
+                                if (mResultReplace == DIALOG_RESULT.DIALOG_RESULT_NO || mResultReplace == DIALOG_RESULT.DIALOG_RESULT_NO_TO_ALL)
                                 {
                                     continue;
                                 }
