@@ -170,6 +170,21 @@ namespace Tests.TordaVik
         }
 
         /// <summary>
+        /// Write protect is one choice of two, and Enable gives 1.
+        /// </summary>
+        [Fact]
+        public void WriteProtectEnableGivesOne()
+        {
+            clASICTest lTest = Test(COMMAND_FUNCTIONALITY.COMMAND_FUNCTIONALITY_I2C_M2, 2);
+            RunSta(() => lTest.Parameter.BuildParameters(), f =>
+            {
+                Descendants(f).OfType<ComboBox>().Single().SelectedItem = "Enable";
+                f.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+            });
+            Assert.Equal(new uint[] { 1 }, lTest.Parameter.Values);
+        }
+
+        /// <summary>
         /// The GPIO configuration dialog puts GPIO n in slot n of each value: one bit for enable
         /// and direction, two for the pin configuration.
         /// </summary>

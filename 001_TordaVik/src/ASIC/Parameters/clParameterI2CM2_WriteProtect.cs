@@ -4,7 +4,7 @@ using System.Windows.Forms;
 namespace TordaVik.ASIC.Parameters
 {
     /// <summary>
-    /// One parameter set by a bit list with Disable at 0 and Enable at 1.
+    /// One parameter chosen from a list: Disable gives 0 and Enable gives 1.
     /// </summary>
     public class clParameterI2CM2_WriteProtect : clASICTestParam
     {
@@ -20,8 +20,7 @@ namespace TordaVik.ASIC.Parameters
             comboNames.Add(new tsValues("Disable", 0));
             comboNames.Add(new tsValues("Enable"  , 1));
 
-            // Used as a bit list, so checking "Enable" sets bit 1, giving 2 rather than 1.
-            dlgDisplayBitParameters dlg = new dlgDisplayBitParameters(_names, comboNames, null, null, null);
+            dlgDisplayComboParameters dlg = new dlgDisplayComboParameters(_names, comboNames, null, null, null);
             if (dlg.ShowDialog() == DialogResult.OK)
             {
                 _values = dlg.ParamsValue;
