@@ -22,9 +22,10 @@ namespace TordaVik.Utils
         /// <returns>valeur du type long correspondant à l'adresse.</returns>
         public static long Ad3ToLongint(Ad3 AAd3, ushort pBlockSize)
         {
-            // Segment is scaled by the block size before adding the offset, e.g. segment 3, block
-            // 256, offset 16 gives 784. No swap is applied here, unlike LongintToAd3.
-            return (AAd3.segment * pBlockSize) + AAd3.offset;
+            // The segment is swapped back, as LongintToAd3 stores it swapped, then scaled by the
+            // block size before adding the offset, e.g. segment 0x0300, block 256, offset 16
+            // gives 784.
+            return (swap16(AAd3.segment) * pBlockSize) + AAd3.offset;
         }
 
         /// <summary>
@@ -38,8 +39,7 @@ namespace TordaVik.Utils
             Ad3 lResult;
 
             // The block index is byte-swapped before it is stored, so a value of 0x0102 is stored
-            // as 0x0201. Ad3ToLongint does not undo this swap, so the two methods are not inverses
-            // unless the segment is symmetric.
+            // as 0x0201. Ad3ToLongint undoes this swap.
             lResult.segment = swap16((uint)(pValue / pBlockSize));
             // The remainder is truncated to a byte, so block sizes above 256 lose the high bits of
             // the offset.
@@ -109,11 +109,10 @@ namespace TordaVik.Utils
             }
             if (AbSigned)
             {
-                // Bit 23 is the sign bit of the 24-bit value. When set, the upper byte of the low
-                // 32 bits is filled in, giving 0xFFFFFFFF for {FF,FF,FF}. The long stays positive,
-                // because bits 32 to 63 are not filled.
+                // Bit 23 is the sign bit of the 24-bit value. When set, every bit above it is
+                // filled in, giving -1 for {FF,FF,FF}.
                 if ((LResult & 0x00800000) != 0)
-                    LResult |= 0xFF000000;
+                    LResult |= unchecked((long)0xFFFFFFFFFF000000);
             }
             return LResult;
         }
