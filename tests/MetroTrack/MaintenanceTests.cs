@@ -67,6 +67,9 @@ namespace Tests.MetroTrack
 
                     ConfigurationTests.Field<ToolStripMenuItem>(lWindow, "tsSetMaintenanceMode").PerformClick();
                     Assert.False(ConfigurationTests.Field<ToolStripMenuItem>(lWindow, "mItemMaintenance").Available);
+                    // Removing a flag that is not set leaves the others as they are.
+                    clDebugger.GetInstance().RemoveDebugMode((uint)DEBUG.SIMULATION_ON);
+                    Assert.Equal(new[] { true, false }, new[] { clDebugger.GetInstance().IsDevelopperMode, clDebugger.GetInstance().IsSimulationActive });
                 }
                 finally { clDebugger.GetInstance().ResetDebugMode(); }
             });

@@ -70,9 +70,8 @@ namespace TordaVik.Debugger
 
         public void RemoveDebugMode(UInt32 pDebugMode)
         {
-            // Subtracts rather than clearing bits, so removing a flag that is not set corrupts the
-            // other flags.
-            _debugMode -= pDebugMode;
+            // Clears only the given bits, so removing a flag that is not set changes nothing.
+            _debugMode &= ~pDebugMode;
             NotifyDebugMode(_debugMode);
         }
 
