@@ -547,9 +547,6 @@ namespace MetroTrack.Data
             sString += Type + "\t";
             sString += PressureRange.ToString() + "\t";
             sString += TemperatureRange.ToString() + "\t";
-            // PressureRange is emitted twice, so columns after this point are shifted by one
-            // relative to the field list.
-            sString += PressureRange.ToString() + "\t";
             sString += MemorySize.ToString() + "\t";
             sString += TotalRecordingTime.ToString() + "\t";
             sString += RedundantMemories.ToString() + "\t";
