@@ -163,20 +163,17 @@ namespace TordaVik.ASIC
         {
             while (!_stopThread)
             {
-                if (_commandToSend.Count > 0)
+                // The queue is checked under its lock, since Abort may empty it.
+                clCommand lCommand = null;
+                lock (_commandToSend)
+                    if (_commandToSend.Count > 0)
+                        lCommand = _commandToSend.Dequeue();
+                if (lCommand != null)
                 {
                     // Runs one command at a time. The result goes into shared fields that
-                    // SendCommand reads once _operationInProgress falls back to false. The
-                    // queue is checked again under its lock, since Abort may have emptied it.
-                    clCommand lCommand = null;
-                    lock (_commandToSend)
-                        if (_commandToSend.Count > 0)
-                            lCommand = _commandToSend.Dequeue();
-                    if (lCommand != null)
-                    {
-                        _commandStatus = SendCommand_Callback(lCommand, out _commandAnswer, _commandTimeOut);
-                        _operationInProgress = false;
-                    }
+                    // SendCommand reads once _operationInProgress falls back to false.
+                    _commandStatus = SendCommand_Callback(lCommand, out _commandAnswer, _commandTimeOut);
+                    _operationInProgress = false;
                 }
                 else
                 {
